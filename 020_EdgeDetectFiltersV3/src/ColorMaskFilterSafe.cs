@@ -7,13 +7,13 @@ using Peldador.TransApplet80;
 namespace Peldador.TransApplet80.ImageProcessing80
 {
     // Class ColorMaskFilterSafe
-    class ColorMaskFilterSafe
+    class ColorMaskFilter
     {
         private static int[] color = { 128, 128, 128 };
         private static string message = "";
 
         //Constructor
-        public ColorMaskFilterSafe()
+        public ColorMaskFilter()
         {
         }
 

@@ -28,7 +28,7 @@ namespace Peldador.TransApplet80.ImageSegmentSignatureFilterDL
                 return "";
             System.IO.FileInfo theFileInfo = new System.IO.FileInfo(s);
 
-            return theFileInfo.DirectoryName + @"\";
+            return theFileInfo.DirectoryName + System.IO.Path.DirectorySeparatorChar;
 
         }
         //#########################################################

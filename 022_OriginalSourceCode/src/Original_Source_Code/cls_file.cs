@@ -2,7 +2,7 @@ using System.IO;
 using System.Windows.Forms;
 using System.Text;
 
-namespace Peldador.TransApplet80.ImageLibrary80 { 
+namespace Peldador.TransApplet80.Helper80 { 
 using Peldador.TransApplet80.Helper80;
 
 	class abmFile {

@@ -5,8 +5,6 @@ using System.Linq;
 using System.Text;
 using Peldador.TransApplet80.EntryPoint80;
 using Peldador.TransApplet80.ImageToNormalRepresentation;
-using Peldador.TransApplet80.ScaleTranslationLoop;
-using Peldador.TransApplet80.ScaleTranslationArray;
 
 
 
@@ -62,9 +60,9 @@ namespace Peldador.TransApplet80.KMeans
         
 
         internal List<Rectangle> myList = null;
-        internal ScaleTranslationLoop.ScaleTranslationLoop scaleTranslationLoop = new ScaleTranslationLoop.ScaleTranslationLoop();
-        internal ScaleTranslationArray.ScaleTranslationArray scaleTranslationArray =
-            new ScaleTranslationArray.ScaleTranslationArray();  //Helper for 3 basic arrays
+        internal ScaleTranslationLoop scaleTranslationLoop = new ScaleTranslationLoop();
+        internal ScaleTranslationArray scaleTranslationArray =
+            new ScaleTranslationArray();  //Helper for 3 basic arrays
 
     }//End of class
 
