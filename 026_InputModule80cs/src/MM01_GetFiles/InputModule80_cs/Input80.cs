@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data.Odbc;
 using System.IO;
 using System.Windows.Forms;
 
@@ -8,7 +9,8 @@ namespace Peldador.TransApplet80.Input80
     /**
      *  Image lists as absolute paths from a folder, a folder and its subfolders,
      *  a text file (one image a line; with segment X Y W H; with segment and ten
-     *  keywords, tab-separated). After a list, the parallel columns ID, name,
+     *  keywords, tab-separated), an Access database (an SQL query giving the path
+     *  or path X Y W H). After a list, the parallel columns ID, name,
      *  folder and segment; after a key list also the keyword columns.
     */
     public class Input80
@@ -92,6 +94,48 @@ namespace Peldador.TransApplet80.Input80
             if (records.Count == 0)
             {
                 h80.appendText("Empty list: " + file + "\n");
+                return null;
+            }
+            return setRecords(records, fields);
+        }
+
+        public string[] getAccessList(string db, string sql)
+        {
+            return getAccessRecords(db, sql, 1);
+        }
+
+        public string[] getAccessSegmentList(string db, string sql)
+        {
+            return getAccessRecords(db, sql, 5);
+        }
+
+        // the first fields columns of each row of the query, read by position through the MDBTools ODBC driver
+        private string[] getAccessRecords(string db, string sql, int fields)
+        {
+            List<string[]> records = new List<string[]>();
+            try
+            {
+                using (OdbcConnection c = new OdbcConnection("Driver={MDBTools};DBQ=" + db))
+                {
+                    c.Open();
+                    using (OdbcCommand cmd = new OdbcCommand(sql, c))
+                    using (OdbcDataReader r = cmd.ExecuteReader())
+                        while (r.Read())
+                        {
+                            string[] t = new string[fields];
+                            for (int i = 0; i < fields; i++) t[i] = r.GetValue(i).ToString();
+                            records.Add(t);
+                        }
+                }
+            }
+            catch (Exception e)
+            {
+                h80.appendText(db + ": " + e.Message + "\n");
+                return null;
+            }
+            if (records.Count == 0)
+            {
+                h80.appendText("Empty list: " + db + "\n" + sql + "\n");
                 return null;
             }
             return setRecords(records, fields);
