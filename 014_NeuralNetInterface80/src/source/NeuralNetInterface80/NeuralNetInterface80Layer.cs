@@ -5,7 +5,7 @@ using Peldador.TransApplet80.UnsupervisedFilter80;
 using Peldador.TransApplet80.NeuralFilter80;
 using Peldador.TransApplet80.NeuralNet80;
 using Peldador.TransApplet80.Results_1N80;
-using Peldador.TransApplet80.NNSignatureGenerator80;
+using Peldador.PolyApplet80;
 namespace Peldador.TransApplet80.NeuralNetInterface80
 {
 	public class NeuralNetInterface80Layer:NeuralNetInterface80LayerLow

@@ -3,7 +3,7 @@ using System;
 using Peldador.TransApplet80.Helper80;
 using Peldador.TransApplet80.Results_1N80;
 using Peldador.TransApplet80.PolyAppletBus80;
-using Peldador.TransApplet80.NNSignatureGenerator80;
+using Peldador.PolyApplet80;
 using Peldador.TransApplet80.UnsupervisedFilter80;
 using Peldador.TransApplet80.BioFilter80;
 using Peldador.TransApplet80.NeuralFilter80;
