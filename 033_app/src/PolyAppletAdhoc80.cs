@@ -7,7 +7,7 @@ internal bool useNNNeuralFilter;
 
 internal bool useNNUSFilter=true;
 
-internal PolyAppletMatchingEngineTwoLayer80 engine;
+internal PolyAppletMatchingEngineTwoLayer80 a;
 
 internal WeightClassTwolayer wt;
 
@@ -20,17 +20,17 @@ internal bool canPrint;
 internal int percentCut=90;
 
 public PolyAppletMatchingEngineLayerTwoLayerData(PolyAppletMatchingEngineTwoLayer80 engine1) {
-engine=engine1;
+a=engine1;
 wt=new WeightClassTwolayer();
-sw=new SignatureWeightTwoLayer(engine.h80);
+sw=new SignatureWeightTwoLayer(a.h80);
 }
 
 internal void appendText(string s) {
-engine.h80.appendText(s);
+a.h80.appendText(s);
 }
 
 internal void setText(string s) {
-engine.h80.setText(s);
+a.h80.setText(s);
 }
 
 internal void refresh() {

@@ -865,7 +865,7 @@ namespace Peldador.PolyApplet80 {
             out80 = getRideOffOverlap(out80);
 
             if (this.out80.getNumberOfMatches() > this.ROI_LIMIT) {
-                preProcessROI_withFilter(fCode);
+                if (fCode == 0) preProcessROI(); else preProcessROI_withFilter(fCode);
             }
             return out80.sortWithKeys();
 

@@ -3,7 +3,6 @@ using System;
 using Peldador.TransApplet80.Helper80;
 using Peldador.TransApplet80.Results_1N80;
 using Peldador.TransApplet80.PolyAppletBus80;
-using Peldador.TransApplet80.NNSignatureGenerator80;
 using Peldador.TransApplet80.UnsupervisedFilter80;
 using Peldador.TransApplet80.BioFilter80;
 using Peldador.TransApplet80.NeuralFilter80;
