@@ -115,25 +115,34 @@ namespace Peldador.TransApplet80.ReductionFilter80
 
         private void cutSizes(int[] grid, int n)
         {
-            bool[] seen = new bool[n * n];
-            for (int i = 0; i < n * n; i++)
+            foreach (List<int> piece in getPieces(Array.ConvertAll(grid, v => v != 48), n, n))
+                if (piece.Count < sizeCut)
+                    foreach (int c in piece) grid[c] = 48;
+        }
+
+        // the 4-connected pieces of the true cells of a W x H map (row by row), each as its cell indices
+        internal static List<List<int>> getPieces(bool[] ink, int W, int H)
+        {
+            List<List<int>> pieces = new List<List<int>>();
+            bool[] seen = new bool[W * H];
+            for (int i = 0; i < W * H; i++)
             {
-                if (grid[i] == 48 || seen[i]) continue;
+                if (!ink[i] || seen[i]) continue;
                 List<int> piece = new List<int> { i };
                 seen[i] = true;
                 for (int k = 0; k < piece.Count; k++)
                 {
                     int c = piece[k];
-                    foreach (int d in new int[] { c % n > 0 ? c - 1 : -1, c % n < n - 1 ? c + 1 : -1, c - n, c + n })
+                    foreach (int d in new int[] { c % W > 0 ? c - 1 : -1, c % W < W - 1 ? c + 1 : -1, c - W, c + W })
                     {
-                        if (d < 0 || d >= n * n || seen[d] || grid[d] == 48) continue;
+                        if (d < 0 || d >= W * H || seen[d] || !ink[d]) continue;
                         seen[d] = true;
                         piece.Add(d);
                     }
                 }
-                if (piece.Count < sizeCut)
-                    foreach (int c in piece) grid[c] = 48;
+                pieces.Add(piece);
             }
+            return pieces;
         }
     }
 }

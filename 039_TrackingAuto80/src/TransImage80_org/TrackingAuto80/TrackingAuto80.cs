@@ -189,7 +189,7 @@ namespace Peldador.TransApplet80.TrackingAuto80
 			if (!File.Exists(s)) { return ""; }
 			FileInfo file = new FileInfo(s);
 
-			return file.DirectoryName + "\\";
+			return file.DirectoryName + Path.DirectorySeparatorChar;
 		}
 
 		// name processing method
