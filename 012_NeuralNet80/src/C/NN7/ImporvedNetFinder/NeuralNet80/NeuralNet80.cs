@@ -59,8 +59,8 @@ namespace Peldador.TransApplet80.NeuralNet80
 		public int BYPASS = 0;
 		public int TRAINED = 1;
 		
-        public NeuralNet80(RichTextBox display1, ImagePacket80 imagePacket1, 
-					ReductionFilter80 reductionFilter1, ImageSignatureFilter signatureFilter1,
+        public NeuralNet80(RichTextBox display1, ImagePacket80.ImagePacket80 imagePacket1, 
+					ReductionFilter80.ReductionFilter80 reductionFilter1, ImageSignatureFilter signatureFilter1,
 					BioFilter bf701, NeuralFilter nf701)
         {
             display = display1;
@@ -141,7 +141,7 @@ namespace Peldador.TransApplet80.NeuralNet80
                 msg.appendText("Train first!\n");
                 return null;
             }
-            Helper80 h = new Helper80(new RichTextBox());
+            Helper80.Helper80 h = new Helper80.Helper80(new RichTextBox());
             nnLayer.abmnls.match11_Name = h.getFileName(path1);
             nnLayer.abmnls.match11_ID = h.getIDFromFileName(nnLayer.abmnls.match11_Name);
             nnLayer.abmnls.match11_path = h.getDirectory(path1);
@@ -477,7 +477,7 @@ namespace Peldador.TransApplet80.NeuralNet80
             return nnLayer.abmInterface.setNeuralFilter2(nf80_2);
         }
 
-        public NeuralNetInterface80 getInterface()
+        public NeuralNetInterface80.NeuralNetInterface80 getInterface()
         {
             return nnLayer.abmInterface;
         }
@@ -519,7 +519,7 @@ namespace Peldador.TransApplet80.NeuralNet80
                 msg.appendText("Train first!\n");
                 return null;
             }
-            Helper80 h = new Helper80(new RichTextBox());
+            Helper80.Helper80 h = new Helper80.Helper80(new RichTextBox());
             nnLayer.abmnls.match11_Name = h.getFileName(path1);
             nnLayer.abmnls.match11_ID = h.getIDFromFileName(nnLayer.abmnls.match11_Name);
             nnLayer.abmnls.match11_path = h.getDirectory(path1);
@@ -534,7 +534,7 @@ namespace Peldador.TransApplet80.NeuralNet80
                 msg.appendText("Train first!\n");
                 return null;
             }
-            Helper80 h = new Helper80(new RichTextBox());
+            Helper80.Helper80 h = new Helper80.Helper80(new RichTextBox());
             nnLayer.abmnls.match11_Name = h.getFileName(path1);
             nnLayer.abmnls.match11_ID = h.getIDFromFileName(nnLayer.abmnls.match11_Name);
             nnLayer.abmnls.match11_path = h.getDirectory(path1);

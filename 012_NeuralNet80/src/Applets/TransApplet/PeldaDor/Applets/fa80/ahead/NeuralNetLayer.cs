@@ -500,9 +500,9 @@ namespace Peldador.TransApplet80.NeuralNet80
 
 	internal class abmNeuralLayerROILow:abmNeuralLayerROIData 
 	{
-		internal string match11_ID = "Right";
-		internal string match11_Name = "Right";
-		internal string match11_path = "Right//Right";
+		internal string match11_ID { get { return a.match11_ID; } set { a.match11_ID = value; } }
+		internal string match11_Name { get { return a.match11_Name; } set { a.match11_Name = value; } }
+		internal string match11_path { get { return a.match11_path; } set { a.match11_path = value; } }
 		public abmNeuralLayerROILow(NeuralNetLayer a1):base(a1)
 		{
 
