@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
@@ -15,19 +16,21 @@ namespace Peldador.TransApplet80.MatchingEngineBF80
     // The BioFilter's matching engine: scores pairs of signatures with the bounds its
     // MatchingEngineTrainingBF80 learned, 1:1, 1:N against its ImageLibrary and N:M into a
     // result file, and saves and loads that training. Untrained, it says so and matches nothing.
+    // NeuralFilter's MatchingEngine builds on it with its own score, training check and training lines.
     public class MatchingEngineBF
     {
         internal MessageWindow msg;
         internal ImageLibrary imgLib;
         internal MatchingEngineTrainingBF80 bfTraining;
         internal int signatureType, threshold, sensitivity = 4, blurring = 2, useRelativeScore, outputType;
+        internal string name = "BioFilter";
 
         public MatchingEngineBF(RichTextBox display)
         {
             msg = new MessageWindow(display);
         }
 
-        public void setLibrary(ImageLibrary imgLib1) { imgLib = imgLib1; }
+        public bool setLibrary(ImageLibrary imgLib1) { imgLib = imgLib1; return true; }
         public void setBFTraining(MatchingEngineTrainingBF80 bfTraining1) { bfTraining = bfTraining1; }
         public void setSignatureType(int x) { signatureType = x; }
 
@@ -60,7 +63,7 @@ namespace Peldador.TransApplet80.MatchingEngineBF80
 
         public Results_1N findMatch_BF(ImageSignature80 sig)
         {
-            return run(() => isTrained() ? match(sig, imgLib.getList()) : new Results_1N(msg.display3));
+            return run(() => isTrained() ? match(sig, all(imgLib.getList())) : new Results_1N(msg.display3));
         }
 
         // each signature of a1File against the library a2File: b1File gets, for each key, a line "Key", its ID
@@ -70,18 +73,14 @@ namespace Peldador.TransApplet80.MatchingEngineBF80
             try
             {
                 if (!isTrained()) return false;
-                ImageLibrary keys = new ImageLibrary(msg.display3);
-                keys.IsWindowsVersion = msg.IsWindowsVersion;
-                keys.setSignatureType(signatureType);
-                if (!keys.load(a1File) || !imgLib.load(a2File)) return false;
+                List<ImageSignature80> keys = load(a1File);
+                if (keys == null || !imgLib.load(a2File)) return false;
                 StringBuilder sb = new StringBuilder();
-                ImageSignatureList list = keys.getList();
-                for (list.Reset(); !list.EndOfList(); list.Advance())
+                List<ImageSignature80> lib = all(imgLib.getList());
+                foreach (ImageSignature80 key in keys)
                 {
-                    ImageSignature80 key = list.CurrentItem();
-                    ToStrings t = new ToStrings(match(key, imgLib.getList()));
                     sb.Append("Key\t" + key.getID() + "\t" + key.getImageName() + "\n");
-                    sb.Append((outputType == 1 ? t.toStringWithKeys() : outputType == 2 ? t.toStringHtmlFile1(key.getImageName()) : t.toString()) + "\n");
+                    sb.Append(format(match(key, lib), key.getImageName()) + "\n");
                 }
                 File.WriteAllText(b1File, sb.ToString());
                 return true;
@@ -99,7 +98,7 @@ namespace Peldador.TransApplet80.MatchingEngineBF80
             try
             {
                 if (!isTrained()) return false;
-                string[] t = bfTraining.toLines();
+                string[] t = toLines();
                 string[] s = new string[t.Length + 1];
                 s[0] = "" + iCode;
                 t.CopyTo(s, 1);
@@ -120,10 +119,10 @@ namespace Peldador.TransApplet80.MatchingEngineBF80
                 string[] s = File.ReadAllLines(filename);
                 if (s[0].Trim() != "" + iCode)
                 {
-                    msg.appendText("BioFilter: " + filename + " holds training " + s[0].Trim() + ", not " + iCode + "!\n");
+                    msg.appendText(name + ": " + filename + " holds training " + s[0].Trim() + ", not " + iCode + "!\n");
                     return false;
                 }
-                bfTraining.fromLines(s, 1);
+                fromLines(s);
                 return true;
             }
             catch (Exception e)
@@ -133,27 +132,54 @@ namespace Peldador.TransApplet80.MatchingEngineBF80
             }
         }
 
-        bool isTrained()
+        internal virtual string[] toLines() { return bfTraining.toLines(); }
+        internal virtual void fromLines(string[] s) { bfTraining.fromLines(s, 1); }
+
+        internal virtual bool isTrained()
         {
             if (bfTraining != null && bfTraining.isTrained()) return true;
-            msg.appendText("BioFilter: not trained, no match!\n");
+            msg.appendText(name + ": not trained, no match!\n");
             return false;
         }
 
-        Results_1N match(ImageSignature80 key, ImageSignatureList list)
+        // the rows scoring above Threshold, best first
+        internal Results_1N match(ImageSignature80 key, IEnumerable<ImageSignature80> list)
         {
             Results_1N r = new Results_1N(msg.display3);
-            for (list.Reset(); !list.EndOfList(); list.Advance())
+            foreach (ImageSignature80 item in list)
             {
-                long s = score(key, list.CurrentItem());
-                if (s > threshold) add(r, list.CurrentItem(), s);
+                long s = score(key, item);
+                if (s > threshold) add(r, item, s);
             }
             return r.sortWithKeys();
         }
 
+        // the results in the OutputType format
+        internal string format(Results_1N r, string heading)
+        {
+            ToStrings t = new ToStrings(r);
+            return outputType == 1 ? t.toStringWithKeys() : outputType == 2 ? t.toStringHtmlFile1(heading) : t.toString();
+        }
+
+        // the signatures of a library file, read with this engine's signature type; null when it cannot be read
+        internal List<ImageSignature80> load(string file)
+        {
+            ImageLibrary l = new ImageLibrary(msg.display3);
+            l.IsWindowsVersion = msg.IsWindowsVersion;
+            l.setSignatureType(signatureType);
+            return l.load(file) ? all(l.getList()) : null;
+        }
+
+        internal static List<ImageSignature80> all(ImageSignatureList list)
+        {
+            List<ImageSignature80> l = new List<ImageSignature80>();
+            for (list.Reset(); !list.EndOfList(); list.Advance()) l.Add(list.CurrentItem());
+            return l;
+        }
+
         // Each attribute within its bound (widened by FaultScale percent, plus Blurring) adds 100 less
         // the share of that bound its difference takes; Mode decides when a pair is rejected (0).
-        internal long score(ImageSignature80 a, ImageSignature80 b)
+        internal virtual long score(ImageSignature80 a, ImageSignature80 b)
         {
             MatchingEngineTrainingBF80 t = bfTraining;
             int M = t.radius.Length, outside = 0;
@@ -168,7 +194,7 @@ namespace Peldador.TransApplet80.MatchingEngineBF80
             return useRelativeScore == 1 && M > 0 ? s / M : s;
         }
 
-        Results_1N run(Func<Results_1N> job)
+        internal Results_1N run(Func<Results_1N> job)
         {
             try
             {
@@ -181,7 +207,7 @@ namespace Peldador.TransApplet80.MatchingEngineBF80
             }
         }
 
-        void add(Results_1N r, ImageSignature80 s, long score)
+        internal void add(Results_1N r, ImageSignature80 s, long score)
         {
             r.addImageID(s.getID()); r.addImageName(s.getImageName()); r.addImagePath(s.getImagePath()); r.addScore("" + score);
             r.addX(s.getImageX()); r.addY(s.getImageY()); r.addW(s.getImageW()); r.addH(s.getImageH());

@@ -20,7 +20,6 @@ namespace Peldador.TransApplet80.MatchingEngineTrainingBF80
     {
         internal MessageWindow msg;
         internal ImageLibrary imgLib;                 // the last training set, kept until DeleteTrainAndSave
-        internal DataStructureNFMatchPairArray pairs;
         internal int[] radius = new int[0], relativeRadius = new int[0], type = new int[0];
         internal bool trained;
         internal int bioFilter, mode, faultScale = 20;
@@ -75,57 +74,67 @@ namespace Peldador.TransApplet80.MatchingEngineTrainingBF80
         // the pairs must not match: each cuts one bound below its difference (see cut)
         public bool reverseTrain(string a1File, string matchFile) { return run(() => learn(a1File, matchFile, false, true)); }
 
-        // every folder under folder, itself included, holding match.txt and a1.txt adds its pairs; the first learns anew
         public bool MultipleTrain(string folder)
         {
-            return run(() =>
-            {
-                string[] m = Directory.GetFiles(folder, "match.txt", SearchOption.AllDirectories);
-                Array.Sort(m, StringComparer.Ordinal);
-                if (m.Length == 0) msg.appendText("BioFilter: no match.txt in " + folder + "!\n");
-                bool b = m.Length > 0;
-                for (int i = 0; i < m.Length; i++) b &= learn(Path.Combine(Path.GetDirectoryName(m[i]), "a1.txt"), m[i], i == 0, false);
-                return b;
-            });
+            return run(() => eachSet(msg, "BioFilter", folder, (a1File, matchFile, first) => learn(a1File, matchFile, first, false)));
         }
 
-        // drops the training set (library and pairs) and keeps what was learned from it
+        // every folder under folder, itself included, holding match.txt and a1.txt is learned (first: the first one);
+        // NeuralFilter's trainer does the same
+        internal static bool eachSet(MessageWindow msg, string name, string folder, Func<string, string, bool, bool> learn)
+        {
+            string[] m = Directory.GetFiles(folder, "match.txt", SearchOption.AllDirectories);
+            Array.Sort(m, StringComparer.Ordinal);
+            if (m.Length == 0) msg.appendText(name + ": no match.txt in " + folder + "!\n");
+            bool b = m.Length > 0;
+            for (int i = 0; i < m.Length; i++) b &= learn(Path.Combine(Path.GetDirectoryName(m[i]), "a1.txt"), m[i], i == 0);
+            return b;
+        }
+
+        // drops the training set (the library) and keeps what was learned from it
         public bool DeleteTrainAndSave()
         {
-            return run(() => { pairs = null; imgLib.clear(); return true; });
+            return run(() => imgLib.clear());
         }
 
-        // A pair names two images (ReadPairs adds ".jpg"); they are found in the library by image name.
         // The library is read as signature type 0: the attributes, path and name are all training needs.
         bool learn(string a1File, string matchFile, bool fresh, bool reverse)
         {
-            MatchingFile mf = new MatchingFile(msg.display3);
-            mf.IsWindowsVersion = msg.IsWindowsVersion;
-            if (!imgLib.load(a1File) || !mf.getPairs(matchFile)) return false;
-            pairs = mf.getResults();
-            Dictionary<string, ImageSignature80> byName = new Dictionary<string, ImageSignature80>();
-            ImageSignatureList list = imgLib.getList();
-            for (list.Reset(); !list.EndOfList(); list.Advance()) byName[list.CurrentItem().getImageName()] = list.CurrentItem();
+            List<ImageSignature80[]> p = pairsOf(msg, "BioFilter", imgLib, a1File, matchFile);
+            if (p == null) return false;
             if (fresh || !trained)
             {
                 trained = false;
-                setParameterM(list.getM());
+                setParameterM(imgLib.getList().getM());
             }
-            int n = 0;
+            foreach (ImageSignature80[] q in p)
+                if (reverse) cut(q[0], q[1]); else widen(q[0], q[1]);
+            if (p.Count > 0 && !reverse) trained = true;
+            return p.Count > 0 && trained;
+        }
+
+        // The pairs of matchFile, each as its two signatures in imgLib, which reads a1File: a pair names two images
+        // (ReadPairs adds ".jpg") found by image name; one not in the library is reported and left out.
+        // Null when a file cannot be read. NeuralFilter's trainer reads its pairs here too.
+        internal static List<ImageSignature80[]> pairsOf(MessageWindow msg, string name, ImageLibrary imgLib, string a1File, string matchFile)
+        {
+            MatchingFile mf = new MatchingFile(msg.display3);
+            mf.IsWindowsVersion = msg.IsWindowsVersion;
+            if (!imgLib.load(a1File) || !mf.getPairs(matchFile)) return null;
+            DataStructureNFMatchPairArray pairs = mf.getResults();
+            Dictionary<string, ImageSignature80> byName = new Dictionary<string, ImageSignature80>();
+            foreach (ImageSignature80 s in MatchingEngineBF80.MatchingEngineBF.all(imgLib.getList())) byName[s.getImageName()] = s;
+            List<ImageSignature80[]> r = new List<ImageSignature80[]>();
             for (int p = 0; p < pairs.getN(); p++)
             {
                 ImageSignature80 a, b;
-                if (!byName.TryGetValue(pairs.getElement(p).get(1), out a) || !byName.TryGetValue(pairs.getElement(p).get(2), out b))
-                {
-                    msg.appendText("BioFilter: pair " + (p + 1) + " of " + matchFile + " is not in the library!\n");
-                    continue;
-                }
-                if (reverse) cut(a, b); else widen(a, b);
-                n++;
+                if (byName.TryGetValue(pairs.getElement(p).get(1), out a) && byName.TryGetValue(pairs.getElement(p).get(2), out b))
+                    r.Add(new ImageSignature80[] { a, b });
+                else
+                    msg.appendText(name + ": pair " + (p + 1) + " of " + matchFile + " is not in the library!\n");
             }
-            if (n == 0) msg.appendText("BioFilter: no pair of " + matchFile + " is in " + a1File + "!\n");
-            if (n > 0 && !reverse) trained = true;
-            return n > 0 && trained;
+            if (r.Count == 0) msg.appendText(name + ": no pair of " + matchFile + " is in " + a1File + "!\n");
+            return r;
         }
 
         void widen(ImageSignature80 a, ImageSignature80 b)
