@@ -1,0 +1,114 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using System.Windows.Forms;
+using Peldador.TransApplet80.Helper80;
+using Peldador.TransApplet80.ImageLibrary80;
+using Peldador.TransApplet80.ImageSignaturList80;
+using Peldador.TransApplet80.Results_1N80;
+
+namespace Peldador.TransApplet80.MatchingEngineUS80
+{
+    using ImageSignature80 = Peldador.TransApplet80.ImageSignature80.ImageSignature80;
+
+    // The settings and the library of MatchingEngineUS80; the defaults are 040's TranaAppletParameters ones.
+    class MatchingEngineUS80LayerData
+    {
+        internal RichTextBox display;
+        internal MessageWindow msg;
+        internal ImageLibrary imgLib;
+        internal int signatureType = 0, faultToleranceScale = 20, threshold = 0, sensitivity = 4, blurring = 2, useRelativeScore = 0;
+    }
+
+    // Scoring rule: attribute i agrees when |a-b| <= ((|a|+|b|)/2 * FaultToleranceScale/100 + Blurring) * (100-Sensitivity)/100;
+    // the score is 1000 * agreeing attributes / attributes of the longer signature (1000: all agree).
+    // 1:N and N:M: with UseRelativeScore 1 a score becomes 1000 * score / best score; rows above Threshold stay, best first.
+    class MatchingEngineUS80LayerLow : MatchingEngineUS80LayerData
+    {
+        internal long score(ImageSignature80 a, ImageSignature80 b)
+        {
+            int na = a.getNumberOfAttributes(), nb = b.getNumberOfAttributes(), agree = 0;
+            if (Math.Max(na, nb) == 0) return 0;
+            for (int i = 0; i < Math.Min(na, nb); i++)
+            {
+                long x = a.getSignatureAttributes(i), y = b.getSignatureAttributes(i);
+                long tolerance = ((Math.Abs(x) + Math.Abs(y)) * faultToleranceScale / 200 + blurring) * (100 - sensitivity) / 100;
+                if (Math.Abs(x - y) <= tolerance) agree++;
+            }
+            return 1000L * agree / Math.Max(na, nb);
+        }
+
+        // one result row: the matched signature's image, segment and score, and its keys for signature type 1
+        internal void addRow(Results_1N rs, ImageSignature80 s, long score)
+        {
+            rs.addImageID(s.getID()); rs.addImageName(s.getImageName()); rs.addImagePath(s.getImagePath());
+            rs.addScore(score.ToString());
+            rs.addX(s.getImageX()); rs.addY(s.getImageY()); rs.addW(s.getImageW()); rs.addH(s.getImageH());
+            if (signatureType != 1) return;
+            rs.addKey0(s.getKeyWords(0)); rs.addKey1(s.getKeyWords(1)); rs.addKey2(s.getKeyWords(2)); rs.addKey3(s.getKeyWords(3));
+            rs.addKey4(s.getKeyWords(4)); rs.addKey5(s.getKeyWords(5)); rs.addKey6(s.getKeyWords(6)); rs.addKey7(s.getKeyWords(7));
+            rs.addKey8(s.getKeyWords(8)); rs.addKey9(s.getKeyWords(9));
+        }
+    }
+
+    // 1:1, 1:N and N:M matching for the facade MatchingEngineUS80.
+    class MatchingEngineUS80Layer : MatchingEngineUS80LayerLow
+    {
+        internal MatchingEngineUS80Layer(RichTextBox display1, MessageWindow msg1)
+        {
+            display = display1;
+            msg = msg1;
+        }
+
+        // one row, whatever the score: the second-layer filters (032, 033) take it as a weight
+        internal Results_1N findMatch11(ImageSignature80 sig1, ImageSignature80 sig2)
+        {
+            Results_1N rs = new Results_1N(display);
+            addRow(rs, sig2, score(sig1, sig2));
+            return rs;
+        }
+
+        // the key against each signature of the list (none when no library is loaded)
+        internal Results_1N findMatch(ImageSignature80 key, ImageSignatureList list)
+        {
+            Results_1N rs = new Results_1N(display);
+            if (list == null) return rs;
+            List<ImageSignature80> sigs = new List<ImageSignature80>();
+            List<long> scores = new List<long>();
+            long best = 1;
+            for (list.Reset(); !list.EndOfList(); list.Advance())
+            {
+                ImageSignature80 s = list.CurrentItem();
+                sigs.Add(s);
+                scores.Add(score(key, s));
+                best = Math.Max(best, scores[scores.Count - 1]);
+            }
+            for (int i = 0; i < sigs.Count; i++)
+            {
+                long v = useRelativeScore == 1 ? 1000 * scores[i] / best : scores[i];
+                if (v > threshold) addRow(rs, sigs[i], v);
+            }
+            return rs.sortWithKeys();
+        }
+
+        // b1: one block a key of a1, "Key", its ID and image name, then its matches in a2 as Results_1N.toString(), a blank line
+        internal bool findMatchNM(string a1File, string a2File, string b1File)
+        {
+            ImageLibrary keys = new ImageLibrary(display);
+            keys.setSignatureType(signatureType);
+            if (!keys.load(a1File) || !imgLib.load(a2File)) return false;
+            StringBuilder sb = new StringBuilder();
+            ImageSignatureList y = keys.getList();
+            for (y.Reset(); !y.EndOfList(); y.Advance())
+            {
+                ImageSignature80 key = y.CurrentItem();
+                sb.Append("Key\t" + key.getID() + "\t" + key.getImageName() + "\n");
+                sb.Append(findMatch(key, imgLib.getList()).toString() + "\n");
+            }
+            File.WriteAllText(b1File, sb.ToString());
+            msg.appendText("UnsupervisedFilter N:M results written to " + b1File + "\n");
+            return true;
+        }
+    }
+}
