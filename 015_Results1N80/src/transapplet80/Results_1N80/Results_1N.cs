@@ -60,6 +60,14 @@ namespace Peldador.TransApplet80.Results_1N80
         public void addKey8(string s) { keys[8].Add(s); }
         public void addKey9(string s) { keys[9].Add(s); }
 
+        // a matching engine's row: the signature's image, segment and score, and its ten keys for signature type 1
+        internal void addSignature(ImageSignature80.ImageSignature80 s, long score, int signatureType)
+        {
+            addImageID(s.getID()); addImageName(s.getImageName()); addImagePath(s.getImagePath()); addScore("" + score);
+            addX(s.getImageX()); addY(s.getImageY()); addW(s.getImageW()); addH(s.getImageH());
+            if (signatureType == 1) for (int k = 0; k < keys.Length; k++) keys[k].Add(s.getKeyWords(k));
+        }
+
         private static string row(List<string> column, int i)
         {
             if (i < 0 || i >= column.Count) return "";

@@ -53,7 +53,7 @@ namespace Peldador.TransApplet80.MatchingEngineBF80
             return run(() =>
             {
                 Results_1N r = new Results_1N(msg.display3);
-                if (isTrained()) add(r, sig2, score(sig1, sig2));
+                if (isTrained()) r.addSignature(sig2, score(sig1, sig2), signatureType);
                 return r;
             });
         }
@@ -146,7 +146,7 @@ namespace Peldador.TransApplet80.MatchingEngineBF80
             for (list.Reset(); !list.EndOfList(); list.Advance())
             {
                 long s = score(key, list.CurrentItem());
-                if (s > threshold) add(r, list.CurrentItem(), s);
+                if (s > threshold) r.addSignature(list.CurrentItem(), s, signatureType);
             }
             return r.sortWithKeys();
         }
@@ -179,15 +179,6 @@ namespace Peldador.TransApplet80.MatchingEngineBF80
                 msg.appendText(e.ToString() + "\n");
                 return new Results_1N(msg.display3);
             }
-        }
-
-        void add(Results_1N r, ImageSignature80 s, long score)
-        {
-            r.addImageID(s.getID()); r.addImageName(s.getImageName()); r.addImagePath(s.getImagePath()); r.addScore("" + score);
-            r.addX(s.getImageX()); r.addY(s.getImageY()); r.addW(s.getImageW()); r.addH(s.getImageH());
-            if (signatureType != 1) return;
-            r.addKey0(s.getKeyWords(0)); r.addKey1(s.getKeyWords(1)); r.addKey2(s.getKeyWords(2)); r.addKey3(s.getKeyWords(3)); r.addKey4(s.getKeyWords(4));
-            r.addKey5(s.getKeyWords(5)); r.addKey6(s.getKeyWords(6)); r.addKey7(s.getKeyWords(7)); r.addKey8(s.getKeyWords(8)); r.addKey9(s.getKeyWords(9));
         }
     }
 }

@@ -8,9 +8,12 @@ namespace Peldador.TransApplet80.MatchingEngineUS80
 {
     using ImageSignature80 = Peldador.TransApplet80.ImageSignature80.ImageSignature80;
 
-    // The matching engine of UnsupervisedFilter (018): scores signatures with no training, 1:1, 1:N
-    // against the library the filter loads, and N:M between two library files (the rule: MatchingEngineUS80Layer).
-    // Each call goes to MatchingEngineUS80Layer; an exception is printed and gives an empty result or false.
+    // The matching engine of UnsupervisedFilter (018): scores signatures with no training, 1:1, 1:N against the
+    // library the filter loads, and N:M between two library files. Each call goes to MatchingEngineUS80Layer;
+    // an exception is printed and gives an empty result or false.
+    // Scoring rule: attribute i agrees when |a-b| <= ((|a|+|b|)/2 * FaultToleranceScale/100 + Blurring) * (100-Sensitivity)/100;
+    // the score is 1000 * agreeing attributes / attributes of the longer signature (1000: all agree). 1:N and N:M:
+    // with UseRelativeScore 1 a score becomes 1000 * score / best score; rows above Threshold stay, best first.
     public class MatchingEngineUS80
     {
         internal MessageWindow msg;

@@ -21,9 +21,7 @@ namespace Peldador.TransApplet80.MatchingEngineUS80
         internal int signatureType = 0, faultToleranceScale = 20, threshold = 0, sensitivity = 4, blurring = 2, useRelativeScore = 0;
     }
 
-    // Scoring rule: attribute i agrees when |a-b| <= ((|a|+|b|)/2 * FaultToleranceScale/100 + Blurring) * (100-Sensitivity)/100;
-    // the score is 1000 * agreeing attributes / attributes of the longer signature (1000: all agree).
-    // 1:N and N:M: with UseRelativeScore 1 a score becomes 1000 * score / best score; rows above Threshold stay, best first.
+    // The score of two signatures, by the rule written at the top of MatchingEngineUS80.
     class MatchingEngineUS80LayerLow : MatchingEngineUS80LayerData
     {
         internal long score(ImageSignature80 a, ImageSignature80 b)
@@ -37,18 +35,6 @@ namespace Peldador.TransApplet80.MatchingEngineUS80
                 if (Math.Abs(x - y) <= tolerance) agree++;
             }
             return 1000L * agree / Math.Max(na, nb);
-        }
-
-        // one result row: the matched signature's image, segment and score, and its keys for signature type 1
-        internal void addRow(Results_1N rs, ImageSignature80 s, long score)
-        {
-            rs.addImageID(s.getID()); rs.addImageName(s.getImageName()); rs.addImagePath(s.getImagePath());
-            rs.addScore(score.ToString());
-            rs.addX(s.getImageX()); rs.addY(s.getImageY()); rs.addW(s.getImageW()); rs.addH(s.getImageH());
-            if (signatureType != 1) return;
-            rs.addKey0(s.getKeyWords(0)); rs.addKey1(s.getKeyWords(1)); rs.addKey2(s.getKeyWords(2)); rs.addKey3(s.getKeyWords(3));
-            rs.addKey4(s.getKeyWords(4)); rs.addKey5(s.getKeyWords(5)); rs.addKey6(s.getKeyWords(6)); rs.addKey7(s.getKeyWords(7));
-            rs.addKey8(s.getKeyWords(8)); rs.addKey9(s.getKeyWords(9));
         }
     }
 
@@ -65,7 +51,7 @@ namespace Peldador.TransApplet80.MatchingEngineUS80
         internal Results_1N findMatch11(ImageSignature80 sig1, ImageSignature80 sig2)
         {
             Results_1N rs = new Results_1N(display);
-            addRow(rs, sig2, score(sig1, sig2));
+            rs.addSignature(sig2, score(sig1, sig2), signatureType);
             return rs;
         }
 
@@ -87,7 +73,7 @@ namespace Peldador.TransApplet80.MatchingEngineUS80
             for (int i = 0; i < sigs.Count; i++)
             {
                 long v = useRelativeScore == 1 ? 1000 * scores[i] / best : scores[i];
-                if (v > threshold) addRow(rs, sigs[i], v);
+                if (v > threshold) rs.addSignature(sigs[i], v, signatureType);
             }
             return rs.sortWithKeys();
         }
