@@ -66,7 +66,7 @@ namespace Peldador.TransApplet80.KMeans
 
             //Larger Passenger Ships
             int[] LargerPassenger1 = new int[LargerPassengerCount];
-            for (int i = LargerPassengerStart; i < LargerPassengerEnd; i++)
+            for (int i = LargerPassengerStart; i <= LargerPassengerEnd; i++)
             {
                 LargerPassenger1[i - LargerPassengerStart] = theAttributes[i];
             }
@@ -79,7 +79,7 @@ namespace Peldador.TransApplet80.KMeans
 
             //Small Passenger Ships
             int[] SmallPassenger1 = new int[SmallPassengerCount];
-            for (int i = SmallPassengerStart; i < SmallPassengerEnd; i++)
+            for (int i = SmallPassengerStart; i <= SmallPassengerEnd; i++)
             {
                 SmallPassenger1[i - SmallPassengerStart] = theAttributes[i];
             }
@@ -94,7 +94,7 @@ namespace Peldador.TransApplet80.KMeans
 
             //Cargo(Container Ships
             int[] Cargo = new int[CargoContainerCount];
-            for (int i = CargoContainerStart; i < CargoContainerEnd; i++)
+            for (int i = CargoContainerStart; i <= CargoContainerEnd; i++)
             {
                 Cargo[i - CargoContainerStart] = theAttributes[i];
             }
@@ -109,7 +109,7 @@ namespace Peldador.TransApplet80.KMeans
 
             //Cargo(General /Bulk/Reefer)Ships(CRANES)
             int[] cargo1 = new int[CargoCranesCount];
-            for (int i = CargoCranesStart; i < CargoCranesEnd; i++)
+            for (int i = CargoCranesStart; i <= CargoCranesEnd; i++)
             {
                 cargo1[i - CargoCranesStart] = theAttributes[i];
             }
@@ -130,7 +130,7 @@ namespace Peldador.TransApplet80.KMeans
 
             //Cargo(Tankers)Ships
             int[] cargo2 = new int[CangoTankerCount];
-            for (int i = CangoTankerStart; i < CangoTankerEnd; i++)
+            for (int i = CangoTankerStart; i <= CangoTankerEnd; i++)
             {
                 cargo2[i - CangoTankerStart] = theAttributes[i];
             }
@@ -148,7 +148,7 @@ namespace Peldador.TransApplet80.KMeans
 
             //HIGH Speed Craft
             int[] high1 = new int[HIGHSpeedCount];
-            for (int i = HIGHSpeedStart; i < HIGHSpeedEnd; i++)
+            for (int i = HIGHSpeedStart; i <= HIGHSpeedEnd; i++)
             {
                 high1[i - HIGHSpeedStart] = theAttributes[i];
             }
@@ -171,7 +171,7 @@ namespace Peldador.TransApplet80.KMeans
 
             //cargo(Automobile Carriers)
             int[] car = new int[CargoAutoCount];
-            for (int i = CargoAutoStart; i < CargoAutoEnd; i++)
+            for (int i = CargoAutoStart; i <= CargoAutoEnd; i++)
             {
                 car[i - CargoAutoStart] = theAttributes[i];
             }
