@@ -221,17 +221,17 @@ namespace Peldador.TransApplet80.Batch80
                 return false;
             }
             this.softwareDir = s1;
-            if (!this.softwareDir.EndsWith("\\"))
+            if (!this.softwareDir.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
-                this.softwareDir = this.softwareDir + '\\';
+                this.softwareDir = this.softwareDir + Path.DirectorySeparatorChar;
             }
-            this.a1File = this.softwareDir + "\\a1.txt";
-            this.a2File = this.softwareDir + "\\a2.txt";
-            this.a3File = this.softwareDir + "\\a3.txt";
-            this.a4File = this.softwareDir + "\\a4.txt";
-            this.a5File = this.softwareDir + "\\a5.txt";
-            this.b1File = this.softwareDir + "\\b1.txt";
-            this.c1File = this.softwareDir + "\\c1.txt";
+            this.a1File = Path.Combine(this.softwareDir, "a1.txt");
+            this.a2File = Path.Combine(this.softwareDir, "a2.txt");
+            this.a3File = Path.Combine(this.softwareDir, "a3.txt");
+            this.a4File = Path.Combine(this.softwareDir, "a4.txt");
+            this.a5File = Path.Combine(this.softwareDir, "a5.txt");
+            this.b1File = Path.Combine(this.softwareDir, "b1.txt");
+            this.c1File = Path.Combine(this.softwareDir, "c1.txt");
             this.appendText("New software data folder is: " + this.softwareDir + "\n");
             return true;
         }

@@ -68,7 +68,7 @@ namespace Peldador.TransApplet80.Batch80
                         {
                             state = 4;
                         }
-                        else if ((ch == 91) || (ch == 93) || (ch == '.'))
+                        else if ((ch == 91) || (ch == 93) || (ch == '.') || (ch == System.IO.Path.DirectorySeparatorChar))
                         {
                             state = 4;
                             break;

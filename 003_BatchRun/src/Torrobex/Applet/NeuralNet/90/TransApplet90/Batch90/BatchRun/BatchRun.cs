@@ -1,15 +1,6 @@
 namespace Peldador.TransApplet80.BatchRun
 {
     using Peldador.TransApplet80.Batch80;
-    using Peldador.Helper80;
-    using Peldador.TransAppletParameters80;
-    using Peldador.UnsupervisedFilter80;
-    using Peldador.ImageSignatureFilter80;
-    using Peldador.Input80;
-    using Peldador.UnsupervisedFilter80.UnsupGraph;
-    using Peldador.NeuralFilter80;
-    using Peldador.Results_1N80;
-    using Peldador.BioFilter80;
 
     public class BatchRun
     {
