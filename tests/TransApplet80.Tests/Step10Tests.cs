@@ -107,6 +107,8 @@ namespace TransApplet80.Tests
             Results_1N r = two.findMatch1N(list, 1);
             Assert.Equal(new[] { "key.png" }, r.getImageName());
             Assert.NotEqual(alone, r.getScore(0)); // the second layer scored it
+            Assert.Null(two.findMatch11(TestData.Shapes(10, 10), 3));
+            Assert.Contains("Please train Neural Net Filter!", box.Text);
         }
 
         [Fact]

@@ -55,6 +55,7 @@ namespace Peldador.TransApplet80.NeuralNetTwo80
             bf80_2 = bf80_2a;
             nf80_2 = nf80_2a;
             nn80_2 = nn80_2a;
+            msg = nn80_2a.msg;
 
             myLayer = new NeuralNetTwoLayer(this);
 
