@@ -16,12 +16,7 @@ namespace TransApplet80.Tests
     {
         static ImageSignature80 Signature(int type, params int[] attributes)
         {
-            ImageSignature80 s = new ImageSignature80(attributes.Length);
-            s.setSignature(attributes);
-            s.setImagePath("/images/");
-            s.setImageName("cat.jpg");
-            s.setID("cat");
-            s.setImageX("1"); s.setImageY("2"); s.setImageW("30"); s.setImageH("40");
+            ImageSignature80 s = TestData.Sig("cat", attributes);
             s.setSignatureType(type);
             for (int i = 0; i < 10; i++) s.setKeyWords(i, "k" + i);
             return s;

@@ -10,24 +10,13 @@ namespace TransApplet80.Tests
 {
     public class Step4Tests
     {
+        // a type 1 signature with ten keys
         static ImageSignature80 Sig(string id, params int[] attributes)
         {
-            ImageSignature80 s = new ImageSignature80(attributes.Length);
-            s.setSignature(attributes);
-            s.setImagePath("/images/"); s.setImageName(id + ".jpg"); s.setID(id);
-            s.setImageX("1"); s.setImageY("2"); s.setImageW("30"); s.setImageH("40");
+            ImageSignature80 s = TestData.Sig(id, attributes);
             s.setSignatureType(1);
             for (int i = 0; i < 10; i++) s.setKeyWords(i, id + i);
             return s;
-        }
-
-        // a library file as ImageLibraryBackUp2007 writes it
-        static string Library(string folder, string name, params ImageSignature80[] sigs)
-        {
-            string f = folder + name, text = sigs.Length + "\n" + (sigs[0].getNumberOfAttributes() + 7) + "\n";
-            foreach (ImageSignature80 s in sigs) text += s.toString() + "\n";
-            File.WriteAllText(f, text);
-            return f;
         }
 
         static string[] Records(ImageLibrary lib)
@@ -45,9 +34,9 @@ namespace TransApplet80.Tests
             ImageSignature80 a = Sig("a", 10, 20, 30), b = Sig("b", 40, 50, 60), c = Sig("c", 70, 80, 90);
             ImageLibrary lib = new ImageLibrary(new RichTextBox());
             lib.setSignatureType(1);
-            Assert.True(lib.load(Library(d, "a1.txt", a, b)));
+            Assert.True(lib.load(TestData.Library(d + "a1.txt", a, b)));
             Assert.Equal(2, lib.getNumberOfSigutures());
-            Assert.True(lib.loadAdditionalLibrary(Library(d, "a2.txt", c)));
+            Assert.True(lib.loadAdditionalLibrary(TestData.Library(d + "a2.txt", c)));
             Assert.Equal(new[] { a.toString(), b.toString(), c.toString() }, Records(lib));
             Assert.True(lib.deleteSignature("b"));
             Assert.True(lib.backup(d + "bk.txt"));
@@ -61,7 +50,7 @@ namespace TransApplet80.Tests
         {
             ScoreEngine se = new ScoreEngine(new RichTextBox());
             Assert.Equal(-1, se.getScore(Sig("q", 10, 20, 30)));
-            Assert.True(se.loadLibrary(Library(TestData.NewFolder(), "a1.txt", Sig("a", 10, 20, 30), Sig("b", 100, 100, 100))));
+            Assert.True(se.loadLibrary(TestData.Library(TestData.NewFolder() + "a1.txt", Sig("a", 10, 20, 30), Sig("b", 100, 100, 100))));
             Assert.Equal(85, se.getScore(Sig("q", 10, 20, 31)));
             Assert.Equal(70, se.getScore(Sig("q", 112, 100, 100)));
             Assert.Equal(0, se.getScore(Sig("q", 300, 1, 1)));

@@ -11,25 +11,12 @@ using Peldador.TransApplet80.UnsupervisedFilter80;
 using Xunit;
 using ImageSignature80 = Peldador.TransApplet80.ImageSignature80.ImageSignature80;
 
+using static TransApplet80.Tests.TestData;
+
 namespace TransApplet80.Tests
 {
     public class Step6Tests
     {
-        static ImageSignature80 Sig(string id, params int[] attributes)
-        {
-            ImageSignature80 s = new ImageSignature80(attributes.Length);
-            s.setSignature(attributes);
-            s.setImagePath("/images/"); s.setImageName(id + ".jpg"); s.setID(id);
-            return s;
-        }
-
-        // a type 0 library file as ImageLibrary reads it
-        static string Library(string file, params ImageSignature80[] sigs)
-        {
-            File.WriteAllText(file, sigs.Length + "\n" + (sigs[0].getNumberOfAttributes() + 7) + "\n" + string.Concat(sigs.Select(s => s.toString() + "\n")));
-            return file;
-        }
-
         static ImageSignature80 FromImage(ImageSignatureFilter f, string id, params Rectangle[] rects)
         {
             ImageSignature80 s = f.getSignature(TestData.Shapes(100, 100, rects));

@@ -11,26 +11,19 @@ using Peldador.TransApplet80.Results_1N80;
 using Xunit;
 using ImageSignature80 = Peldador.TransApplet80.ImageSignature80.ImageSignature80;
 
+using static TransApplet80.Tests.TestData;
+
 namespace TransApplet80.Tests
 {
     public class Step7Tests
     {
-        static ImageSignature80 Sig(string id, params int[] attributes)
-        {
-            ImageSignature80 s = new ImageSignature80(attributes.Length);
-            s.setSignature(attributes);
-            s.setImagePath("/images/"); s.setImageName(id + ".jpg"); s.setID(id);
-            s.setImageX("1"); s.setImageY("2"); s.setImageW("30"); s.setImageH("40");
-            return s;
-        }
-
         static readonly ImageSignature80 K = Sig("k", 10, 20, 30), P = Sig("p", 12, 21, 33), U = Sig("u", 60, 80, 5);
 
         // a1.txt of k, p, u and match.txt pairing k with p, in a new folder
         static string Files()
         {
             string d = TestData.NewFolder();
-            File.WriteAllText(d + "a1.txt", "3\n10\n" + K.toString() + "\n" + P.toString() + "\n" + U.toString() + "\n");
+            Library(d + "a1.txt", K, P, U);
             File.WriteAllText(d + "match.txt", "1\n1\tk\tp\n");
             return d;
         }

@@ -13,27 +13,15 @@ using Peldador.TransApplet80.Results_1N80;
 using Xunit;
 using ImageSignature80 = Peldador.TransApplet80.ImageSignature80.ImageSignature80;
 
+using static TransApplet80.Tests.TestData;
+
 namespace TransApplet80.Tests
 {
     public class Step8Tests
     {
-        static ImageSignature80 Sig(string id, params int[] attributes)
-        {
-            ImageSignature80 s = new ImageSignature80(attributes.Length);
-            s.setSignature(attributes);
-            s.setImagePath("/images/"); s.setImageName(id + ".jpg"); s.setID(id);
-            s.setImageX("1"); s.setImageY("2"); s.setImageW("30"); s.setImageH("40");
-            return s;
-        }
-
         // k and p are the trained pair, u is far off, v near k, w near p but for its third attribute
         static readonly ImageSignature80 K = Sig("k", 10, 20, 30), P = Sig("p", 12, 21, 33), U = Sig("u", 60, 80, 5),
             V = Sig("v", 9, 19, 29), W = Sig("w", 12, 21, 38);
-
-        static void Library(string file, params ImageSignature80[] sigs)
-        {
-            File.WriteAllText(file, sigs.Length + "\n10\n" + string.Join("\n", sigs.Select(s => s.toString())) + "\n");
-        }
 
         // a1.txt of k, p, u, match.txt pairing k with p, and a2.txt of p, u, v, w, in a new folder
         static string Files()
