@@ -50,7 +50,7 @@ namespace TransApplet80.Tests
                 TestData.Shapes(100, 100, r).Save(d + "img" + i + ".png", ImageFormat.Png);
                 return b.sf70.getSignature(d + "img" + i + ".png");
             }).ToArray();
-            File.WriteAllText(b.a1File, "3\n" + (sigs[0].getNumberOfAttributes() + 7) + "\n" + string.Concat(sigs.Select(s => s.toString() + "\n")));
+            TestData.Library(b.a1File, sigs);
         }
 
         [Fact]
