@@ -71,15 +71,31 @@ namespace Peldador.TransApplet80.Batch80
         // load: the display's batch text into tranAppletPara and the engines; loadLite: into tranAppletPara only
         internal bool load()
         {
-            return loadLite() && tranAppletPara.setPreProcessingFilterData(a.ipp70)
+            return catchAll(() => loadLite() && tranAppletPara.setPreProcessingFilterData(a.ipp70)
                 && tranAppletPara.setImageProcessingFilterData(a.ip70) && tranAppletPara.setReductionFilterData(a.rd70)
                 && tranAppletPara.setSignatureFilterData(a.sf70) && tranAppletPara.setUnsupervisedFilterData(a.us70)
                 && tranAppletPara.setBioFilterData(a.bf70) && tranAppletPara.setNeuralFilterData(a.nf70)
                 && (a.nfsorted80 == null || tranAppletPara.setNeuralFilterSortedData(a.nfsorted80))
-                && tranAppletPara.setNeuralNetData(a.nn70);
+                && tranAppletPara.setNeuralNetData(a.nn70));
         }
 
         internal bool loadLite()
+        {
+            return catchAll(read);
+        }
+
+        // an exception is printed and gives false
+        private bool catchAll(Func<bool> f)
+        {
+            try { return f(); }
+            catch (Exception e)
+            {
+                appendText(e.ToString() + "\n");
+                return false;
+            }
+        }
+
+        private bool read()
         {
             FieldInfo[][] fields = fieldsOfArrays();
             Array[] values = arrays();

@@ -67,6 +67,7 @@ namespace Peldador.TransApplet80.ReductionFilter80
                 if (lookAtXLength > 0 && lookAtYLength > 0)
                     r = new Rectangle(r.X + r.Width * lookAtX / 100, r.Y + r.Height * lookAtY / 100,
                         Math.Max(1, r.Width * lookAtXLength / 100), Math.Max(1, r.Height * lookAtYLength / 100));
+                r = Rectangle.Intersect(r, new Rectangle(0, 0, W, H));
 
                 int[] grid = new int[n * n];
                 for (int i = 0; i < n * n; i++)
