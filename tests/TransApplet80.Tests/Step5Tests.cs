@@ -120,6 +120,9 @@ namespace TransApplet80.Tests
             rd.setLookAtX(50); // the window right of it holds no ink
             Assert.True(rd.reduce(b, packet));
             Assert.Equal(0, packet.normalizationS);
+            rd.setLookAtX(60); // a window past the image's edge ends at it
+            Assert.True(rd.reduce(b, packet));
+            Assert.Equal(0, packet.normalizationS);
 
             rd.setBorderCut(1); // a cut of 2 x 1 pixels leaves the speck out
             rd.setLookAtXLength(0);
