@@ -28,43 +28,43 @@ public class ImageLibrary {
 	}
 
 	public bool load(string file) {
-		return run(() => imgLibLayer.load(file));
+		return msg.run(() => imgLibLayer.load(file));
 	}
 
 	public bool loadAdditionalLibrary(string file) {
-		return run(() => imgLibLayer.loadAdditionalLibrary(file));
+		return msg.run(() => imgLibLayer.loadAdditionalLibrary(file));
 	}
 
 	public bool addFirstSignature(ImageSignature80 sig) {
-		return run(() => imgLibLayer.addFirstSignature(sig));
+		return msg.run(() => imgLibLayer.addFirstSignature(sig));
 	}
 
 	public bool addSignature(ImageSignature80 sig) {
-		return run(() => imgLibLayer.addSignature(sig));
+		return msg.run(() => imgLibLayer.addSignature(sig));
 	}
 
 	public bool deleteSignature(string ID) {
-		return run(() => imgLibLayer.deleteSignature(ID));
+		return msg.run(() => imgLibLayer.deleteSignature(ID));
 	}
 
 	public bool replaceSignature(ImageSignature80 sig) {
-		return run(() => imgLibLayer.replaceSignature(sig));
+		return msg.run(() => imgLibLayer.replaceSignature(sig));
 	}
 
 	public bool mergeLibrary(string libFile1, string libFile2, string outputLib) {
-		return run(() => imgLibLayer.mergeLibrary(libFile1, libFile2, outputLib));
+		return msg.run(() => imgLibLayer.mergeLibrary(libFile1, libFile2, outputLib));
 	}
 
 	public bool backup(string fileName) {
-		return run(() => imgLibLayer.backup(fileName));
+		return msg.run(() => imgLibLayer.backup(fileName));
 	}
 
 	public bool printLibrary() {
-		return run(() => imgLibLayer.printLibrary());
+		return msg.run(() => imgLibLayer.printLibrary());
 	}
 
 	public bool clear() {
-		return run(() => imgLibLayer.clear());
+		return msg.run(() => imgLibLayer.clear());
 	}
 
 	public int getNumberOfSigutures() {
@@ -75,12 +75,4 @@ public class ImageLibrary {
 		return imgLibLayer.getList();
 	}
 
-	bool run(Func<bool> job) {
-		try {
-			return job();
-		} catch (Exception e) {
-			msg.appendText(e.ToString() + "\n");
-			return false;
-		}
-	}
 }}

@@ -64,7 +64,7 @@ namespace Peldador.TransApplet80.MatchingEngineTraining80
         // new templates of iNeurons neurons and size iNeuralSize from the first N pairs of data1 and data2, M attributes each
         public bool parameterTrain(int iNeurons, int iNeuralSize)
         {
-            return run(() =>
+            return msg.run(() =>
             {
                 List<int[]> a = new List<int[]>(), b = new List<int[]>();
                 for (int i = 0; i < parameterN; i++)
@@ -93,18 +93,18 @@ namespace Peldador.TransApplet80.MatchingEngineTraining80
         // every folder under folder, itself included, holding match.txt and a1.txt adds its pairs; the first learns anew
         public bool MultipleTrain(string folder)
         {
-            return run(() => MatchingEngineTrainingBF80.eachSet(msg, "NeuralFilter", folder, (a1File, matchFile, first) => learn(a1File, matchFile, first, false)));
+            return msg.run(() => MatchingEngineTrainingBF80.eachSet(msg, "NeuralFilter", folder, (a1File, matchFile, first) => learn(a1File, matchFile, first, false)));
         }
 
         // drops the training set (library and parameter data) and keeps what was learned from it
         public bool DeleteTrainAndSave()
         {
-            return run(() => { data1 = data2 = null; return imgLib.clear(); });
+            return msg.run(() => { data1 = data2 = null; return imgLib.clear(); });
         }
 
         bool learn(string a1File, string matchFile, bool fresh, bool reverse)
         {
-            return run(() =>
+            return msg.run(() =>
             {
                 List<ImageSignature80[]> p = MatchingEngineTrainingBF80.pairsOf(msg, "NeuralFilter", imgLib, a1File, matchFile);
                 return p != null && p.Count > 0 && learn(p.ConvertAll(q => attributes(q[0])), p.ConvertAll(q => attributes(q[1])), NEURONS[neuralFilter], fresh, reverse);
@@ -205,17 +205,5 @@ namespace Peldador.TransApplet80.MatchingEngineTraining80
             trained = true;
         }
 
-        bool run(Func<bool> job)
-        {
-            try
-            {
-                return job();
-            }
-            catch (Exception e)
-            {
-                msg.appendText(e.ToString() + "\n");
-                return false;
-            }
-        }
     }
 }

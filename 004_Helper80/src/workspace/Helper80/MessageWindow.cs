@@ -61,5 +61,19 @@ namespace Peldador.TransApplet80.Helper80
         {
             return consoleMessage.ToString();
         }
+
+        // runs a job of a public call: an exception is printed and gives false
+        internal bool run(Func<bool> job)
+        {
+            try
+            {
+                return job();
+            }
+            catch (Exception e)
+            {
+                appendText(e.ToString() + "\n");
+                return false;
+            }
+        }
     }
 }

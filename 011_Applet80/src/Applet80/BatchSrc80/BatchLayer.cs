@@ -71,7 +71,7 @@ namespace Peldador.TransApplet80.Batch80
         // load: the display's batch text into tranAppletPara and the engines; loadLite: into tranAppletPara only
         internal bool load()
         {
-            return catchAll(() => loadLite() && tranAppletPara.setPreProcessingFilterData(a.ipp70)
+            return a.h70.run(() => loadLite() && tranAppletPara.setPreProcessingFilterData(a.ipp70)
                 && tranAppletPara.setImageProcessingFilterData(a.ip70) && tranAppletPara.setReductionFilterData(a.rd70)
                 && tranAppletPara.setSignatureFilterData(a.sf70) && tranAppletPara.setUnsupervisedFilterData(a.us70)
                 && tranAppletPara.setBioFilterData(a.bf70) && tranAppletPara.setNeuralFilterData(a.nf70)
@@ -81,18 +81,7 @@ namespace Peldador.TransApplet80.Batch80
 
         internal bool loadLite()
         {
-            return catchAll(read);
-        }
-
-        // an exception is printed and gives false
-        private bool catchAll(Func<bool> f)
-        {
-            try { return f(); }
-            catch (Exception e)
-            {
-                appendText(e.ToString() + "\n");
-                return false;
-            }
+            return a.h70.run(read);
         }
 
         private bool read()

@@ -53,30 +53,30 @@ namespace Peldador.TransApplet80.MatchingEngineTrainingBF80
         // M attributes, each with radius and relative radius 0 and the type BioFilter
         public bool setParameterM(int M)
         {
-            return run(() =>
+            return msg.run(() =>
             {
                 radius = new int[M]; relativeRadius = new int[M]; type = new int[M];
                 for (int i = 0; i < M; i++) type[i] = bioFilter == 1 ? 1 : 0;
                 return true;
             });
         }
-        public bool setParameterRadius(int[] bound) { return run(() => { Array.Copy(bound, radius, radius.Length); return true; }); }
-        public bool setParameterRelativeRadius(int[] bound_percent) { return run(() => { Array.Copy(bound_percent, relativeRadius, relativeRadius.Length); return true; }); }
-        public bool setParameterType(int[] bound_type) { return run(() => { Array.Copy(bound_type, type, type.Length); return true; }); }
+        public bool setParameterRadius(int[] bound) { return msg.run(() => { Array.Copy(bound, radius, radius.Length); return true; }); }
+        public bool setParameterRelativeRadius(int[] bound_percent) { return msg.run(() => { Array.Copy(bound_percent, relativeRadius, relativeRadius.Length); return true; }); }
+        public bool setParameterType(int[] bound_type) { return msg.run(() => { Array.Copy(bound_type, type, type.Length); return true; }); }
 
         public bool train(string a1File, string matchFile) { return train(a1File, matchFile, 0); }
 
         // tCode 0 learns anew; any other code adds the pairs to the bounds learned so far
-        public bool train(string a1File, string matchFile, int tCode) { return run(() => learn(a1File, matchFile, tCode == 0, false)); }
+        public bool train(string a1File, string matchFile, int tCode) { return msg.run(() => learn(a1File, matchFile, tCode == 0, false)); }
 
         public bool retrain(string a1File, string matchFile) { return train(a1File, matchFile, 1); }
 
         // the pairs must not match: each cuts one bound below its difference (see cut)
-        public bool reverseTrain(string a1File, string matchFile) { return run(() => learn(a1File, matchFile, false, true)); }
+        public bool reverseTrain(string a1File, string matchFile) { return msg.run(() => learn(a1File, matchFile, false, true)); }
 
         public bool MultipleTrain(string folder)
         {
-            return run(() => eachSet(msg, "BioFilter", folder, (a1File, matchFile, first) => learn(a1File, matchFile, first, false)));
+            return msg.run(() => eachSet(msg, "BioFilter", folder, (a1File, matchFile, first) => learn(a1File, matchFile, first, false)));
         }
 
         // every folder under folder, itself included, holding match.txt and a1.txt is learned (first: the first one);
@@ -94,7 +94,7 @@ namespace Peldador.TransApplet80.MatchingEngineTrainingBF80
         // drops the training set (the library) and keeps what was learned from it
         public bool DeleteTrainAndSave()
         {
-            return run(() => imgLib.clear());
+            return msg.run(() => imgLib.clear());
         }
 
         // The library is read as signature type 0: the attributes, path and name are all training needs.
@@ -188,17 +188,5 @@ namespace Peldador.TransApplet80.MatchingEngineTrainingBF80
             trained = true;
         }
 
-        bool run(Func<bool> job)
-        {
-            try
-            {
-                return job();
-            }
-            catch (Exception e)
-            {
-                msg.appendText(e.ToString() + "\n");
-                return false;
-            }
-        }
     }
 }
