@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Peldador.TransApplet80.Batch80;
 using Peldador.TransApplet80.BioFilter80;
 using Peldador.TransApplet80.GUI;
+using Peldador.TransApplet80.ImageLibrary80;
 using Peldador.TransApplet80.ImageSignatureFilter80;
 using Peldador.TransApplet80.InputList80;
 using Peldador.TransApplet80.InputModule80;
@@ -81,8 +82,14 @@ namespace ImageFinder80
             for (int i = 1; i <= 5; i++)
             {
                 int n = i;
-                b.DropDownItems.Add("Save " + n, null, (s, e) => batch.save(n));
+                b.DropDownItems.Add("Save " + n, null, (s, e) => { if (batch.loadLite()) batch.save2011(n); });
             }
+            for (int i = 1; i <= 4; i++)
+            {
+                int n = i;
+                b.DropDownItems.Add("Sign a" + n, null, (s, e) => sign(n));
+            }
+            b.DropDownItems.Add("Train", null, (s, e) => train());
             b.DropDownItems.Add("Example", null, (s, e) => batch.loadExample());
             b.DropDownItems.Add("Run", null, (s, e) => runBatch());
             menu.Items.Add(b);
@@ -99,6 +106,27 @@ namespace ImageFinder80
         private void runBatch()
         {
             if (batch.load()) batch.run();
+        }
+
+        // Sign a1-a4: the batch's search source, signed with the display's batch text, into a<n>.txt in the data folder
+        private bool sign(int n)
+        {
+            InputModule m = new InputModule(display);
+            ImageLibrary lib = new ImageLibrary(display);
+            if (!batch.load() || !batch.getMylayer().setSearchSource(m)) return false;
+            foreach (string f in m.getList().imageAbsoultePath)
+            {
+                Peldador.TransApplet80.ImageSignature80.ImageSignature80 sig = batch.sf70.getSignature(f);
+                if (lib.getNumberOfSigutures() == 0) lib.addFirstSignature(sig); else lib.addSignature(sig);
+            }
+            return lib.backup(Path.Combine(batch.getFilePath(), "a" + n + ".txt"));
+        }
+
+        // Train: the batch's BioFilter and NeuralFilter from a1.txt and match.txt in the data folder
+        private bool train()
+        {
+            string match = Path.Combine(batch.getFilePath(), "match.txt");
+            return batch.load() && batch.bf70.training(batch.a1File, match) && batch.nf70.training(batch.a1File, match);
         }
 
         private ToolStripMenuItem browser(string name, GUI_Key g, Func<bool> first, Func<bool> next, Func<bool> previous)
