@@ -48,9 +48,9 @@ namespace TransApplet80.Tests
             string[] files = Directory.GetFiles(images);
             Assert.Equal(2, rows.Length);
             for (int k = 0; k < 2; k++)
-                Assert.Equal(new ImageToNormalRepresentation(Script()).getSignatureBinary(new Bitmap(files[k])), rows[k]);
-            Assert.Equal(new[] { 2500, 5000 }, rows.Select(r => r.Sum()).OrderBy(s => s));
-            Assert.Equal(Grid(left, 1), rows.First(r => r.Sum() == 5000));
+                Assert.Equal(new ImageToNormalRepresentation(Script()).getSignature(new Bitmap(files[k])).Select(v => v - 48), rows[k]);
+            Assert.Equal(new[] { 22500, 45000 }, rows.Select(r => r.Sum()).OrderBy(s => s)); // full cells: level 9
+            Assert.Equal(Grid(left, 9), rows.First(r => r.Sum() == 45000));
         }
 
         [Fact]

@@ -90,10 +90,10 @@ namespace TransApplet80.Tests
             Bitmap b = TestData.Shapes(200, 100, new Rectangle(0, 0, 100, 50), new Rectangle(198, 99, 1, 1));
             Assert.True(rd.reduce(b, packet));
             Assert.Equal(2501, packet.normalizationS);
-            Assert.Equal(49, packet.normalization[49 * 100 + 49]);
+            Assert.Equal(57, packet.normalization[49 * 100 + 49]);
             Assert.Equal(48, packet.normalization[50]);
             Assert.Equal(48, packet.normalization[50 * 100]);
-            Assert.Equal(49, packet.normalization[99 * 100 + 99]);
+            Assert.Equal(53, packet.normalization[99 * 100 + 99]);
             Assert.Equal(50, packet.normalizationX[0]);
             Assert.Equal(1, packet.normalizationX[99]);
             Assert.Equal(50, packet.normalizationY[49]);

@@ -10,7 +10,7 @@ namespace Peldador.TransApplet80.ReductionFilter80
 {
     /**
      *  ReductionFilter80: reduces a processed Bitmap (ink on white) to the neural grid of an ImagePacket80:
-     *  normalization row by row (48 background, 49 ink), W and H (100 unless setNeuralNetWAndH says
+     *  normalization row by row (48 background, 49..57 ink by its level), W and H (100 unless setNeuralNetWAndH says
      *  otherwise), the column and row projections normalizationX / normalizationY and the ink count normalizationS.
     */
     public class ReductionFilter80
@@ -46,6 +46,7 @@ namespace Peldador.TransApplet80.ReductionFilter80
         // is looked at when both its lengths are set. Ink pixels are those the threshold filter left non-white;
         // a cell is ink when more than ReductionFilter x 10 percent of its pixels are ink; then ink runs shorter
         // than SegmentCut cells along a grid row, and ink pieces (4-connected) of fewer than SizeCut cells, are cleared.
+        // An ink cell holds 48 + its ink level, 1 (a few of its pixels ink) to 9 (all); any other cell 48.
         public bool reduce(Bitmap b, Peldador.TransApplet80.ImagePacket80.ImagePacket80 packet)
         {
             try
@@ -74,8 +75,8 @@ namespace Peldador.TransApplet80.ReductionFilter80
                 {
                     int x0 = r.X + i % n * r.Width / n, y0 = r.Y + i / n * r.Height / n;
                     int x1 = Math.Max(r.X + (i % n + 1) * r.Width / n, x0 + 1), y1 = Math.Max(r.Y + (i / n + 1) * r.Height / n, y0 + 1);
-                    long s = cells.getSum(x0, y0, x1, y1);
-                    grid[i] = (s > 0 && s * 100 > (long)(x1 - x0) * (y1 - y0) * reductionFilter * 10) ? 49 : 48;
+                    long s = cells.getSum(x0, y0, x1, y1), area = (long)(x1 - x0) * (y1 - y0);
+                    grid[i] = (s > 0 && s * 100 > area * reductionFilter * 10) ? 48 + (int)((s * 9 + area - 1) / area) : 48;
                 }
                 cutSegments(grid, n);
                 cutSizes(grid, n);
@@ -107,7 +108,7 @@ namespace Peldador.TransApplet80.ReductionFilter80
             for (int i = 0; i < n * n; )
             {
                 int end = i;
-                while (end < (i / n + 1) * n && grid[end] == 49) end++;
+                while (end < (i / n + 1) * n && grid[end] > 48) end++;
                 if (end - i < segmentCut)
                     for (int k = i; k < end; k++) grid[k] = 48;
                 i = Math.Max(end, i + 1);
