@@ -1,0 +1,41 @@
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Peldador.TransApplet80.BioFilter80;
+using Peldador.TransApplet80.ImagePreProcessing80;
+using Peldador.TransApplet80.ImageProcessing80;
+using Peldador.TransApplet80.ImageSignatureFilter80;
+using Peldador.TransApplet80.ImageTargetList80;
+using Peldador.TransApplet80.KMeans;
+using Peldador.TransApplet80.NeuralFilter80;
+using Peldador.TransApplet80.ReductionFilter80;
+using Peldador.TransApplet80.Results_1N80;
+using Peldador.TransApplet80.TransAppletParameters;
+using Xunit;
+using EntryPoint80 = Peldador.TransApplet80.EntryPoint80.EntryPoint80;
+using ImagePacket80 = Peldador.TransApplet80.ImagePacket80.ImagePacket80;
+using NeuralNet80 = Peldador.TransApplet80.NeuralNet80.NeuralNet80;
+
+using static TransApplet80.Tests.TestData;
+
+namespace TransApplet80.Tests
+{
+    public class Issue19Tests
+    {
+        [Fact]
+        public void FixedSizeLargerThanTheImageAddsNoFrame()
+        {
+            ImagePreProcessing80 ipp = new ImagePreProcessing80(null);
+            ImageProcessing80 ip = new ImageProcessing80();
+            ImagePacket80 packet = new ImagePacket80();
+            ImageSignatureFilter sf = new ImageSignatureFilter(null, ipp, ip, new ReductionFilter80(null), packet);
+            ipp.setFixedPixelSizeW(200);
+            ipp.setFixedPixelSizeH(200);
+            ip.setEdgeFilter(2); // as the presets of 040
+            ip.setThresholdFilter(1);
+            Assert.Equal(1, sf.getSignature(Shapes(100, 100)).getStatus());
+            Assert.Equal(0, packet.normalization.Count(v => v > 48));
+        }
+    }
+}
