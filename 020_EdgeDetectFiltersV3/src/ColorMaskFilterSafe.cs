@@ -1984,7 +1984,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
                         {
                             if (color[0] < 255)
                             {
-                                r_curve = 128 + (red - color[0]) * 128 / (255 - color[0]);
+                                r_curve = 128 + (red - color[0]) * 127 / (255 - color[0]);
                             }
                         }
                         red = (byte)r_curve;
@@ -2000,7 +2000,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
                         {
                             if (color[1] < 255)
                             {
-                                g_curve = 128 + (green - color[1]) * 128 / (255 - color[1]);
+                                g_curve = 128 + (green - color[1]) * 127 / (255 - color[1]);
                             }
                         }
                         green = (byte)g_curve;
@@ -2016,7 +2016,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
                         {
                             if (color[2] < 255)
                             {
-                                b_curve = 128 + (blue - color[2]) * 128 / (255 - color[2]);
+                                b_curve = 128 + (blue - color[2]) * 127 / (255 - color[2]);
                             }
                         }
                         blue = (byte)b_curve;

@@ -23,6 +23,16 @@ namespace TransApplet80.Tests
 {
     public class Issue19Tests
     {
+        // the non-white pixels of b after ImageProcessing80 with the threshold and clean-up filters
+        static int Ink(Bitmap b, int threshold, int cleanUp)
+        {
+            ImageProcessing80 ip = new ImageProcessing80();
+            ip.setThresholdFilter(threshold);
+            ip.setCleanUpFilter(cleanUp);
+            Assert.True(ip.setImage(b) && ip.imageProcess(), ip.getMessage());
+            return Enumerable.Range(0, b.Width * b.Height).Count(i => b.GetPixel(i % b.Width, i / b.Width).R < 255);
+        }
+
         [Fact]
         public void FixedSizeLargerThanTheImageAddsNoFrame()
         {
@@ -36,6 +46,12 @@ namespace TransApplet80.Tests
             ip.setThresholdFilter(1);
             Assert.Equal(1, sf.getSignature(Shapes(100, 100)).getStatus());
             Assert.Equal(0, packet.normalization.Count(v => v > 48));
+        }
+
+        [Fact]
+        public void AverageThresholdKeepsTheWhiteAboveTheMeanWhite()
+        {
+            Assert.Equal(16 * 16, Ink(Shapes(64, 64, new Rectangle(24, 24, 16, 16)), 30, 0));
         }
     }
 }
