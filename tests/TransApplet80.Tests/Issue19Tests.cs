@@ -53,5 +53,12 @@ namespace TransApplet80.Tests
         {
             Assert.Equal(16 * 16, Ink(Shapes(64, 64, new Rectangle(24, 24, 16, 16)), 30, 0));
         }
+
+        [Fact]
+        public void CircularCleanUpsLeaveASolidBlock()
+        {
+            foreach (int filter in new[] { 25, 28 })
+                Assert.Equal(30 * 30, Ink(Shapes(60, 60, new Rectangle(15, 15, 30, 30)), 0, filter));
+        }
     }
 }

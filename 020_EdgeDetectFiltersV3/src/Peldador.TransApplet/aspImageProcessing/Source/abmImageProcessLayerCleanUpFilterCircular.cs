@@ -1318,16 +1318,16 @@ namespace Peldador.TransApplet80.ImageProcessing80
             int cp6_np4p = f9_assist(pixels[(ix + 6) + (iy + 4) * width]);
 
             int cm5_np5 = f9_assist(pixels[(ix - 5) + (iy + 5) * width]);
-            int cm5_np5p = f9_assist(pixels[(ix - 5) + (iy + 5) * width]);
+            int cm5_np5p = f9_assist(pixels[(ix + 5) + (iy + 5) * width]);
 
             int cm4_np6 = f9_assist(pixels[(ix - 4) + (iy + 6) * width]);
-            int cm4_np6p = f9_assist(pixels[(ix - 4) + (iy + 6) * width]);
+            int cm4_np6p = f9_assist(pixels[(ix + 4) + (iy + 6) * width]);
 
             int cm3_np7 = f9_assist(pixels[(ix - 3) + (iy + 7) * width]);
-            int cm3_np7p = f9_assist(pixels[(ix - 3) + (iy + 7) * width]);
+            int cm3_np7p = f9_assist(pixels[(ix + 3) + (iy + 7) * width]);
 
             int cm2_np8 = f9_assist(pixels[(ix - 2) + (iy + 8) * width]);
-            int cm2_np8p = f9_assist(pixels[(ix - 2) + (iy + 8) * width]);
+            int cm2_np8p = f9_assist(pixels[(ix + 2) + (iy + 8) * width]);
 
             int cm1_np9 = f9_assist(pixels[(ix - 1) + (iy + 9) * width]);
             int cp0_np9 = f9_assist(pixels[(ix) + (iy + 9) * width]);
@@ -2010,28 +2010,28 @@ namespace Peldador.TransApplet80.ImageProcessing80
             int cp10_np2 = f9_assist(pixels[(ix + 10) + (iy + 2) * width]);
             
             int cm9_np3 = f9_assist(pixels[(ix - 9) + (iy + 3) * width]);
-            int cm9_np3p = f9_assist(pixels[(ix -9) + (iy + 3) * width]);
+            int cm9_np3p = f9_assist(pixels[(ix + 9) + (iy + 3) * width]);
             
             int cm8_np4 = f9_assist(pixels[(ix - 8) + (iy + 4) * width]);
-            int cm8_np4p = f9_assist(pixels[(ix - 8) + (iy + 4) * width]);
+            int cm8_np4p = f9_assist(pixels[(ix + 8) + (iy + 4) * width]);
             
             int cm7_np5 = f9_assist(pixels[(ix - 7) + (iy + 5) * width]);
-            int cm7_np5p = f9_assist(pixels[(ix - 7) + (iy + 5) * width]);
+            int cm7_np5p = f9_assist(pixels[(ix + 7) + (iy + 5) * width]);
             
             int cm6_np6 = f9_assist(pixels[(ix - 6) + (iy + 6) * width]);
-            int cm6_np6p = f9_assist(pixels[(ix - 6) + (iy + 6) * width]);
+            int cm6_np6p = f9_assist(pixels[(ix + 6) + (iy + 6) * width]);
             
             int cm5_np7 = f9_assist(pixels[(ix - 5) + (iy + 7) * width]);
-            int cm5_np7p = f9_assist(pixels[(ix - 5) + (iy + 7) * width]);
+            int cm5_np7p = f9_assist(pixels[(ix + 5) + (iy + 7) * width]);
             
             int cm4_np8 = f9_assist(pixels[(ix - 4) + (iy + 8) * width]);
-            int cm4_np8p = f9_assist(pixels[(ix - 4) + (iy + 8) * width]);
+            int cm4_np8p = f9_assist(pixels[(ix + 4) + (iy + 8) * width]);
             
             int cm3_np9 = f9_assist(pixels[(ix - 3) + (iy + 9) * width]);
-            int cm3_np9p = f9_assist(pixels[(ix - 3) + (iy + 9) * width]);
+            int cm3_np9p = f9_assist(pixels[(ix + 3) + (iy + 9) * width]);
             
             int cm2_np10 = f9_assist(pixels[(ix - 2) + (iy + 10) * width]);
-            int cm2_np10p = f9_assist(pixels[(ix - 2) + (iy + 10) * width]);
+            int cm2_np10p = f9_assist(pixels[(ix + 2) + (iy + 10) * width]);
             
             int cm1_np11 = f9_assist(pixels[(ix - 1) + (iy + 11) * width]);
             int cp0_np11 = f9_assist(pixels[(ix) + (iy + 11) * width]);
