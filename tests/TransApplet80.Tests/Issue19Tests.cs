@@ -60,5 +60,14 @@ namespace TransApplet80.Tests
             foreach (int filter in new[] { 25, 28 })
                 Assert.Equal(30 * 30, Ink(Shapes(60, 60, new Rectangle(15, 15, 30, 30)), 0, filter));
         }
+
+        [Fact]
+        public void EveryWindowOfSetNIsAnElement()
+        {
+            ImageTargetList80 t = new ImageTargetList80(new RichTextBox());
+            Assert.True(t.setBitmap(Shapes(100, 80)) && t.setN(5) && t.setWindow(40, 40));
+            Assert.Equal(9, t.getImageList().Length);
+            Assert.NotNull(t.getElement(2, 1));
+        }
     }
 }

@@ -590,7 +590,7 @@ namespace Peldador.TransApplet80.ImageTargetList80
             {
                 return null;
             }
-            if ( index >= N)
+            if ( index >= NX * NY)
             {
                 return null;
             }
