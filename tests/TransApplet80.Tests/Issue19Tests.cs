@@ -69,5 +69,19 @@ namespace TransApplet80.Tests
             Assert.Equal(9, t.getImageList().Length);
             Assert.NotNull(t.getElement(2, 1));
         }
+
+        [Fact]
+        public void LoadedNeuralFilterMatchesAsTheOneThatSavedIt()
+        {
+            string d = NewFolder();
+            Library(d + "a1.txt", Sig("k", 10, 20, 30), Sig("p", 12, 21, 33), Sig("u", 60, 80, 5), Sig("w", 12, 21, 38));
+            File.WriteAllText(d + "match.txt", "1\n1\tk\tp\n");
+            RichTextBox box = new RichTextBox();
+            NeuralFilter nf = new NeuralFilter(new BioFilter(box), box), other = new NeuralFilter(new BioFilter(box), box);
+            Assert.True(nf.training(d + "a1.txt", d + "match.txt") && nf.saveNFTraining(d + "nf.txt", 3));
+            Assert.True(other.loadNFTraining(d + "nf.txt", 3)); // beside a new BioFilter
+            Assert.True(nf.findMatchNN(d + "a1.txt", d + "b1.txt") && other.findMatchNN(d + "a1.txt", d + "b2.txt"));
+            Assert.Equal(File.ReadAllText(d + "b1.txt"), File.ReadAllText(d + "b2.txt"));
+        }
     }
 }

@@ -115,8 +115,8 @@ namespace TransApplet80.Tests
             Assert.Contains("NeuralFilter: " + d + "nf.txt holds training 3, not 4!", box.Text);
             Assert.False(other.isTrained());
             Assert.True(other.loadNFTraining(d + "nf.txt", 3));
-            // no BioFilter training here: w passes with 100 + 100 and one attribute out
-            Assert.Equal(new[] { "p p.jpg 300", "v v.jpg 201", "w w.jpg 200" }, Rows(other.findMatch1N(K, d + "a2.txt", d + "b1.txt")));
+            // the file brings the BioFilter training too: w fails it
+            Assert.Equal(new[] { "p p.jpg 300", "v v.jpg 201" }, Rows(other.findMatch1N(K, d + "a2.txt", d + "b1.txt")));
         }
 
         [Fact]

@@ -167,8 +167,19 @@ namespace Peldador.TransApplet80.MatchingEngine80
             return useRelativeScore == 1 && used > 0 ? s / used : s;
         }
 
-        internal override string[] toLines() { return nfTraining.toLines().ToArray(); }
-        internal override void fromLines(string[] s) { nfTraining.fromLines(s, 1); }
+        // the training file: the templates' lines, then (when trained) the BioFilter training that code 2 gates with
+        internal override string[] toLines()
+        {
+            List<string> s = nfTraining.toLines();
+            if (bfTraining.isTrained()) s.AddRange(bfTraining.toLines());
+            return s.ToArray();
+        }
+        internal override void fromLines(string[] s)
+        {
+            nfTraining.fromLines(s, 1);
+            int n = 2 + 2 * nfTraining.nf.getN();
+            if (s.Length > n) bfTraining.fromLines(s, n);
+        }
 
         // a job scored as code says (see score)
         T with<T>(int c, Func<T> job)
