@@ -23,6 +23,11 @@ namespace TransApplet80.Tests
 {
     public class Issue19Tests
     {
+        static string Rows(Results_1N r)
+        {
+            return string.Join(",", Enumerable.Range(0, r.getNumberOfMatches()).Select(i => r.getImageName(i) + " " + r.getScore(i) + " " + r.getX(i) + " " + r.getY(i)));
+        }
+
         // the non-white pixels of b after ImageProcessing80 with the threshold and clean-up filters
         static int Ink(Bitmap b, int threshold, int cleanUp)
         {
@@ -82,6 +87,26 @@ namespace TransApplet80.Tests
             Assert.True(other.loadNFTraining(d + "nf.txt", 3)); // beside a new BioFilter
             Assert.True(nf.findMatchNN(d + "a1.txt", d + "b1.txt") && other.findMatchNN(d + "a1.txt", d + "b2.txt"));
             Assert.Equal(File.ReadAllText(d + "b1.txt"), File.ReadAllText(d + "b2.txt"));
+        }
+
+        [Fact]
+        public void NeuralNetSettingsSavedAndLoadedLeaveItsResults()
+        {
+            string d = NewFolder();
+            ImagePacket80 packet = new ImagePacket80();
+            ReductionFilter80 rd = new ReductionFilter80(null);
+            ImageSignatureFilter sf = new ImageSignatureFilter(null, new ImagePreProcessing80(null), new ImageProcessing80(), rd, packet);
+            BioFilter bf = new BioFilter(sf, null);
+            NeuralNet80 nn = new NeuralNet80(new RichTextBox(), packet, rd, sf, bf, new NeuralFilter(bf, null));
+            // an L of 580 ink cells and a square of 576: blurring2 0 (the net's) tells them apart, 2 would match the square
+            Shapes(100, 100, new Rectangle(20, 20, 10, 40), new Rectangle(30, 50, 18, 10)).Save(d + "key.png");
+            Shapes(100, 100, new Rectangle(40, 30, 24, 24)).Save(d + "square.png");
+            string[] list = { d + "key.png", d + "square.png" };
+            Assert.True(nn.train(list[0]));
+            string before = Rows(nn.findMatch1N(list));
+            TranaAppletParameters p = new TranaAppletParameters();
+            Assert.True(p.getNeuralNetData(nn) && p.setNeuralNetData(nn) && nn.train(list[0])); // as Batch80 save and load
+            Assert.Equal(before, Rows(nn.findMatch1N(list)));
         }
     }
 }

@@ -79,8 +79,8 @@ namespace Peldador.TransApplet80.NeuralNet80
         public int getScalingType() { return abmnlabmdata.iB_scalingType; }
         public void setRotationType(int x) { abmnlabmdata.iB_rotationType = x; update(8, x); }
         public int getRotationType() { return abmnlabmdata.iB_rotationType; }
-        public void setBlurring(int x) { abmnlabmdata.iT_blurring = x; update(9, x); }
-        public int getBlurring() { return abmnlabmdata.iT_blurring; }
+        public void setBlurring(int x) { update(9, x); }
+        public int getBlurring() { return abmInterface.abm.GetGD().blurring; }
         public void setSensitivity(int x) { abmnlabmdata.iT_sensitivity = x; update(10, x); }
         public int getSensitivity() { return abmnlabmdata.iT_sensitivity; }
         public void setInternalWeightCut(int x) { abmnlabmdata.iT_internalWeightCut = x; update(11, x); }
@@ -89,12 +89,12 @@ namespace Peldador.TransApplet80.NeuralNet80
         public int getSegmentSize() { return abmnlabmdata.iB_segmentSize; }
         public void setImageType(int x) { abmnlabmdata.iB_imageType = x; update(14, x); }
         public int getImageType() { return abmnlabmdata.iB_imageType; }
-        public void setBlurringType(int x) { abmnlabmdata.iT_blurringType = x; abmInterface.abm.GetGD().blurringType = x; }
-        public int getBlurringType() { return abmnlabmdata.iT_blurringType; }
-        public void setBlurring2(int x) { abmnlabmdata.iT_blurring2 = x; abmInterface.abm.GetGD().blurring2 = x; }
-        public int getBlurring2() { return abmnlabmdata.iT_blurring2; }
-        public void setBlurring2Type(int x) { abmnlabmdata.iT_blurring2Type = x; abmInterface.abm.GetGD().blurring2Type = x; }
-        public int getBlurring2Type() { return abmnlabmdata.iT_blurring2Type; }
+        public void setBlurringType(int x) { abmInterface.abm.GetGD().blurringType = x; }
+        public int getBlurringType() { return abmInterface.abm.GetGD().blurringType; }
+        public void setBlurring2(int x) { abmInterface.abm.GetGD().blurring2 = x; }
+        public int getBlurring2() { return abmInterface.abm.GetGD().blurring2; }
+        public void setBlurring2Type(int x) { abmInterface.abm.GetGD().blurring2Type = x; }
+        public int getBlurring2Type() { return abmInterface.abm.GetGD().blurring2Type; }
         // the Threshold: a 1:N match is reported when its score is above it
         public void setExternalWeightCut(int x) { abmnlabmdata.iT_externalWeightCut = x; }
         public int getExternalWeightCut() { return abmnlabmdata.iT_externalWeightCut; }
