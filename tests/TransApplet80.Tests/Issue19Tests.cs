@@ -108,5 +108,18 @@ namespace TransApplet80.Tests
             Assert.True(p.getNeuralNetData(nn) && p.setNeuralNetData(nn) && nn.train(list[0])); // as Batch80 save and load
             Assert.Equal(before, Rows(nn.findMatch1N(list)));
         }
+
+        [Fact]
+        public void RepresentationHeaderGivesTheScriptsGrid()
+        {
+            string images = NewFolder(), rep = NewFolder() + "rep.txt";
+            Shapes(80, 60, new Rectangle(0, 0, 40, 60)).Save(images + "a.png");
+            ReductionFilter80 rd = new ReductionFilter80(null);
+            rd.setNeuralNetWAndH(20);
+            Assert.True(new ImageToRepresentationFile(new EntryPoint80(new ImagePreProcessing80(null), new ImageProcessing80(), rd)).folderToFile(images, rep));
+            int[][] rows = new Peldador.TransApplet.KMeans.KMeansInput().getIntFile(rep);
+            Assert.Equal(400, rows[0].Length);
+            Assert.Equal(200, rows[0].Sum());
+        }
     }
 }

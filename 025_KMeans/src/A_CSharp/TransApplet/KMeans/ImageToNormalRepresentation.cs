@@ -23,6 +23,7 @@ namespace Peldador.TransApplet80.ImageToNormalRepresentation
         public ImageToNormalRepresentation(EntryPoint80.EntryPoint80 script1)
         {
             script = script1;
+            W = H = script.rd70.neuralWH;
         }
 
         public int getW() { return W; }

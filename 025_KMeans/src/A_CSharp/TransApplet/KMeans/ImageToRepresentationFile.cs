@@ -503,8 +503,8 @@ namespace Peldador.TransApplet80.KMeans
 
                         StreamWriter sw=new StreamWriter(outputFile);
                         sw.WriteLine("" + fileList.Length);
-                        sw.WriteLine("" + W);
-                        sw.WriteLine("" + H);
+                        sw.WriteLine("" + obj_ImageToNormalRepresentation.getW());
+                        sw.WriteLine("" + obj_ImageToNormalRepresentation.getH());
                         for (int k = 0; k < fileList.Length; k++)
                         {
                                 string S=toString(fileList[k]);
@@ -529,8 +529,8 @@ namespace Peldador.TransApplet80.KMeans
 
                         StreamWriter sw=new StreamWriter(outputFile);
                         sw.WriteLine("" + fileList.Length);
-                        sw.WriteLine("" + W);
-                        sw.WriteLine("" + H);
+                        sw.WriteLine("" + obj_ImageToNormalRepresentation.getW());
+                        sw.WriteLine("" + obj_ImageToNormalRepresentation.getH());
                         for (int k = 0; k < fileList.Length; k++)
                         {
                                 string S=toStringBinaryFile(fileList[k]);
