@@ -119,7 +119,7 @@ namespace TransApplet80.Tests
             Assert.True(new ImageToRepresentationFile(new EntryPoint80(new ImagePreProcessing80(null), new ImageProcessing80(), rd)).folderToFile(images, rep));
             int[][] rows = new Peldador.TransApplet.KMeans.KMeansInput().getIntFile(rep);
             Assert.Equal(400, rows[0].Length);
-            Assert.Equal(200, rows[0].Sum());
+            Assert.Equal(200 * 9, rows[0].Sum()); // 200 full cells, level 9
         }
     }
 }
