@@ -26,7 +26,7 @@ namespace TransApplet80.Tests
     public class Step11Tests
     {
         // Batch80 over fresh engines, made as ImageFinder80 makes them, on data folder d
-        static Batch80 NewBatch(RichTextBox box, string d)
+        internal static Batch80 NewBatch(RichTextBox box, string d)
         {
             ImagePacket80 packet = new ImagePacket80();
             ImagePreProcessing80 ipp = new ImagePreProcessing80(box);

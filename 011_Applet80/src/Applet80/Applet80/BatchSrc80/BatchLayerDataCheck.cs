@@ -70,7 +70,7 @@ namespace Peldador.TransApplet80.Batch80
                 this.appendText("Reduction Filter OK!\n");
                 return true;
             }
-            bool flag = ((((this.abmb.abmta.reductionValue[5] >= 0) && ((this.abmb.abmta.reductionValue[5] + this.abmb.abmta.reductionValue[6]) <= 100)) && (this.abmb.abmta.reductionValue[7] >= 0)) && ((this.abmb.abmta.reductionValue[7] + this.abmb.abmta.reductionValue[8]) <= 100));
+            bool flag = ((((this.abmb.abmta.reductionValue[5] >= 0) && ((this.abmb.abmta.reductionValue[5] + this.abmb.abmta.reductionValue[7]) <= 100)) && (this.abmb.abmta.reductionValue[6] >= 0)) && ((this.abmb.abmta.reductionValue[6] + this.abmb.abmta.reductionValue[8]) <= 100));
             if (!flag)
             {
                 this.appendText("Reduction Filter: lookAt area is outside [0,0; 99,99]!\n");

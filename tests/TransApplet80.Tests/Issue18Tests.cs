@@ -1,0 +1,39 @@
+using System.Windows.Forms;
+using Peldador.TransApplet80.Batch80;
+using Xunit;
+
+namespace TransApplet80.Tests
+{
+    public class Issue18Tests
+    {
+        RichTextBox box = new RichTextBox();
+        string d = TestData.NewFolder();
+        Batch80 b;
+        string text;
+
+        // Batch80 as the start makes it, holding the example batch text
+        public Issue18Tests()
+        {
+            b = Step11Tests.NewBatch(box, d);
+            Assert.True(b.loadExample());
+            text = box.Text;
+        }
+
+        // loads the batch text with the code and each prompt given (an example value of 0) set to the value after it
+        bool Load(int code, params string[] values)
+        {
+            string t = text.Replace("ExecutionCode=0", "ExecutionCode=" + code);
+            for (int i = 0; i < values.Length; i += 2) t = t.Replace("\t" + values[i] + "=0\n", "\t" + values[i] + "=" + values[i + 1] + "\n");
+            b.setText(t);
+            return b.load();
+        }
+
+        [Fact]
+        public void LookAtWindowMustEndInsideTheGridOnEachAxis()
+        {
+            Assert.True(Load(1001, "lookAtX", "10", "lookAtY", "10", "lookAtXLength", "80", "lookAtYLength", "80"), box.Text);
+            Assert.False(Load(1001, "lookAtX", "90", "lookAtY", "5", "lookAtXLength", "90", "lookAtYLength", "5"));
+            Assert.Contains("Reduction Filter: lookAt area is outside [0,0; 99,99]!", box.Text);
+        }
+    }
+}
