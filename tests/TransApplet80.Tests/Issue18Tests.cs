@@ -1,3 +1,4 @@
+using System.IO;
 using System.Windows.Forms;
 using Peldador.TransApplet80.Batch80;
 using Xunit;
@@ -26,6 +27,22 @@ namespace TransApplet80.Tests
             for (int i = 0; i < values.Length; i += 2) t = t.Replace("\t" + values[i] + "=0\n", "\t" + values[i] + "=" + values[i + 1] + "\n");
             b.setText(t);
             return b.load();
+        }
+
+        [Fact]
+        public void FailedNNAndNMGiveTheMessageFalseAndFailed()
+        {
+            File.WriteAllText(b.b1File, "b1 of an earlier run\n");
+            foreach (int code in new[] { 1002, 2002, 3002, 3003 }) // no a1.txt; BioFilter and NeuralFilter untrained
+            {
+                box.Clear();
+                b.setExecutionCode(code);
+                Assert.False(b.run());
+                Assert.Contains(code < 2000 ? "Load library fails!" : "not trained, no match!", box.Text);
+                Assert.EndsWith("Failed", File.ReadAllText(d + "batchlog60.txt").Trim());
+            }
+            Assert.False(b.nfsorted80.findMatchNN(b.a1File, b.b1File));
+            Assert.False(b.nfsorted80.findMatchNM(b.a1File, b.a2File, b.b1File));
         }
 
         [Fact]

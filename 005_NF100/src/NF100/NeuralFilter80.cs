@@ -571,7 +571,7 @@ internal class NeuralFilterLayer:NeuralFilterLayerLow
             try
             {
                 if (parent.canPrint) appendLine("findMatchNM (string a1File, string a2File, string b1File)");
-                me.findMatchNM(a1File, a2File, b1File);
+                if (!me.findMatchNM(a1File, a2File, b1File)) return false;
             }
             catch (Exception e)
             {
@@ -589,7 +589,7 @@ internal class NeuralFilterLayer:NeuralFilterLayerLow
             try
             {
                 if (parent.canPrint) appendLine("findMatchNM (string a1File, string a2File, string b1File)");
-                me.findMatchNM(a1File, a2File, b1File,code);
+                if (!me.findMatchNM(a1File, a2File, b1File,code)) return false;
             }
             catch (Exception e)
             {
@@ -607,7 +607,7 @@ internal class NeuralFilterLayer:NeuralFilterLayerLow
             try
             {
                 if (parent.canPrint) appendLine("findMatchNM (string a1File,  string b1File)");
-                me.findMatchNM(a1File, imgLib, b1File);
+                if (!me.findMatchNM(a1File, imgLib, b1File)) return false;
             }
             catch (Exception e)
             {

@@ -175,7 +175,7 @@ namespace Peldador.TransApplet80.NeuralFilterSorted80{
             try{
                 if (owner.canPrint)
                     appendLine("findMatchNM (string a1File, string a2File, string b1File)");
-                me.findMatchNM(a1File, a2File, b1File);
+                if (!me.findMatchNM(a1File, a2File, b1File)) return false;
             } catch (Exception e) {
                 appendText(e.ToString() + "\n");
                 return false;
@@ -187,7 +187,7 @@ namespace Peldador.TransApplet80.NeuralFilterSorted80{
             try{
                 if (owner.canPrint)
                     appendLine("findMatchNM (string a1File,  string b1File)");
-                me.findMatchNM(a1File, imgLib,b1File);
+                if (!me.findMatchNM(a1File, imgLib,b1File)) return false;
             } catch (Exception e) {
                 appendText(e.ToString() + "\n");
                 return false;

@@ -168,7 +168,7 @@ namespace Peldador.TransApplet80.BioFilter80
             try
             {
                 if (a.canPrint) { appendLine("findMatchNM (string a1File, string a2File, string b1File)"); }
-                me.findMatchNM(a1File, a2File, b1File);
+                if (!me.findMatchNM(a1File, a2File, b1File)) return false;
             }
             catch (Exception e)
             {

@@ -329,7 +329,7 @@ namespace Peldador.TransApplet80.UnsupervisedFilter80
                     appendLine("findMatchNM (string a1File, string a2File, string b1File)");
                 }
 
-                me.findMatchNM( a1File, a2File, b1File);
+                if (!me.findMatchNM( a1File, a2File, b1File)) return false;
             }
             catch (Exception e)
             {
