@@ -1,6 +1,8 @@
+using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using Peldador.TransApplet80.Batch80;
+using Peldador.TransApplet80.Results_1N80;
 using Xunit;
 
 namespace TransApplet80.Tests
@@ -27,6 +29,32 @@ namespace TransApplet80.Tests
             for (int i = 0; i < values.Length; i += 2) t = t.Replace("\t" + values[i] + "=0\n", "\t" + values[i] + "=" + values[i + 1] + "\n");
             b.setText(t);
             return b.load();
+        }
+
+        // each result a run gives: the 1:N rows of 4001, c1.txt of 4002
+        string Run(int code, params string[] values)
+        {
+            Assert.True(Load(code, values) && b.run(), box.Text);
+            return code == 4001 ? new ToStrings(b.results_1N).toString() : File.ReadAllText(b.c1File);
+        }
+
+        [Fact]
+        public void NeuralNetRunsAfterASegmentRunTrainTheWholeKey()
+        {
+            string s = Path.Combine(d, "search") + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(s);
+            Rectangle bar = new Rectangle(120, 150, 60, 6);
+            TestData.Shapes(200, 200, new Rectangle(40, 60, 20, 20), bar).Save(d + "key.png");
+            File.Copy(d + "key.png", s + "key.png");
+            TestData.Shapes(200, 200, new Rectangle(120, 40, 20, 20), bar).Save(s + "a.png");
+            TestData.Shapes(200, 200, new Rectangle(10, 10, 20, 20)).Save(s + "b.png");
+            text = text.Replace("keyFileName=None", "keyFileName=" + d + "key.png").Replace("searchSource=None", "searchSource=" + s);
+            string whole = Run(4001), c1 = Run(4002);
+            // trained on the square's segment, then with W = H = 0 again
+            Assert.NotEqual(whole, Run(4001, "keysegmentX", "30", "keysegmentY", "50", "keysegmentW", "40", "keysegmentH", "40"));
+            Assert.Equal(whole, Run(4001));
+            Run(4001, "keysegmentX", "30", "keysegmentY", "50", "keysegmentW", "40", "keysegmentH", "40");
+            Assert.Equal(c1, Run(4002));
         }
 
         [Fact]

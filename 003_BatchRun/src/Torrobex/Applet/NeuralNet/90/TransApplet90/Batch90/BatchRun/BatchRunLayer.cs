@@ -64,9 +64,9 @@ namespace Peldador.TransApplet80.BatchRun
             if (!a.getMylayer().setSearchSource(m)) return false;
             string[] list = m.getList().imageAbsoultePath;
             log.writeline("Search: " + p.searchSource_Name + " (" + list.Length + " images)");
-            if (code == c.NeuralNet_MatchingNN) return output(a.nn70.findMatchNN(list, a.c1File), a.c1File, log);
+            if (code == c.NeuralNet_MatchingNN) return output(a.nn70.findMatchNN(list, 0, 0, 0, 0, a.c1File), a.c1File, log);
             int w = int.Parse(p.keyImage_segmentXlength), h = int.Parse(p.keyImage_segmentYLength);
-            bool trained = w > 0 && h > 0 ? a.nn70.train(key, int.Parse(p.keyImage_segmentX), int.Parse(p.keyImage_segmentY), w, h) : a.nn70.train(key);
+            bool trained = w > 0 && h > 0 ? a.nn70.train(key, int.Parse(p.keyImage_segmentX), int.Parse(p.keyImage_segmentY), w, h) : a.nn70.train(key, 0, 0, 0, 0);
             log.writeline("Training: " + trained);
             return trained && result(a.nn70.findMatch1N(list), log);
         }
