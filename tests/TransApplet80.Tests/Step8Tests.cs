@@ -24,7 +24,7 @@ namespace TransApplet80.Tests
             V = Sig("v", 9, 19, 29), W = Sig("w", 12, 21, 38);
 
         // a1.txt of k, p, u, match.txt pairing k with p, and a2.txt of p, u, v, w, in a new folder
-        static string Files()
+        internal static string Files()
         {
             string d = TestData.NewFolder();
             Library(d + "a1.txt", K, P, U);
@@ -33,7 +33,7 @@ namespace TransApplet80.Tests
             return d;
         }
 
-        static NeuralFilter Trained(string d, RichTextBox box)
+        internal static NeuralFilter Trained(string d, RichTextBox box)
         {
             NeuralFilter nf = new NeuralFilter(new BioFilter(box), box);
             Assert.True(nf.training(d + "a1.txt", d + "match.txt"));

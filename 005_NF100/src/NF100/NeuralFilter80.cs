@@ -622,7 +622,7 @@ internal class NeuralFilterLayer:NeuralFilterLayerLow
             try
             {
                 if (parent.canPrint) appendLine("findMatchNM (string a1File,  string b1File)");
-                me.findTagNM(a1File, imgLib, b1File);
+                if (!me.findTagNM(a1File, imgLib, b1File)) return false;
             }
             catch (Exception e)
             {
