@@ -112,6 +112,23 @@ namespace TransApplet80.Tests
         }
 
         [Fact]
+        public void NeuralNetTwoWithTheBioFilterDropsADiscThatTheNetFound()
+        {
+            string[] list = { Save("lkey.jpg", 200, new Rectangle(13, 27, 9, 41), new Rectangle(13, 59, 31, 9)),
+                Save("lmoved.jpg", 200, new Rectangle(111, 97, 9, 41), new Rectangle(111, 129, 31, 9)), dir + "blob.jpg" };
+            Bitmap disc = TestData.Shapes(200, 200);
+            using (Graphics g = Graphics.FromImage(disc)) g.FillEllipse(Brushes.Black, 120, 20, 50, 50);
+            disc.Save(list[2]);
+            TestData.Library(dir + "a1.txt", list.Select(f => sf.getSignature(f)).ToArray());
+            File.WriteAllText(dir + "match.txt", "1\n1\tlkey\tlmoved\n");
+            Assert.True(bf.training(dir + "a1.txt", dir + "match.txt"));
+            Assert.True(nn.train(list[0]));
+            Assert.Equal(new[] { "lkey.jpg", "lmoved.jpg", "blob.jpg" }, nn.findMatch1N(list).getImageName());
+            NeuralNetTwo80 two = new NeuralNetTwo80(new NNSignatureGenerator80(null), new UnsupervisedFilter(sf, null), bf, nf, nn);
+            Assert.Equal(new[] { "lkey.jpg", "lmoved.jpg" }, two.findMatch1N(list, 2).getImageName()); // issue 23
+        }
+
+        [Fact]
         public void TrainingOnAMissingFileOrSearchingUntrainedSaysSo()
         {
             Assert.Null(nn.findMatch11(TestData.Shapes(10, 10)));

@@ -133,12 +133,12 @@ namespace TransApplet80.Tests
         [Fact]
         public void AttributesOfAHalfInkedGrid()
         {
-            packet.normalizationW = packet.normalizationH = 100;
+            packet.normalizationW = packet.normalizationH = 10000; // the number of cells, as getSignature sets them
             packet.normalization = Enumerable.Range(0, 10000).Select(i => i % 100 < 50 ? 49 : 48).ToArray();
             Attributor at = new Attributor(null, packet);
             Assert.True(at.initialization());
-            Assert.Equal(50, at.getAttributes(10)); // x 5..95, y 5..55: half inked, from the Haar sums
-            Assert.Equal(100, at.getAttributes(0));
+            Assert.Equal(5, at.getAttributes(10)); // x 5..95, y 5..55: half inked at level 1 of 9 (11), from the Haar sums
+            Assert.Equal(11, at.getAttributes(0));
             Assert.Equal(0, at.getAttributes(42));
             Assert.Equal(-6, at.getAttributes(57));
             Assert.Equal(50, at.getAttributes(100)); // black and white colour bins of the grid

@@ -8,7 +8,7 @@ namespace Peldador.TransApplet80.Attributor80
     /**
      *  Attributor: the attributes of the neural grid in an ImagePacket80 for 021's signature arrays;
      *  initialization() reads the packet again after each new grid. Attribute codes:
-     *  0..99 AttributorEngineTorvitec's region averages of the grid (ink 100, background 0);
+     *  0..99 AttributorEngineTorvitec's region averages of the grid's ink levels (a full cell 100, background 0);
      *  100..199 bin (code-100) of ColorGrid8by8 over the packet's image, in percent of its pixels;
      *  300..399 / 400..499 ink percent of the grid row / column at (code % 100) percent of H / W;
      *  500 ink percent of the grid, 501 / 502 percent of rows / columns holding ink; other codes -1.
@@ -34,11 +34,8 @@ namespace Peldador.TransApplet80.Attributor80
             try
             {
                 int[] grid = packet.normalization;
-                w = packet.normalizationW;
-                h = packet.normalizationH;
-                // 021's getSignature(array, NElement, sum) sets W = H = NElement; when that is more
-                // than the array holds, NElement counts the cells of a square grid
-                if ((long)w * h > grid.Length) w = h = (int)Math.Sqrt(Math.Min(w, grid.Length));
+                // 021's getSignature(array, NElement, sum) sets W = H = NElement, the number of cells: they lie as a square grid
+                w = h = (int)Math.Sqrt(Math.Min(packet.normalizationW, grid.Length));
                 int[] level = new int[w * h];
                 rows = new int[h];
                 cols = new int[w];
@@ -46,7 +43,7 @@ namespace Peldador.TransApplet80.Attributor80
                 for (int i = 0; i < w * h; i++)
                 {
                     if (grid[i] <= 48) continue;
-                    level[i] = 100;
+                    level[i] = Math.Min(100, (grid[i] - 48) * 100 / 9);
                     rows[i / w]++;
                     cols[i % w]++;
                     ink++;

@@ -2,7 +2,8 @@ namespace Peldador.TransApplet80.Attributor80.Haar.HaarSingleFeature
 {
     /**
      *  HaarSingleFeature: the sum of a rectangle of a w x h matrix, read from its
-     *  summed-area table (HaarSumMatrix); getHaarFeature takes the rectangle in percent of w and h.
+     *  summed-area table (HaarSumMatrix); getHaarFeature takes the rectangle in percent of w and h
+     *  and gives its sum as it would be on a 100 x 100 matrix.
     */
     public class HaarSingleFeature
     {
@@ -18,8 +19,8 @@ namespace Peldador.TransApplet80.Attributor80.Haar.HaarSingleFeature
 
         public int getHaarFeature(int xPercent, int yPercent, int wPercent, int hPercent)
         {
-            return getSum(width * xPercent / 100, height * yPercent / 100,
-                width * (xPercent + wPercent) / 100, height * (yPercent + hPercent) / 100);
+            return (int)((long)getSum(width * xPercent / 100, height * yPercent / 100,
+                width * (xPercent + wPercent) / 100, height * (yPercent + hPercent) / 100) * 10000 / ((long)width * height));
         }
 
         // the sum over columns x0..x1-1 and rows y0..y1-1

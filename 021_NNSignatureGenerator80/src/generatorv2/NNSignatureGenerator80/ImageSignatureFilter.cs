@@ -73,7 +73,7 @@ namespace Peldador.TransApplet80.ImageSignatureFilter80
                     return failed(-3);
                 }
                 if (!rd70.reduce(p, imagePacket)) return failed(-4);
-                ImageSignature80.ImageSignature80 sig = generator.getSignature(imagePacket.normalization, imagePacket.normalizationW, imagePacket.normalizationS);
+                ImageSignature80.ImageSignature80 sig = generator.getSignature(imagePacket.normalization, imagePacket.normalizationW * imagePacket.normalizationH, imagePacket.normalizationS);
                 sig.setSignatureType(signatureType);
                 sig.setImageW("" + b.Width);
                 sig.setImageH("" + b.Height);
