@@ -368,6 +368,7 @@ internal class NeuralFilterLayer:NeuralFilterLayerLow
             }
             catch
             {
+                if (left != null) left.Dispose();
                 appendLine("Invalid input image paths!\n");
                 return new Results_1N80.Results_1N();
             }
@@ -376,7 +377,7 @@ internal class NeuralFilterLayer:NeuralFilterLayerLow
             string file = h80.getFileName(path2);
             string thisID = h80.getIDFromFileName(file);
 
-            return findMatch11(left, right);
+            using (left) using (right) return findMatch11(left, right);
         }
 
 
@@ -483,7 +484,7 @@ internal class NeuralFilterLayer:NeuralFilterLayerLow
 
             ID = h80.getIDFromFileName(localFileName);
 
-            return findMatch1N(keyImage, localDir, localFileName, ID, a1File, b1File);
+            using (keyImage) return findMatch1N(keyImage, localDir, localFileName, ID, a1File, b1File);
         }
 
         /**

@@ -100,7 +100,9 @@ namespace Peldador.TransApplet80.ImageSegmentSignatureFilterDL
                 sW = "0";
                 sH = "0";
 
-                return setImage((Bitmap)bmp);
+                bool b = setImage((Bitmap)bmp);
+                bmp.Dispose();
+                return b;
             }
             catch (Exception c0)
             {

@@ -92,12 +92,12 @@ namespace Peldador.TransApplet.KMeans
 			int j = 0;
 			int k = 0;
 			int pos = 0;
-			
+			System.IO.StreamReader sr = null;
 			
 			try
 			{
 				
-				System.IO.StreamReader sr= new System.IO.StreamReader(fileName);
+				sr= new System.IO.StreamReader(fileName);
 
 				int NUM_ROW = int.Parse(sr.ReadLine());
 				int NUM_COL = int.Parse(sr.ReadLine());
@@ -131,7 +131,7 @@ namespace Peldador.TransApplet.KMeans
 			catch (Exception e)
 			{
 				message = thestring+"\n"+i+"\n"+j+"\n"+k+"\n"+pos+"\n"+e.ToString();
-				
+				if (sr != null) sr.Close();
 				return null;
 			}
 		}

@@ -9,7 +9,7 @@ namespace Peldador.TransApplet80.ImageSignatureFilter80
      *  ImageSignatureFilter: turns an image into an ImageSignature80: pre-processing (ImagePreProcessing80),
      *  image processing (ImageProcessing80), reduction to the neural grid in the shared ImagePacket80
      *  (ReductionFilter80), then the attributes of NNSignatureGenerator80's selected signature filter.
-     *  Status: 1 ready; -1 unreadable image, -2 pre-processing, -3 image processing, -4 reduction failed.
+     *  Status: 1 ready; -1 unreadable image, -2 pre-processing, -3 image processing, -4 reduction, -5 attributes failed.
     */
     public class ImageSignatureFilter
     {

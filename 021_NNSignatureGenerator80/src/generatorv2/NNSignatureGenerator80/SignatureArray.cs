@@ -16,7 +16,7 @@ namespace Peldador.PolyApplet80
 			abmbilb = abmbilb1;
 		}
 		
-		/// <summary> This method returns a signature array.</summary>
+		/// <summary> This method returns a signature array; null when an attribute cannot be taken.</summary>
 		public int[] getTemplate()
 		{
 			int theSize = abmbilb.imgSigLayer.getTeamplateSize();
@@ -48,6 +48,7 @@ namespace Peldador.PolyApplet80
 			catch (System.Exception e) 
 			{
 				abmbilb.msg.appendText(e.ToString() + "\n");
+				return null;
 			}
 			
 			return templateArray;

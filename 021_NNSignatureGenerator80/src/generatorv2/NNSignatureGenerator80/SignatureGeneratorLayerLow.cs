@@ -50,7 +50,7 @@ namespace Peldador.PolyApplet80
 		internal bool  step5_signature()
 		{
             localTemplate = getTemplate();
-            return true; 
+            return localTemplate != null; 
 		}
 
 		private string getIDFromFileName(string fn)

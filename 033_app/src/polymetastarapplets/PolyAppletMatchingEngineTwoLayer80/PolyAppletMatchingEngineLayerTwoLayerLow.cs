@@ -80,7 +80,7 @@ namespace Peldador.PolyApplet80
 				if(asum > bsum) for(i=0;i<NElement;++i) { B[i] = (char)(B[i] + avg); if(B[i] > '9') B[i] = '9'; }
 				else for(i=0;i<NElement;++i) { A[i] = (char)(A[i] + avg); if(A[i] > '9') A[i] = '9'; }
 			}
-			sqrsum = 0;
+			sqrsum = Math.Abs(A[0] - B[0]);
 			int max,min;
 			max = min = A[0] - B[0];
 			for(i=1;i<NElement;++i)

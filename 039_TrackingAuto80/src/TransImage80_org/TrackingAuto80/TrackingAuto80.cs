@@ -118,6 +118,7 @@ namespace Peldador.TransApplet80.TrackingAuto80
 			Bitmap temp = new Bitmap(localDir + localFileName);
 			a.ott70.addWidth("" + temp.Width);
 			a.ott70.addHeight("" + temp.Height);
+			temp.Dispose();
 
 			for (int i = 0; i < count && i < count1; i++)
 			{
@@ -168,10 +169,11 @@ namespace Peldador.TransApplet80.TrackingAuto80
 					MessageBox.Show("You have deleted images from the search dir or file!\n Please re-select the search dir or file and scan again!\n", "Scan Error");
 				}
 
-				if (!c) { break; }
+				if (!c) { return false; }
 
 				//search each sub-image, c = true means countShapes finds result and false means not;
 				c = counting(temp, localDir, localFileName);
+				temp.Dispose();
 			}
 
 			return true;

@@ -55,21 +55,22 @@ namespace Peldador.TransApplet80.KMeans
 
         public void saveFile(string fileName)
         {
-            StreamWriter writer = new StreamWriter(fileName);
-
-            writer.WriteLine("" + mean.Length);
-            writer.WriteLine("" + W);
-            writer.WriteLine("" + H);
-
-            for (int i = 0; i < mean.Length; i++)
+            using (StreamWriter writer = new StreamWriter(fileName))
             {
-                for (int j = 0; j < mean[i].Length; j++)
+                writer.WriteLine("" + mean.Length);
+                writer.WriteLine("" + W);
+                writer.WriteLine("" + H);
+
+                for (int i = 0; i < mean.Length; i++)
                 {
-                    writer.Write(mean[i][j] +"\t");
-                    if (j % 100 == 99) writer.Write(((char)13) + "" + ((char)10));
+                    for (int j = 0; j < mean[i].Length; j++)
+                    {
+                        writer.Write(mean[i][j] +"\t");
+                        if (j % 100 == 99) writer.Write(((char)13) + "" + ((char)10));
+                    }
                 }
+                writer.Close();
             }
-            writer.Close();
         }
 
         public void saveFilesToFolder(string folderName)
@@ -77,17 +78,19 @@ namespace Peldador.TransApplet80.KMeans
             for (int i = 0; i < mean.Length; i++)
             {
                 string fileName = "" + folderName + "f" + i + ".txt";
-                StreamWriter writer = new StreamWriter(fileName);
-                writer.WriteLine("1");
-                writer.WriteLine("" + W);
-                writer.WriteLine("" + H);
-
-                for (int j = 0; j < mean[i].Length; j++)
+                using (StreamWriter writer = new StreamWriter(fileName))
                 {
-                    writer.Write(mean[i][j] + "\t");
-                    if (j % 100 == 99) writer.Write(((char)13) + "" + ((char)10));
+                    writer.WriteLine("1");
+                    writer.WriteLine("" + W);
+                    writer.WriteLine("" + H);
+
+                    for (int j = 0; j < mean[i].Length; j++)
+                    {
+                        writer.Write(mean[i][j] + "\t");
+                        if (j % 100 == 99) writer.Write(((char)13) + "" + ((char)10));
+                    }
+                    writer.Close();
                 }
-                writer.Close();
             }
         }
 
@@ -106,11 +109,13 @@ namespace Peldador.TransApplet80.KMeans
                     if (b2 == null) return false;
 
                     b2.Save(fileName);
+                    b2.Dispose();
                 }
                 return true;
             }
             catch (Exception e)
             {
+                if (b2 != null) b2.Dispose();
                 message = e.ToString();
                 return false;
             }
@@ -131,11 +136,13 @@ namespace Peldador.TransApplet80.KMeans
                     if (b2 == null) return false;
 
                     b2.Save(fileName);
+                    b2.Dispose();
                 }
                 return true;
             }
             catch (Exception e)
             {
+                if (b2 != null) b2.Dispose();
                 message = e.ToString();
                 return false;
             }
@@ -255,11 +262,13 @@ namespace Peldador.TransApplet80.KMeans
                     if (b2 == null) return false;
 
                     b2.Save(fileName);
+                    b2.Dispose();
                 }
                 return true;
             }
             catch (Exception e)
             {
+                if (b2 != null) b2.Dispose();
                 message = e.ToString();
                 return false;
             }

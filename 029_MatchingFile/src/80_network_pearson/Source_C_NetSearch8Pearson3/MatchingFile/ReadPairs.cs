@@ -178,9 +178,9 @@ namespace Peldador.TransApplet80.MatchingFile
 			if ( ! flag ) return flag ;
 			flag = readHeader() ;
 			if ( canPrint ) appendText( "\nN= " + N + "\n" ) ;
-			if ( ! flag ) return flag ;
+			if ( ! flag ) { cleanup() ; return flag ; }
 			flag = readArray() ;
-			if ( ! flag ) return flag ;
+			if ( ! flag ) { cleanup() ; return flag ; }
 			if ( canPrint ) printArray() ;
 			flag = cleanup() ;
 			if ( ! flag ) return flag ;

@@ -88,7 +88,7 @@ namespace Peldador.PolyApplet80 {
                     }
                 }
             }
-            Sigma = 0;
+            Sigma = Math.Abs(A[0] - B[0]);
             Temp = Delta = A[0] - B[0];
             for (i = 1; i < NElement; i++) {
                 if (Temp < A[i] - B[i]) {

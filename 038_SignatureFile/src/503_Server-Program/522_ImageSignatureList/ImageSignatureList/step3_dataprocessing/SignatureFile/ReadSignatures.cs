@@ -210,11 +210,11 @@ namespace Peldador.TransApplet80.SignatureFile
 			if (canPrint)
 				appendText("File opend.\n");
 			if (!readHeader())
-				return false;
+				{ step4_close(); return false; }
 			if (canPrint)
 				appendText("N= " + N + "\nM= " + M + "\n");
 			if (!readArray())
-				return false;
+				{ step4_close(); return false; }
 			if (canPrint)
 				getSWPrintArray();
 			if (!step4_close())
