@@ -97,6 +97,18 @@ namespace TransApplet80.Tests
         }
 
         [Fact]
+        public void AOIKeepsEachObjectOfAnImageOnce()
+        {
+            Assert.True(nn.train(Save("key.png", 200, new Rectangle(40, 60, 20, 20), new Rectangle(120, 150, 60, 6)), 30, 50, 40, 40));
+            // the second square's grid cells (half its pixels) lie inside the first square's box in pixels
+            Results_1N r = nn.getAOI11(Save("ab.png", 200, new Rectangle(60, 20, 20, 20), new Rectangle(120, 40, 20, 20)));
+            Assert.Equal(new[] { "60,20,20,20", "120,40,20,20" }, Enumerable.Range(0, r.getNumberOfMatches()).Select(i => Box(r, i)));
+            // 1:N: a box of s2 is kept though s1 has one in the same place
+            string[] list = { Save("s1.png", 200, new Rectangle(120, 40, 20, 20)), Save("s2.png", 200, new Rectangle(20, 20, 20, 20), new Rectangle(120, 40, 20, 20)) };
+            Assert.Equal(new[] { "s1.png", "s2.png", "s2.png" }, nn.getROI_1N(list, 0).getImageName());
+        }
+
+        [Fact]
         public void NeuralNetTwoWithTheUnsupervisedFilterKeepsTheBestMatch()
         {
             string key = Save("key.png", 100, new Rectangle(20, 30, 10, 10));

@@ -77,6 +77,32 @@ namespace TransApplet80.Tests
         }
 
         [Fact]
+        public void BatchTextEndingInItsLastValueLoads()
+        {
+            RichTextBox box = new RichTextBox();
+            Batch80 b = NewBatch(box, TestData.NewFolder());
+            Assert.True(b.loadExample());
+            string text = box.Text.Substring(0, box.Text.LastIndexOf("0\n\nEnd")) + "last"; // no End line
+            foreach (string t in new[] { text, text + "\n" })
+            {
+                b.setText(t);
+                Assert.True(b.loadLite(), box.Text);
+                Assert.Equal("last", b.getParameter().Additional_StringParameter19);
+            }
+        }
+
+        [Fact]
+        public void BioFileSetupHandsTheOpenedReaderBack()
+        {
+            string file = TestData.NewFolder() + "bio.txt";
+            File.WriteAllText(file, "1\n");
+            System.Type t = typeof(Batch80).Assembly.GetType("Peldador.TransApplet80.Batch80.abmBioLayerBioFile"); // internal
+            object[] args = { null, file };
+            Assert.True((bool)t.GetMethod("setup").Invoke(System.Activator.CreateInstance(t, new RichTextBox()), args));
+            using (StreamReader r = (StreamReader)args[0]) Assert.Equal("1", r.ReadLine());
+        }
+
+        [Fact]
         public void Code1001PutsTheKeysOwnImageFirst()
         {
             string d = TestData.NewFolder();

@@ -89,6 +89,14 @@ namespace TransApplet80.Tests
         }
 
         [Fact]
+        public void FeatureFolderThatFailsToLoadGivesFalse()
+        {
+            KMeansScaleTranslationEntryPoint e = new KMeansScaleTranslationEntryPoint(Script());
+            Assert.False(e.setFeatureEngineeringFolder(TestData.NewFolder())); // no f0.txt: N = 0 is rejected
+            Assert.False(e.isFeatureLoaded());
+        }
+
+        [Fact]
         public void SegmentFilterGivesOneSignatureAWindow()
         {
             string path = TestData.NewFolder() + "ship.png";

@@ -63,6 +63,16 @@ namespace TransApplet80.Tests
         }
 
         [Fact]
+        public void KeyedTextFileOfResultsWithoutKeysIsThePlainTextFile()
+        {
+            Results_1N r = new Results_1N();
+            r.addImageID("a"); r.addImageName("a.jpg"); r.addImagePath("/p/"); r.addScore("9"); r.addX("1"); r.addY("2"); r.addW("3"); r.addH("4");
+            ToStrings t = new ToStrings(r);
+            Assert.Equal("ID\tName\tPath\tScore\tX\tY\tW\tH\r\na\ta.jpg\t/p/\t9\t1\t2\t3\t4\r\n", t.toStringWithKeyTextFile());
+            Assert.Equal("Null Keys\n", t.getMessage()); // no display: the kept message
+        }
+
+        [Fact]
         public void SignatureFileReadsALibraryFile()
         {
             string f = TestData.NewFolder() + "a1.txt";

@@ -74,8 +74,7 @@ namespace Peldador.TransApplet80.KMeans
                 sFile = sFolder1 + "f" + i + ".txt";
             }//End of while
 
-            setFeatureEngineeringFolder(i, sFolder1);
-            return true;
+            return setFeatureEngineeringFolder(i, sFolder1);
         }
 
         public bool setFeatureEngineeringFolder(int numberOfAttributes, string kMeansFolder)  //Will not try to open the file

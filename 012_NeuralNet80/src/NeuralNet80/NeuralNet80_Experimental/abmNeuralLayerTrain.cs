@@ -57,7 +57,7 @@ namespace Peldador.TransApplet80.NeuralNet80
             {
                 appendText(e.ToString());
             }
-            return true;
+            return trained;
         }
 
         public bool train(Bitmap bImg,int x, int y,int w, int h)
@@ -90,7 +90,7 @@ namespace Peldador.TransApplet80.NeuralNet80
             {
                 appendText(e.ToString());
             }
-            return true;
+            return trained;
         }
 
         public bool retrain(Bitmap bImg,int x, int y, int w, int h)
@@ -425,7 +425,7 @@ namespace Peldador.TransApplet80.NeuralNet80
 			appendText(e.ToString()+"\n");
 		}
 
-		return true;
+		return false;
 	}
 
         //return true = yes
@@ -651,7 +651,7 @@ namespace Peldador.TransApplet80.NeuralNet80
             {
                 appendText(e.ToString());
             }
-            return true;
+            return trained;
         }
 
 

@@ -122,7 +122,7 @@ namespace Peldador.TransApplet80.Results_1N80
             if(results.getKey0() == null)
             {
 				results.msg.appendText("Null Keys\n");
-                toStringTextFile();
+                return toStringTextFile();
             } 
 			
 			try
@@ -133,7 +133,7 @@ namespace Peldador.TransApplet80.Results_1N80
 					return "";
 				}
 				StringBuilder sb=new StringBuilder();
-				sb.Append("ID"+"\t"+"Name"+"\t"+"Path"+"\t"+"Score"+"\t"+"X"+"\t"+"Y"+"\t"+"W"+"\t"+"H"+"\r"+"\n");
+				sb.Append("ID"+"\t"+"Name"+"\t"+"Path"+"\t"+"Score"+"\t"+"X"+"\t"+"Y"+"\t"+"W"+"\t"+"H"+"\t"+"Keys"+"\r"+"\n");
 				for(int i=0;i<results.getNumberOfMatches();i++)
 				{
 					sb.Append(results.getImageID(i)+"\t"+results.getImageName(i)+"\t"+results.getImagePath(i)+"\t"+
@@ -214,8 +214,8 @@ namespace Peldador.TransApplet80.Results_1N80
 					sb.Append(WebUtility.HtmlEncode(s));
 					sb.Append("</P>");
 				}
-				sb.Append("</html>");
 				sb.Append("</body>");
+				sb.Append("</html>");
 				return sb.ToString();
 			}
 			catch(Exception e)
@@ -253,8 +253,8 @@ namespace Peldador.TransApplet80.Results_1N80
 					sb.Append(WebUtility.HtmlEncode(s));
 					sb.Append("</P>");
 				}
-				sb.Append("</html>");
 				sb.Append("</body>");
+				sb.Append("</html>");
 				return sb.ToString();
 			}
 			catch(Exception e)
@@ -305,8 +305,8 @@ namespace Peldador.TransApplet80.Results_1N80
 				sb.Append("</P>");
 
 
-				sb.Append("</html>");
 				sb.Append("</body>");
+				sb.Append("</html>");
 				return sb.ToString();
 			}
 			catch(Exception e)
@@ -426,7 +426,7 @@ namespace Peldador.TransApplet80.Results_1N80
 
 		public string getMessage()
 		{
-			return results.msg.display3.Text;
+			return results.msg.display3 == null ? results.msg.getConsoleMessage() : results.msg.display3.Text;
 
 		}
 

@@ -32,9 +32,9 @@ namespace Peldador.TransApplet80.Batch80
             int position = 0;
             int ch = 0;
             bool loop = true;
-            char[] buffer = new char[200];
+            char[] buffer = new char[iBatchLimit];
 
-            while (loop && iBatch<iBatchLimit)
+            while (loop && (iBatch<iBatchLimit || state != 0))
             {
                 switch (state)
                 {
@@ -81,7 +81,7 @@ namespace Peldador.TransApplet80.Batch80
                     case 1:
                         buffer[position] = (char)ch;
                         position++;
-                        ch = sAll[iBatch];
+                        ch = iBatch < iBatchLimit ? sAll[iBatch] : 10;
                         if (this.canPrint)
                         {
                             this.appendText("state 1: " + this.iBatch + "  " + (char)ch + "\n");
@@ -122,7 +122,7 @@ namespace Peldador.TransApplet80.Batch80
                         }
                         buffer[position] = (char)ch;
                         position++;
-                        ch = sAll[iBatch];
+                        ch = iBatch < iBatchLimit ? sAll[iBatch] : 10;
                         if (this.canPrint)
                         {
                             this.appendText("state 1: " + this.iBatch + "  " + (char)ch + "\n");

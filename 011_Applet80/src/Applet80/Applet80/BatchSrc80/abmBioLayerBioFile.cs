@@ -16,11 +16,13 @@ namespace Peldador.TransApplet80.Batch80
         {
             try
             {
-                StreamWriter writter = new StreamWriter(s, false);
-                char sp = '\r';
-                string sV = i1 + "" + sp + "\n" + (i2 + 2) + "" + sp + "\n";
-                writter.Write(sV + sb.ToString());
-                writter.Close();
+                using (StreamWriter writter = new StreamWriter(s, false))
+                {
+                    char sp = '\r';
+                    string sV = i1 + "" + sp + "\n" + (i2 + 2) + "" + sp + "\n";
+                    writter.Write(sV + sb.ToString());
+                    writter.Close();
+                }
             }
             catch
             {
@@ -34,9 +36,11 @@ namespace Peldador.TransApplet80.Batch80
         {
             try
             {
-                StreamWriter writter = new StreamWriter(sFile, false);
-                writter.Write(sOutput);
-                writter.Close();
+                using (StreamWriter writter = new StreamWriter(sFile, false))
+                {
+                    writter.Write(sOutput);
+                    writter.Close();
+                }
             }
             catch
             {
@@ -60,7 +64,7 @@ namespace Peldador.TransApplet80.Batch80
             return true;
         }
 
-        public bool setup(StreamReader input, string sFileName)
+        public bool setup(ref StreamReader input, string sFileName)
         {
             try
             {

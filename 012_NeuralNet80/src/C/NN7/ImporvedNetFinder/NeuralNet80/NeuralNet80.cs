@@ -875,6 +875,7 @@ namespace Peldador.TransApplet80.NeuralNet80
             catch (Exception e)
             {
                 nn.appendText(e.ToString() + "\n");
+                close();
                 return false;
             }
             nn.appendText(fnb + " generated!\n");
@@ -945,6 +946,7 @@ namespace Peldador.TransApplet80.NeuralNet80
             catch (Exception e)
             {
                 nn.appendText(e.ToString() + "\n");
+                close();
                 return false;
             }
             nn.appendText(fnb + " generated!\n");

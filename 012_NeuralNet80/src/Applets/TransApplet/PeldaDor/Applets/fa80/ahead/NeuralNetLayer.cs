@@ -667,7 +667,7 @@ namespace Peldador.TransApplet80.NeuralNet80
 			for (int i=0; i<in63.getNumberOfMatches(); i++)
 			{
 				long checkNumber = long.Parse(in63.getScore(i));
-				if (checkNumber > middle)
+				if (checkNumber > middle || max == min)
 				{
 					outputRecord(
 						t1,
@@ -713,7 +713,7 @@ namespace Peldador.TransApplet80.NeuralNet80
 			for (int i=0; i<in63.getNumberOfMatches(); i++)
 			{
 				long checkNumber = long.Parse(in63.getScore(i));
-				if (checkNumber > middle)
+				if (checkNumber > middle || max == min)
 				{
 					outputRecord(
 						t1,
@@ -804,22 +804,22 @@ namespace Peldador.TransApplet80.NeuralNet80
 					temps = long.Parse(in63.getScore(i));
 					if (temps >= max/2 )
 					{
+						x = a.imagePacket.imageOriginal.Width * int.Parse(in63.getX(i)) / tw;
+						y = a.imagePacket.imageOriginal.Height * int.Parse(in63.getY(i)) / th;
+						w = a.imagePacket.imageOriginal.Width * int.Parse(in63.getW(i)) / tw;
+						h = a.imagePacket.imageOriginal.Height * int.Parse(in63.getH(i)) / th;
 						bool b = true;
 						for (int j=0; j<out63.getNumberOfMatches(); j++)
 						{
 							int percentage = 
 								ov.getPercentage
-								(in63.getX(i), in63.getY(i), in63.getW(i), in63.getH(i),
+								(""+x, ""+y, ""+w, ""+h,
 								out63.getX(j), out63.getY(j), out63.getW(j), out63.getH(j));
 							if (percentage > percentCut) b = false;
 						}
 						if (b)
 						{
 							if (a.canPrint) a.appendText("Add "+i+"\n");
-							x = a.imagePacket.imageOriginal.Width * int.Parse(in63.getX(i)) / tw;
-							y = a.imagePacket.imageOriginal.Height * int.Parse(in63.getY(i)) / th;
-							w = a.imagePacket.imageOriginal.Width * int.Parse(in63.getW(i)) / tw;
-							h = a.imagePacket.imageOriginal.Height * int.Parse(in63.getH(i)) / th;
 							if (temps >0)
 							outputRecordSingle(
 								path,
@@ -852,6 +852,7 @@ namespace Peldador.TransApplet80.NeuralNet80
 			{
 				long max = long.Parse(in63.getScore(0));
 				long temps = long.Parse(in63.getScore(0));
+				int first = out63.getNumberOfMatches(); // this image's rows start here
 				int x = (int)(a.imagePacket.imageOriginal.Width * double.Parse(in63.getX(0)) / tw);
 				int y = (int)((double)a.imagePacket.imageOriginal.Height * int.Parse(in63.getY(0)) / th);
 				int w = (int)((double)a.imagePacket.imageOriginal.Width * int.Parse(in63.getW(0)) / tw);
@@ -883,22 +884,22 @@ namespace Peldador.TransApplet80.NeuralNet80
 					temps = long.Parse(in63.getScore(i));
 					if (temps >= max/2 )
 					{
+						x = a.imagePacket.imageOriginal.Width * int.Parse(in63.getX(i)) / tw;
+						y = a.imagePacket.imageOriginal.Height * int.Parse(in63.getY(i)) / th;
+						w = a.imagePacket.imageOriginal.Width * int.Parse(in63.getW(i)) / tw;
+						h = a.imagePacket.imageOriginal.Height * int.Parse(in63.getH(i)) / th;
 						bool b = true;
-						for (int j=0; j<out63.getNumberOfMatches(); j++)
+						for (int j=first; j<out63.getNumberOfMatches(); j++)
 						{
 							int percentage = 
 								ov.getPercentage
-								(in63.getX(i), in63.getY(i), in63.getW(i), in63.getH(i),
+								(""+x, ""+y, ""+w, ""+h,
 								out63.getX(j), out63.getY(j), out63.getW(j), out63.getH(j));
 							if (percentage > percentCut) b = false;
 						}
 						if (b)
 						{
 							if (a.canPrint) a.appendText("Add "+i+"\n");
-							x = a.imagePacket.imageOriginal.Width * int.Parse(in63.getX(i)) / tw;
-							y = a.imagePacket.imageOriginal.Height * int.Parse(in63.getY(i)) / th;
-							w = a.imagePacket.imageOriginal.Width * int.Parse(in63.getW(i)) / tw;
-							h = a.imagePacket.imageOriginal.Height * int.Parse(in63.getH(i)) / th;
 							if (temps >0)
 							outputRecordSingle(
 								path,
