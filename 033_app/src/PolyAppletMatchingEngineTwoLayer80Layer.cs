@@ -639,9 +639,6 @@ namespace Peldador.PolyApplet80 {
             }//if 
 
             if (this.advisorIntWeightMin < 10000) {
-                int temp2 = this.a.gd.neuralH * this.a.gd.neuralW / 800;
-                this.advisorIntWeightMin /= temp2;
-
                 this.a.gd.advisorIntWeightCount++;
                 this.a.gd.advisorIntWeightSum += this.advisorIntWeightMin;
             }
@@ -693,6 +690,9 @@ namespace Peldador.PolyApplet80 {
                     internalCut();
 
                     tempSum = this.getCurrentSum(ones, possibility);
+                    if (this.useNNUSFilter && tempSum > this.sum_max) {
+                        processingCurrentSignatutre();
+                    }
                     processingCurrentSum(tempSum);
 
 

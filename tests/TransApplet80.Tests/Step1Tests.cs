@@ -29,6 +29,30 @@ namespace TransApplet80.Tests
             Assert.True(b.GetPixel(20, 30).R < 128 || b.GetPixel(19, 30).R < 128);
         }
 
+        // the circular clean-up's ring of radius m around the centre of a 25 x 25 image, ink where x and y lie on the sides sx, sy
+        class Ring : abmImageProcessLayerCleanUpFilterCircular
+        {
+            public int Count(int m, int sx, int sy)
+            {
+                width = height = 25;
+                pixels = new byte[625];
+                for (int i = 0; i < 625; i++) pixels[i] = (byte)((i % 25 - 12) * sx > 0 && (i / 25 - 12) * sy > 0 ? 0 : 255);
+                return getCircleEdge(12, 12, m);
+            }
+        }
+
+        [Fact]
+        public void CircularCleanUpRingCountsEachQuarterAlike()
+        {
+            Ring r = new Ring();
+            for (int m = 1; m <= 11; m++)
+            {
+                Assert.Equal(r.Count(m, -1, -1), r.Count(m, 1, -1));
+                Assert.Equal(r.Count(m, -1, -1), r.Count(m, -1, 1));
+                Assert.Equal(r.Count(m, -1, -1), r.Count(m, 1, 1));
+            }
+        }
+
         [Fact]
         public void ImageProcessingWithoutImageFails()
         {
@@ -107,6 +131,22 @@ namespace TransApplet80.Tests
             int[] scaled = new ScaleTranslationArray().getArray(grid, new Rectangle(50, 50, 50, 50), 100, 100, 100, 100);
             Assert.Equal(10000, scaled.Length);
             Assert.All(scaled, v => Assert.Equal(8, v));
+        }
+
+        [Fact]
+        public void ScaleTranslationArrayScalesEachSideAndAveragesEveryOldCell()
+        {
+            int[] rows = new int[100 * 100], stripes = new int[100 * 100];
+            for (int i = 0; i < rows.Length; i++) { rows[i] = i / 100; stripes[i] = i % 2 == 0 ? 10 : 0; }
+            ScaleTranslationArray s = new ScaleTranslationArray();
+            // a cell holds its row: halving a 100 x 50 or 50 x 100 window gives the mean of two rows, 2j + 0.5 rounded
+            int[] wide = s.getArray(rows, new Rectangle(0, 0, 100, 50), 100, 100, 50, 25);
+            for (int j = 0; j < 25; j++) Assert.Equal(2 * j + 1, wide[j * 50 + 7]);
+            int[] tall = s.getArray(rows, new Rectangle(0, 0, 50, 100), 100, 100, 25, 50);
+            for (int j = 0; j < 50; j++) Assert.Equal(2 * j + 1, tall[j * 25 + 7]);
+            // columns 10, 0, 10, ...: five to a new cell give 10 + 0 + 10 + 0 + 10 or 0 + 10 + 0 + 10 + 0 over 5
+            int[] shrunk = s.getArray(stripes, new Rectangle(0, 0, 100, 100), 100, 100, 20, 20);
+            Assert.Equal(new[] { 6, 4, 6 }, new[] { shrunk[0], shrunk[1], shrunk[398] });
         }
 
         [Fact]

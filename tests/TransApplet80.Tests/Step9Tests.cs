@@ -56,6 +56,20 @@ namespace TransApplet80.Tests
         }
 
         [Fact]
+        public void TwoLayerMatchWithoutACodeScoresWithTheUnsupervisedFilter()
+        {
+            PolyApplet80 net = Net();
+            net.train(Grid(Square));
+            RichTextBox box = new RichTextBox();
+            var two = new Peldador.PolyApplet80.PolyAppletMatchingEngineTwoLayer80(new Helper80(box), net.GetGD());
+            two.setNNSignatureFilter(new Peldador.PolyApplet80.NNSignatureGenerator80(null));
+            Assert.Equal(0, two.match11(100, Grid(Square))); // no Unsupervised Filter yet
+            Assert.Contains("No Unsupervised Filter", box.Text);
+            two.setNNUSFilter(new Peldador.TransApplet80.UnsupervisedFilter80.UnsupervisedFilter(new RichTextBox()));
+            Assert.Equal(1000 * 1000, two.match11(100, Grid(Square))); // the same signature scores 1000, times 1000
+        }
+
+        [Fact]
         public void RetrainAddsASecondPatternAfterAMatch()
         {
             PolyApplet80 net = Net();

@@ -121,6 +121,7 @@ class ImageLibraryLayer:ImageLibraryLow {
 		}
 
 		int M = sig.getNumberOfAttributes();
+		M_RowSize = M;
 		imgLibLoad.x = new ImageSignature80(M);
 		imgLibLoad.y = new ImageSignatureList(M);
 		r=imgLibLoad.y.InsertAfter(sig);

@@ -23,17 +23,15 @@ using Peldador.TransApplet80.Helper80;
 			if (!r) { 
 				return false;
 			}
-			Com_recSave(sbFile, sTo);
-			return true;
+			return Com_recSave(sbFile, sTo);
 		}
 		
 		public bool Com_recLoad1(string sFileName) {
 			FileInfo fi = new FileInfo(sFileName);
-			StreamReader sr = fi.OpenText();
 			string sTemp;
 			try {
-				sTemp = sr.ReadToEnd();
-				sr.Close();
+				using (StreamReader sr = fi.OpenText())
+					sTemp = sr.ReadToEnd();
 				fi = null;
 			} catch {
 				appendText("Cannot read from file: "+sFileName+"\n");
@@ -50,11 +48,10 @@ using Peldador.TransApplet80.Helper80;
 			}
 			
 			FileInfo fi = new FileInfo(sFileName);
-			StreamReader sr = fi.OpenText();
 			string sTemp;
 			try {
-				sTemp = sr.ReadToEnd();
-				sr.Close();
+				using (StreamReader sr = fi.OpenText())
+					sTemp = sr.ReadToEnd();
 				fi = null;
 			} catch {
 				appendText("Cannot read from file: "+sFileName+"\n");
@@ -65,8 +62,8 @@ using Peldador.TransApplet80.Helper80;
 		}
 		
 		public bool Com_recSave(string sSave, string sFile) {
-			StreamWriter fo = new StreamWriter(sFile,false);
 			try {
+				StreamWriter fo = new StreamWriter(sFile,false);
 				fo.Write(sSave);
 				fo.Close();
 			} catch {

@@ -36,10 +36,10 @@ namespace Peldador.TransApplet80.KMeans
 		// oldy = y * (oldHeight/newHeight)
 		// set i1 to be floor of i and j1 to be floor of j
 		// imagine a rectangle bounded by i1,j1 i1, j1+1, i1+1,j1+1 i1+1,j1.  
-		// then the value for the new array at index newWidth*j+i equals the sum over all vertices of rectangle, k = 1->4
-		// old value at point k corresponding to pixel(i,j) times the area of the overlap, divided by the area of the new pixel.  
+		// then the value for the new array at index newWidth*j+i equals the sum over all old pixels k it overlaps
+		// (its corners and, when shrinking, the old pixels between them) of the old value at k times the area of the overlap, divided by the area of the new pixel.  
 
-		private bool convert2D(int oldNumElement, int newNumElement, int[] oldArray)
+		private bool convert2D(int oldNumElement, int newNumElement, int oldNumElementY, int newNumElementY, int[] oldArray)
 		{
 
 			int index = 0;
@@ -48,7 +48,7 @@ namespace Peldador.TransApplet80.KMeans
 			
 			try
 			{
-				for (index = 0; index < (newNumElement)*(newNumElement); index++)
+				for (index = 0; index < (newNumElement)*(newNumElementY); index++)
 				{
 
 					int oldx = index%newNumElement;
@@ -89,8 +89,8 @@ namespace Peldador.TransApplet80.KMeans
 					float yy1 = (float)(oldy);
 					float yy2 = (float)(oldy + 1);
 
-					float yy1New  = yy1*((float)(oldNumElement))/(float)newNumElement; 
-					float yy2New = yy2*((float)(oldNumElement))/(float)newNumElement;
+					float yy1New  = yy1*((float)(oldNumElementY))/(float)newNumElementY; 
+					float yy2New = yy2*((float)(oldNumElementY))/(float)newNumElementY;
 
 
 					int yy1NewIndex = (int)Math.Floor(yy1New);
@@ -115,7 +115,7 @@ namespace Peldador.TransApplet80.KMeans
 
 				
 					// keep the index on the boundary.
-					if (yy2NewIndex == oldNumElement) yy2NewIndex = yy1NewIndex;
+					if (yy2NewIndex == oldNumElementY) yy2NewIndex = yy1NewIndex;
 
 					
 					// the four index values
@@ -129,10 +129,11 @@ namespace Peldador.TransApplet80.KMeans
 					
 
 
-					newArray2D[index] = 
-						(int)(.5 + ((float)(oldArray[index1b2]*px1*py1 + oldArray[index2b2]*px2*py1 +
-						oldArray[index1b2p1]*px1*py2 + oldArray[index2b2p1]*px2*py2))/
-						((float)((xx2New - xx1New)*(yy2New - yy1New))));
+					float sum = 0;
+					for (int yk = yy1NewIndex; yk < yy2New; yk++)
+						for (int xk = xx1NewIndex; xk < xx2New; xk++)
+							sum += oldArray[yk*oldNumElement+xk]*(Math.Min(xk + 1, xx2New) - Math.Max(xk, xx1New))*(Math.Min(yk + 1, yy2New) - Math.Max(yk, yy1New));
+					newArray2D[index] = (int)(.5 + sum/((float)((xx2New - xx1New)*(yy2New - yy1New))));
 
 					
 
@@ -145,7 +146,7 @@ namespace Peldador.TransApplet80.KMeans
 
 
 
-				for (index = 0; index<newNumElement; index++)
+				for (index = 0; index<newNumElementY; index++)
 				{ 
 					for (index2=0;index2<newNumElement;index2++)
 					{
@@ -224,7 +225,7 @@ namespace Peldador.TransApplet80.KMeans
 			bool success;
 
 			int l = r.Width;
-			success = convert2D(l, newLengthX, oldArray2D);
+			success = convert2D(l, newLengthX, r.Height, newLengthY, oldArray2D);
 
 			if (!success) return null;
 

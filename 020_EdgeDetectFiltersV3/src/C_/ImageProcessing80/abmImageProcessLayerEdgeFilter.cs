@@ -95,7 +95,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
                 for (i2 = 1; i2 < height - 1; i2++)
                     for (i1 = 1; i1 < width - 1; i1++)
                     {
-                        if (mi2 > 255)
+                        if (mi2 > 0)
                             pixels1[i1 + i2 * width] = intToByte(pixels1[i1 + i2 * width] * 255 / mi2);
                     }
             }
@@ -115,7 +115,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
                 pixels1[(height - 1) * width] = pixels1[(height - 2) * width] = pixels1[1 + (height - 1) * width] = pixels1[1 + (height - 2) * width] = pixels1[2 + (height - 3) * width];
                 pixels1[width - 1 + (height - 1) * width] = pixels1[width - 1 + (height - 2) * width] = pixels1[width - 2 + (height - 1) * width] = pixels1[width - 2 + (height - 2) * width] = pixels1[width - 3 + (height - 3) * width];
                 i1 = 0; for (i2 = 2; i2 < height - 2; i2++) { pixels1[i2 * width] = pixels1[2 + i2 * width]; pixels1[1 + i2 * width] = pixels1[2 + i2 * width]; }
-                i1 = width - 1; for (i2 = 2; i2 < height - 2; i2++) { pixels1[width - 1 + i2 * width] = pixels1[width - 2 + i2 * width]; pixels1[width - 2 + i2 * width] = pixels1[width - 2 + i2 * width]; }
+                i1 = width - 1; for (i2 = 2; i2 < height - 2; i2++) { pixels1[width - 1 + i2 * width] = pixels1[width - 3 + i2 * width]; pixels1[width - 2 + i2 * width] = pixels1[width - 3 + i2 * width]; }
                 i2 = 0; for (i1 = 2; i1 < width - 2; i1++) { pixels1[i1] = pixels1[i1 + 2 * width]; pixels1[i1 + width] = pixels1[i1 + 2 * width]; }
                 i2 = height - 1; for (i1 = 2; i1 < width - 2; i1++) { pixels1[i1 + (height - 1) * width] = pixels1[i1 + (height - 3) * width]; pixels1[i1 + (height - 2) * width] = pixels1[i1 + (height - 3) * width]; }
             }
@@ -504,7 +504,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
                 for (i2 = 1; i2 < height - 1; i2++)
                     for (i1 = 1; i1 < width - 1; i1++)
                     {
-                        pixels1[i1 + i2 * width] = intToByte(((pixels1[i1 + i2 * width] - mi1) * 255 / (mi2 - mi1)));
+                        pixels1[i1 + i2 * width] = intToByte(((pixels1[i1 + i2 * width] - mi1) * 255 / Math.Max(mi2 - mi1, 1)));
                     }
             }
             catch
@@ -543,7 +543,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
                 for (i2 = 1; i2 < height - 1; i2++)
                     for (i1 = 1; i1 < width - 1; i1++)
                     {
-                        pixels1[i1 + i2 * width] = intToByte(((pixels1[i1 + i2 * width] - mi1) * 255 / (mi2 - mi1)));
+                        pixels1[i1 + i2 * width] = intToByte(((pixels1[i1 + i2 * width] - mi1) * 255 / Math.Max(mi2 - mi1, 1)));
                     }
             }
             catch
@@ -585,7 +585,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
                 for (i2 = 1; i2 < height - 1; i2++)
                     for (i1 = 1; i1 < width - 1; i1++)
                     {
-                        pixels1[i1 + i2 * width] = intToByte(((pixels1[i1 + i2 * width] - mi1) * 255 / (mi2 - mi1)));
+                        pixels1[i1 + i2 * width] = intToByte(((pixels1[i1 + i2 * width] - mi1) * 255 / Math.Max(mi2 - mi1, 1)));
                     }
             }
             catch
@@ -627,7 +627,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
                 for (i2 = 1; i2 < height - 1; i2++)
                     for (i1 = 1; i1 < width - 1; i1++)
                     {
-                        pixels1[i1 + i2 * width] = intToByte(((pixels1[i1 + i2 * width] - mi1) * 255 / (mi2 - mi1)));
+                        pixels1[i1 + i2 * width] = intToByte(((pixels1[i1 + i2 * width] - mi1) * 255 / Math.Max(mi2 - mi1, 1)));
                     }
             }
             catch
@@ -689,7 +689,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
                 for (i2 = 1; i2 < height - 1; i2++)
                     for (i1 = 1; i1 < width - 1; i1++)
                     {
-                        pixels1[i1 + i2 * width] = intToByte(((pixels1[i1 + i2 * width] - mi1) * 255 / (mi2 - mi1)));
+                        pixels1[i1 + i2 * width] = intToByte(((pixels1[i1 + i2 * width] - mi1) * 255 / Math.Max(mi2 - mi1, 1)));
                     }
             }
             catch
@@ -845,7 +845,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
                             ps[i1 + 1 + (i2 + 2) * rows] = 0;
                             ps[i1 - 2 + (i2 + 2) * rows] = 0;
                             ps[i1 + 2 + (i2 + 2) * rows] = 0;
-                            ps[i1 - 2 + (i2 + 2) * rows] = 0;
+                            ps[i1 - 3 + (i2 + 2) * rows] = 0;
                             ps[i1 + 3 + (i2 + 2) * rows] = 0;
                             ps[i1 - 4 + (i2 + 2) * rows] = 0;
                             ps[i1 + 4 + (i2 + 2) * rows] = 0;
@@ -1045,7 +1045,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
                             ps[i1 + 1 + (i2 + 2) * rows] = 0;
                             ps[i1 - 2 + (i2 + 2) * rows] = 0;
                             ps[i1 + 2 + (i2 + 2) * rows] = 0;
-                            ps[i1 - 2 + (i2 + 2) * rows] = 0;
+                            ps[i1 - 3 + (i2 + 2) * rows] = 0;
                             ps[i1 + 3 + (i2 + 2) * rows] = 0;
                             ps[i1 - 4 + (i2 + 2) * rows] = 0;
                             ps[i1 + 4 + (i2 + 2) * rows] = 0;
@@ -1231,7 +1231,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
                             ps[i1 + 1 + (i2 + 2) * rows] = 0;
                             ps[i1 - 2 + (i2 + 2) * rows] = 0;
                             ps[i1 + 2 + (i2 + 2) * rows] = 0;
-                            ps[i1 - 2 + (i2 + 2) * rows] = 0;
+                            ps[i1 - 3 + (i2 + 2) * rows] = 0;
                             ps[i1 + 3 + (i2 + 2) * rows] = 0;
                             ps[i1 - 4 + (i2 + 2) * rows] = 0;
                             ps[i1 + 4 + (i2 + 2) * rows] = 0;
@@ -1745,7 +1745,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
                     }
                 for (i2 = 1; i2 < height - 1; i2++)
                     for (i1 = 1; i1 < width - 1; i1++)
-                        pixels1[i1 + i2 * width] = intToByte(((pixels1[i1 + i2 * width] - mi1) * 255 / (mi2 - mi1)));
+                        pixels1[i1 + i2 * width] = intToByte(((pixels1[i1 + i2 * width] - mi1) * 255 / Math.Max(mi2 - mi1, 1)));
             }
             catch
             {

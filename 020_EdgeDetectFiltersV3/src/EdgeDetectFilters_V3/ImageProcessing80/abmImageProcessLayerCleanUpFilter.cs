@@ -52,7 +52,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
                 return false;
             }
 
-            bool b = true;
+            bool b = false;
 
 
 

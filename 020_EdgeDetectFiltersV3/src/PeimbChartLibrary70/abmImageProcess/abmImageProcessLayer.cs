@@ -160,6 +160,8 @@ namespace Peldador.TransApplet80.ImageProcessing80
 			}
 			else
 			{
+				inputImage=null;
+				imageStatus=false;
 				setMessage(getMessage()+"Input image is not 24 bpp RGB image!\n");
 				return false;
 			}

@@ -183,6 +183,11 @@ namespace Peldador.TransApplet80.InputModule80
                 }
                 int x = getTheListKey();
                 printList(cFile, cFile + " " + x + ":\n");
+                if (x != 0)
+                {
+                    h80.appendText("Data Source fails!\n");
+                    return false;
+                }
             }
             catch (Exception e)
             {

@@ -82,7 +82,8 @@ namespace Peldador.PolyApplet80
 			if(canPrint) appendText("" + imgSigA.toString() + "\n");
 			if(canPrint) appendText("" + imgSigB.toString() + "\n");
 
-			nnResults = nnusFilter.findMatch11(imgSigA, imgSigB);
+			nnResults = match11_US(imgSigA, imgSigB);
+			if(nnResults == null) { appendText("1:1 Matching fails!\n"); return 0; }
 			if(canPrint && nnResults.getStatus()) appendText("" + long.Parse(nnResults.getScore(0)) + "\n\n");
 			if (nnResults.getStatus()) return long.Parse(nnResults.getScore(0));
 		

@@ -102,12 +102,15 @@ namespace Peldador.TransApplet80.BioFilter80
                 a1 = new Bitmap(path1);
                 a2 = new Bitmap(path2);
             }
-            catch { appendText("Invalid input image paths!\n"); return new Results_1N(); }
+            catch { if (a1 != null) a1.Dispose(); appendText("Invalid input image paths!\n"); return new Results_1N(); }
             string localDir = basic.getDirectory(path2);
             string localFileName = basic.getFileName(path2);
             string ID = basic.getIDFromFileName(localFileName);
 
-            return findMatch11(a1, a2);
+            Results_1N r = findMatch11(a1, a2);
+            a1.Dispose();
+            a2.Dispose();
+            return r;
         }
 
         public Results_1N findMatch1N(ImageSignature80 sig, string a1File, string b1File)
@@ -154,7 +157,9 @@ namespace Peldador.TransApplet80.BioFilter80
             string localFileName = basic.getFileName(keyPath);
             string ID = basic.getIDFromFileName(localFileName);
 
-            return findMatch1N(keyImage, localDir, localFileName, ID, a1File, b1File);
+            Results_1N r = findMatch1N(keyImage, localDir, localFileName, ID, a1File, b1File);
+            keyImage.Dispose();
+            return r;
         }
 
         public Results_1N findMatch1N(Bitmap keyImage, string a1File, string b1File)

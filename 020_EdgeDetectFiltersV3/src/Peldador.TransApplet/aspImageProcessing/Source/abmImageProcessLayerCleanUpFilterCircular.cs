@@ -1250,10 +1250,10 @@ namespace Peldador.TransApplet80.ImageProcessing80
             int cp4_np5 = f9_assist(pixels[(ix + 4) + (iy + 5) * width]);
 
             int cm3_np6 = f9_assist(pixels[(ix - 3) + (iy + 6) * width]);
-            int cm3_np6p = f9_assist(pixels[(ix - 3) + (iy + 6) * width]);
+            int cm3_np6p = f9_assist(pixels[(ix + 3) + (iy + 6) * width]);
 
             int cm2_np7 = f9_assist(pixels[(ix - 2) + (iy + 7) * width]);
-            int cm2_np7p = f9_assist(pixels[(ix - 2) + (iy + 7) * width]);
+            int cm2_np7p = f9_assist(pixels[(ix + 2) + (iy + 7) * width]);
 
             int cm1_np8 = f9_assist(pixels[(ix - 1) + (iy + 8) * width]);
             int cp0_np8 = f9_assist(pixels[(ix) + (iy + 8) * width]);
@@ -1927,22 +1927,22 @@ namespace Peldador.TransApplet80.ImageProcessing80
             int cp8_np3 = f9_assist(pixels[(ix + 8) + (iy + 3) * width]);
 
             int cm7_np4 = f9_assist(pixels[(ix - 7) + (iy + 4) * width]);
-            int cm7_np4p = f9_assist(pixels[(ix - 7) + (iy + 4) * width]);
+            int cm7_np4p = f9_assist(pixels[(ix + 7) + (iy + 4) * width]);
 
             int cm6_np5 = f9_assist(pixels[(ix - 6) + (iy + 5) * width]);
-            int cm6_np5p = f9_assist(pixels[(ix - 6) + (iy + 5) * width]);
+            int cm6_np5p = f9_assist(pixels[(ix + 6) + (iy + 5) * width]);
 
             int cm5_np6 = f9_assist(pixels[(ix - 5) + (iy + 6) * width]);
-            int cm5_np6p = f9_assist(pixels[(ix - 5) + (iy + 6) * width]);
+            int cm5_np6p = f9_assist(pixels[(ix + 5) + (iy + 6) * width]);
 
             int cm4_np7 = f9_assist(pixels[(ix - 4) + (iy + 7) * width]);
-            int cm4_np7p = f9_assist(pixels[(ix - 4) + (iy + 7) * width]);
+            int cm4_np7p = f9_assist(pixels[(ix + 4) + (iy + 7) * width]);
 
             int cm3_np8 = f9_assist(pixels[(ix - 3) + (iy + 8) * width]);
-            int cm3_np8p = f9_assist(pixels[(ix - 3) + (iy + 8) * width]);
+            int cm3_np8p = f9_assist(pixels[(ix + 3) + (iy + 8) * width]);
 
             int cm2_np9 = f9_assist(pixels[(ix - 2) + (iy + 9) * width]);
-            int cm2_np9p = f9_assist(pixels[(ix - 2) + (iy + 9) * width]);
+            int cm2_np9p = f9_assist(pixels[(ix + 2) + (iy + 9) * width]);
 
             int cm1_np10 = f9_assist(pixels[(ix - 1) + (iy + 10) * width]);
             int cp0_np10 = f9_assist(pixels[(ix) + (iy + 10) * width]);
