@@ -83,7 +83,7 @@ namespace Peldador.PolyApplet80
 			sqrsum = Math.Abs(A[0] - B[0]);
 			int max,min;
 			max = min = A[0] - B[0];
-			for(i=0;i<NElement;++i)
+			for(i=1;i<NElement;++i)
 			{
 				if(max < A[i]-B[i]) max = A[i] - B[i];
 				if(min > A[i]-B[i]) min = A[i] - B[i];
