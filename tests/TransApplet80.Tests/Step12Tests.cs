@@ -54,6 +54,18 @@ namespace TransApplet80.Tests
         }
 
         [Fact]
+        public void AFileThatIsNoImageAddsNoRecord()
+        {
+            string images = TestData.NewFolder(), d = TestData.NewFolder();
+            TestData.Shapes(80, 60, new Rectangle(0, 0, 40, 60)).Save(images + "a.png");
+            File.WriteAllText(images + "notes.txt", "x");
+            ImageToRepresentationFile f = new ImageToRepresentationFile();
+            Assert.True(f.folderToFile(images, d + "rep.txt") && f.folderToFileBinary(images, d + "bin.txt"));
+            Assert.Single(new Peldador.TransApplet.KMeans.KMeansInput().getIntFile(d + "rep.txt"));
+            Assert.Single(new Peldador.TransApplet.KMeans.KMeansInput().getIntFile(d + "bin.txt"));
+        }
+
+        [Fact]
         public void FeatureFilesLoadedAndAGridScoredHighestOnItsMean()
         {
             KAttributor k = new KAttributor();

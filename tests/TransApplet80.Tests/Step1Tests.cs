@@ -57,6 +57,17 @@ namespace TransApplet80.Tests
         }
 
         [Fact]
+        public void ImageTargetListSetNOfASquareAndASaveThatFails()
+        {
+            ImageTargetList80 t = new ImageTargetList80(new RichTextBox());
+            Assert.True(t.setBitmap(TestData.Shapes(100, 80)) && t.setN(4) && t.setWindow(40, 40));
+            Assert.Equal(4, t.getImageList().Length);
+            Assert.Equal(new[] { 0, 60, 0, 60 }, t.getXList());
+            // the tiles cannot be written into a folder that does not exist
+            Assert.Null(t.getImageListLarge(TestData.NewFolder() + "none" + Path.DirectorySeparatorChar, "w"));
+        }
+
+        [Fact]
         public void ImageTargetListWithoutWindowSaysWhatIsMissing()
         {
             RichTextBox display = new RichTextBox();

@@ -113,6 +113,21 @@ namespace TransApplet80.Tests
         }
 
         [Fact]
+        public void GuiResultsLoadsRelativePathsFromTheSoftwareFolder()
+        {
+            string folder = TestData.NewFolder();
+            Directory.CreateDirectory(folder + "img");
+            new Bitmap(17, 5).Save(folder + "img" + Path.DirectorySeparatorChar + "r.png");
+            Results_1N r = new Results_1N();
+            r.addImageID("r"); r.addImageName("r.png"); r.addImagePath("./img/"); r.addScore("9");
+            PictureBox box = new PictureBox();
+            GUI_Results results = new GUI_Results(box, new Peldador.TransApplet80.Helper80.Helper80(new RichTextBox()));
+            Assert.True(results.outputResults(r, folder.TrimEnd(Path.DirectorySeparatorChar)));
+            Assert.True(results.Button_First(true), results.getMessage());
+            Assert.Equal(17, box.Image.Width);
+        }
+
+        [Fact]
         public void GuiKeyBrowsesImagesInThePictureBox()
         {
             string folder = TestData.NewFolder();

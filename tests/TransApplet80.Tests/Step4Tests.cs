@@ -57,6 +57,15 @@ namespace TransApplet80.Tests
         }
 
         [Fact]
+        public void ScoreEngineLibraryThatDoesNotLoadGivesFalse()
+        {
+            ScoreEngine se = new ScoreEngine(new RichTextBox());
+            string d = TestData.NewFolder();
+            Assert.False(se.loadLibrary(d + "none.txt"));
+            Assert.False(se.loadLibrary(TestData.Library(d + "a1.txt", TestData.Sig("a", 10, 20, 30)))); // no keys for type 1
+        }
+
+        [Fact]
         public void BadFilesGiveTheLayerMessageAndFalse()
         {
             string d = TestData.NewFolder();

@@ -60,6 +60,15 @@ namespace TransApplet80.Tests
         }
 
         [Fact]
+        public void MissingLibraryAfterALoadedOneMatchesNothing()
+        {
+            string d = TestData.NewFolder();
+            UnsupervisedFilter us = new UnsupervisedFilter(new RichTextBox());
+            Assert.Equal(1, us.findMatch1N(Sig("a", 1, 2), Library(d + "a1.txt", Sig("a", 1, 2)), "").getNumberOfMatches());
+            Assert.Equal(0, us.findMatch1N(Sig("a", 1, 2), d + "none.txt", "").getNumberOfMatches());
+        }
+
+        [Fact]
         public void NToMWritesOneBlockPerKey()
         {
             string d = TestData.NewFolder();

@@ -104,6 +104,17 @@ namespace TransApplet80.Tests
         }
 
         [Fact]
+        public void SortedFilterWithAMissingLibraryMatchesNothing()
+        {
+            string d = Files();
+            RichTextBox box = new RichTextBox();
+            NeuralFilterSorted nfs = new NeuralFilterSorted(null, new BioFilter(box), box);
+            Assert.True(nfs.training(d + "a1.txt", d + "match.txt"));
+            Assert.Equal(2, nfs.findMatch1N(K, d + "a2.txt", d + "b1.txt", 100).getNumberOfMatches());
+            Assert.Equal(0, nfs.findMatch1N(K, d + "none.txt", d + "b1.txt", 100).getNumberOfMatches());
+        }
+
+        [Fact]
         public void SavedTrainingLoadsIntoANewFilter()
         {
             string d = Files();

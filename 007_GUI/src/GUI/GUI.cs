@@ -165,9 +165,11 @@ namespace Peldador.TransApplet80.GUI
                 data_First_Library();
 
 
+                Bitmap shown = bTrain;
                 bTrain = null;
                 bTrain = new Bitmap(librarytheAbsoluete.Trim());
                 pictureBox1.Image = bTrain;
+                if (shown != null) shown.Dispose();
 
                 if (printNewLine)
                 {
@@ -239,9 +241,11 @@ namespace Peldador.TransApplet80.GUI
             try
             {
 
+                Bitmap shown = bTrain;
                 bTrain = null;
                 bTrain = new Bitmap(librarytheAbsoluete.Trim());
                 pictureBox1.Image = bTrain;
+                if (shown != null) shown.Dispose();
             }
             catch
             {
@@ -286,9 +290,11 @@ namespace Peldador.TransApplet80.GUI
             try
             {
 
+                Bitmap shown = bTrain;
                 bTrain = null;
                 bTrain = new Bitmap(librarytheAbsoluete.Trim());
                 pictureBox1.Image = bTrain;
+                if (shown != null) shown.Dispose();
             }
             catch
             {
@@ -374,6 +380,7 @@ namespace Peldador.TransApplet80.GUI
             {
                 return false;
             }
+            string[] tempList = null;
             try
             {
                 this.libraryimageIDList.setList(results_1N.getImageID());
@@ -386,7 +393,7 @@ namespace Peldador.TransApplet80.GUI
                 this.libraryimageHList.setList(results_1N.getH());
 
                 this.libraryImageScoreList.setList(results_1N.getScore());
-                string[] tempList = new string[results_1N.getImagePath().Length];
+                tempList = new string[results_1N.getImagePath().Length];
 
                 for (int i = 0; i < tempList.Length; i++)
                 {
@@ -401,7 +408,8 @@ namespace Peldador.TransApplet80.GUI
                 return false;
             }
 
-            bool passCheck = checkPath(results_1N.getImagePath(), softwareDir);
+            // the list holds tempList: its relative paths are made absolute in place
+            bool passCheck = checkPath(tempList, softwareDir);
             if (!passCheck)
             {
                 return false;
@@ -466,9 +474,11 @@ namespace Peldador.TransApplet80.GUI
                 data_First_Library();
                 this.librarytheScore = this.libraryImageScoreList.getFirst();
 
+                Bitmap shown = bTrain;
                 bTrain = null;
                 bTrain = new Bitmap(librarytheAbsoluete.Trim());
                 pictureBox1.Image = bTrain;
+                if (shown != null) shown.Dispose();
 
                 if (printNewLine)
                 {
@@ -504,9 +514,11 @@ namespace Peldador.TransApplet80.GUI
             try
             {
 
+                Bitmap shown = bTrain;
                 bTrain = null;
                 bTrain = new Bitmap(librarytheAbsoluete.Trim());
                 pictureBox1.Image = bTrain;
+                if (shown != null) shown.Dispose();
             }
             catch
             {
@@ -540,9 +552,11 @@ namespace Peldador.TransApplet80.GUI
             try
             {
 
+                Bitmap shown = bTrain;
                 bTrain = null;
                 bTrain = new Bitmap(librarytheAbsoluete.Trim());
                 pictureBox1.Image = bTrain;
+                if (shown != null) shown.Dispose();
             }
             catch
             {

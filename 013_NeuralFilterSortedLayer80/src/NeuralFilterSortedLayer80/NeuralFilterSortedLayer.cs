@@ -23,11 +23,11 @@ namespace Peldador.TransApplet80.NeuralFilterSorted80{
             if(!b)
                 appendLine("NeuralFilter: biotraining fails!");
 
-            b = nfTraining.train(a1_txt, match_txt);
-            if(!b)
+            bool n = nfTraining.train(a1_txt, match_txt);
+            if(!n)
                 appendLine("NeuralFilter: neuraltraining fails!");
 
-            return b;
+            return b && n;
         }
 
         public Results_1N findMatch11 (ImageSignature80 sig1, ImageSignature80 sig2){
@@ -73,6 +73,7 @@ namespace Peldador.TransApplet80.NeuralFilterSorted80{
                 right = new Bitmap(path2);
             }
             catch{
+                if (left != null) left.Dispose();
                 appendLine("Invalid input image paths!\n");
                 return new Results_1N();
             }
@@ -81,7 +82,9 @@ namespace Peldador.TransApplet80.NeuralFilterSorted80{
             string localFileName = basic.getFileName(path2);
             string ID = basic.getIDFromFileName(localFileName);
 
-            return findMatch11(left, right);
+            using (left)
+            using (right)
+                return findMatch11(left, right);
         }
 
         public Results_1N findMatch1N (ImageSignature80 sig,string a1File ,string b1File, int percent){
@@ -89,7 +92,7 @@ namespace Peldador.TransApplet80.NeuralFilterSorted80{
                 if (owner.canPrint)
                     appendLine("findMatch1N (I_SignatureGenerator sig, string a1File, string b1File)");
 
-                imgLib.load(a1File);
+                if (!imgLib.load(a1File)) return new Results_1N();
 
                 return me.findMatch(sig, percent);
             }
@@ -148,14 +151,15 @@ namespace Peldador.TransApplet80.NeuralFilterSorted80{
             string localFileName = basic.getFileName(keyPath);
             string ID = basic.getIDFromFileName(localFileName); 
 
-            return findMatch1N(
-                keyImage,
-                localDir ,
-                localFileName ,
-                ID ,
-                a1File, 
-                b1File,
-                percent);
+            using (keyImage)
+                return findMatch1N(
+                    keyImage,
+                    localDir ,
+                    localFileName ,
+                    ID ,
+                    a1File, 
+                    b1File,
+                    percent);
         }
         public Results_1N findMatch1N (Bitmap keyImage, string a1File, string b1File, int percent){
             if (owner.canPrint)

@@ -202,11 +202,14 @@ namespace Peldador.TransApplet80.ImageTargetList80
                 Rectangle rect1 = new Rectangle(0, 0, xLength, yLength);
                 Rectangle rect2 = new Rectangle(xStart, yStart, xLength, yLength);
                 g.DrawImage(inputBitmap, rect1, rect2, GraphicsUnit.Pixel);
+                g.Dispose();
                 outputBitmap.Save(bArraylarge[index], ImageFormat.Jpeg);
+                outputBitmap.Dispose();
             }
             catch ( Exception e)
             {
                 appendText(e.ToString() + "\n");
+                return false;
             }
             return true;
         }
@@ -244,6 +247,7 @@ namespace Peldador.TransApplet80.ImageTargetList80
             Rectangle rect1 = new Rectangle(0, 0, xLength, yLength);
             Rectangle rect2 = new Rectangle(xStart, yStart, xLength, yLength);
             g.DrawImage(inputBitmap, rect1, rect2, GraphicsUnit.Pixel);
+            g.Dispose();
             return true;
         }
     }
@@ -272,7 +276,7 @@ namespace Peldador.TransApplet80.ImageTargetList80
                 return false;
             }
             N = n1;
-            NX = (int)(Math.Sqrt((double) N)) +1;
+            NX = (int)Math.Ceiling(Math.Sqrt((double) N));
             NY = NX;
             status_NX_NY = true;
             return true;
@@ -311,12 +315,12 @@ namespace Peldador.TransApplet80.ImageTargetList80
         }
         public bool setWindow( int x1, int y1)
         {
-            if (x1 < 0)
+            if (x1 <= 0)
             {
                 status_WindowsXY = false;
                 return false;
             }
-            if (y1 < 0)
+            if (y1 <= 0)
             {
                 status_WindowsXY = false;
                 return false;

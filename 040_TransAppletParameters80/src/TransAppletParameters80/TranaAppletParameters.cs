@@ -137,7 +137,7 @@ namespace Peldador.TransApplet80.TransAppletParameters
             UnsupervisedFilter_Percent = usf70.getUnsupervisedFilterFaultScale();
             UnsupervisedFilter_Mode = usf70.getUnsupervisedFilterMode();
             UnsupervisedFilter_CutOff = usf70.getThreshold();
-            UnsupervisedFilter_ShowScore = usf70.getUnsupervisedFilterShowFile();
+            UnsupervisedFilter_ShowFile = usf70.getUnsupervisedFilterShowFile();
             UnsupervisedFilter_Blurring = usf70.getBlurring();
             UnsupervisedFilter_Sensitivity = usf70.getSensitivity();
             UnsupervisedFilter_UseRelativeScore = usf70.getUseRelativeScore();
@@ -230,6 +230,7 @@ namespace Peldador.TransApplet80.TransAppletParameters
             neuralFilter_ShowFile = nf70.getNeuralFilterShowFile();
             neuralFilter_Blurring = nf70.getBlurring();
             neuralFilter_Sensitivity = nf70.getSensitivity();
+            neuralFilter_UseRelativeScore = nf70.getUseRelativeScore();
             neuralFilter_ShowScore = nf70.getNeuralFilterShowScore();
             neuralFilter_FilterParameter13 = nf70.getParameter13();
             return true;

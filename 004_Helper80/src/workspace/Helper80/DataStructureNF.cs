@@ -286,7 +286,7 @@ public class DataStructureNFBasicCell
         int delta = (xMax - xMin + 1);
         for (int j = 1; j < Nx; j++)
         {
-            x[j] = xMin + j * delta / 100;
+            x[j] = xMin + j * delta / Nx;
         }
     }
 

@@ -75,7 +75,7 @@ namespace Peldador.TransApplet80.KMeans
         {
             for (int i = 0; i < N; i++)
             {
-                String fileName = "" + folderName + "f" + i + ".txt";
+                String fileName = System.IO.Path.Combine(folderName, "f" + i + ".txt");
                 bool flag = System.IO.File.Exists(fileName);
                 if (!flag)
                 {
@@ -142,7 +142,7 @@ namespace Peldador.TransApplet80.KMeans
             }
 
             singleRawData = singleRawData1;
-            getKAttributesBinary(singleRawData1);
+            if (getKAttributesBinary(singleRawData1) == null) return false;
             return true;
         }
 

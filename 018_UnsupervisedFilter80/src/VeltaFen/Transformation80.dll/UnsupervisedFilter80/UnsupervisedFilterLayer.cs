@@ -212,6 +212,7 @@ namespace Peldador.TransApplet80.UnsupervisedFilter80
             }
             catch
             {
+                if (left != null) left.Dispose();
                 appendText("Invalid input image paths!\n");
                 return new Results_1N();
             }
@@ -220,7 +221,9 @@ namespace Peldador.TransApplet80.UnsupervisedFilter80
             string rightFileName = basic.getFileName(path2);
             string rightID = basic.getIDFromFileName(rightFileName);
 
-            return findMatch11(left, right);
+            using (left)
+            using (right)
+                return findMatch11(left, right);
         }
 
         public Results_1N findMatch1N(ImageSignature80.ImageSignature80 sig, string a1File, string b1File)
@@ -232,7 +235,7 @@ namespace Peldador.TransApplet80.UnsupervisedFilter80
                     appendLine("findMatch1N (I_SignatureGenerator sig, string a1File, string b1File)");
                 }
 
-                imgLib.load(a1File);
+                if (!imgLib.load(a1File)) return new Results_1N();
 
                 Results_1N rs = me.findMatch_US(sig);
                 return rs;
@@ -299,7 +302,8 @@ namespace Peldador.TransApplet80.UnsupervisedFilter80
             string ID = basic.getIDFromFileName(localFileName);
 
 
-            return findMatch1N(keyImage, localDir, localFileName, ID, a1File, b1File);
+            using (keyImage)
+                return findMatch1N(keyImage, localDir, localFileName, ID, a1File, b1File);
         }
 
         public Results_1N findMatch1N(Bitmap keyImage, string a1File, string b1File)

@@ -229,7 +229,7 @@ namespace Peldador.TransApplet80.KMeans
                 {
                           b1=null;
                         b1=(Bitmap)(Image.FromFile(imageFileName));
-                        return imageToNormalRepresentation(b1);
+                        using (b1) return imageToNormalRepresentation(b1);
                 }
                 catch (Exception e)
                 {
@@ -280,7 +280,7 @@ namespace Peldador.TransApplet80.KMeans
                          b1=null;
                             GC.Collect();
                         b1=(Bitmap)(Image.FromFile(imageFileName));
-                        return toString(b1);
+                        using (b1) return toString(b1);
                 }
                 catch (Exception e)
                 {
@@ -331,7 +331,7 @@ namespace Peldador.TransApplet80.KMeans
                          b1=null;
                             GC.Collect();
                         b1=(Bitmap)(Image.FromFile(imageFileName));
-                        return toStringBinary(b1);
+                        using (b1) return toStringBinary(b1);
                 }
                 catch (Exception e)
                 {
@@ -381,7 +381,7 @@ namespace Peldador.TransApplet80.KMeans
                          b1=null;
                             GC.Collect();
                         b1=(Bitmap)(Image.FromFile(imageFileName));
-                        return toStringBinaryFile(b1);
+                        using (b1) return toStringBinaryFile(b1);
                 }
                 catch (Exception e)
                 {
@@ -418,7 +418,7 @@ namespace Peldador.TransApplet80.KMeans
                          b1=null;
                             GC.Collect();
                         b1=(Bitmap)(Image.FromFile(imageFileName));
-                        return imageToFile(b1,outputFile);
+                        using (b1) return imageToFile(b1,outputFile);
                 }
                 catch (Exception e)
                 {
@@ -454,7 +454,7 @@ namespace Peldador.TransApplet80.KMeans
                          b1=null;
                             GC.Collect();
                         b1=(Bitmap)(Image.FromFile(imageFileName));
-                        return imageToFileBinary(b1, outputFile);
+                        using (b1) return imageToFileBinary(b1, outputFile);
                 }
                 catch (Exception e)
                 {
@@ -501,16 +501,20 @@ namespace Peldador.TransApplet80.KMeans
                 {
                         if (fileList == null) return false;
 
-                        StreamWriter sw=new StreamWriter(outputFile);
-                        sw.WriteLine("" + fileList.Length);
-                        sw.WriteLine("" + obj_ImageToNormalRepresentation.getW());
-                        sw.WriteLine("" + obj_ImageToNormalRepresentation.getH());
+                        StringBuilder rows=new StringBuilder();
+                        int n=0;
                         for (int k = 0; k < fileList.Length; k++)
                         {
                                 string S=toString(fileList[k]);
-                                sw.Write(S);
+                                if (S != null) { rows.Append(S); n++; }
                                  GC.Collect();
                         }
+                        // the header counts the images written: a file that is no image adds no record
+                        StreamWriter sw=new StreamWriter(outputFile);
+                        sw.WriteLine("" + n);
+                        sw.WriteLine("" + obj_ImageToNormalRepresentation.getW());
+                        sw.WriteLine("" + obj_ImageToNormalRepresentation.getH());
+                        sw.Write(rows);
                         sw.Close();
                         return true;
                 }
@@ -527,16 +531,20 @@ namespace Peldador.TransApplet80.KMeans
                 {
                         if (fileList == null) return false;
 
-                        StreamWriter sw=new StreamWriter(outputFile);
-                        sw.WriteLine("" + fileList.Length);
-                        sw.WriteLine("" + obj_ImageToNormalRepresentation.getW());
-                        sw.WriteLine("" + obj_ImageToNormalRepresentation.getH());
+                        StringBuilder rows=new StringBuilder();
+                        int n=0;
                         for (int k = 0; k < fileList.Length; k++)
                         {
                                 string S=toStringBinaryFile(fileList[k]);
-                                sw.Write(S);
+                                if (S != null) { rows.Append(S); n++; }
                                  GC.Collect();
                         }
+                        // the header counts the images written: a file that is no image adds no record
+                        StreamWriter sw=new StreamWriter(outputFile);
+                        sw.WriteLine("" + n);
+                        sw.WriteLine("" + obj_ImageToNormalRepresentation.getW());
+                        sw.WriteLine("" + obj_ImageToNormalRepresentation.getH());
+                        sw.Write(rows);
                         sw.Close();
                         return true;
                 }

@@ -44,10 +44,13 @@ namespace Peldador.PolyApplet80
 			}
 			nnResults.matchArray = new int[matchArray.Length];
 			for(int i=0;i<matchArray.Length;i++) nnResults.matchArray[i]=matchArray[i];
-			nnResults.x = a.gd.xSegStart;
-			nnResults.y = a.gd.ySegStart;
-			nnResults.w = a.gd.xSegLength;
-			nnResults.h = a.gd.ySegLength;
+			if(nnResults.score > 0)
+			{
+				nnResults.x = a.gd.xSegStart;
+				nnResults.y = a.gd.ySegStart;
+				nnResults.w = a.gd.xSegLength;
+				nnResults.h = a.gd.ySegLength;
+			}
 			nnResults.r = a.gd.segAngle;
 			rs=new Results_1N();
 			//for NN
@@ -70,10 +73,13 @@ namespace Peldador.PolyApplet80
 			}
 			nnResults.matchArray = new int[matchArray.Length];
 			for(int i=0;i<matchArray.Length;i++) nnResults.matchArray[i]=matchArray[i];
-			nnResults.x = a.gd.xSegStart;
-			nnResults.y = a.gd.ySegStart;
-			nnResults.w = a.gd.xSegLength;
-			nnResults.h = a.gd.ySegLength;
+			if(nnResults.score > 0)
+			{
+				nnResults.x = a.gd.xSegStart;
+				nnResults.y = a.gd.ySegStart;
+				nnResults.w = a.gd.xSegLength;
+				nnResults.h = a.gd.ySegLength;
+			}
 			nnResults.r = a.gd.segAngle;
 			rs=new Results_1N();
 			//for NN

@@ -41,6 +41,10 @@ namespace Peldador.TransApplet80.ScoreEngine
 				{
 					msg.appendText("Library loaded!\n");
 				}
+				else
+				{
+					return false;
+				}
 			}
 			catch (Exception ex)
 			{
