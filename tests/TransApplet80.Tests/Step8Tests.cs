@@ -104,7 +104,7 @@ namespace TransApplet80.Tests
         }
 
         [Fact]
-        public void SortedFilterWithAMissingLibraryMatchesNothing()
+        public void FiltersWithAMissingLibraryMatchNothing()
         {
             string d = Files();
             RichTextBox box = new RichTextBox();
@@ -112,6 +112,13 @@ namespace TransApplet80.Tests
             Assert.True(nfs.training(d + "a1.txt", d + "match.txt"));
             Assert.Equal(2, nfs.findMatch1N(K, d + "a2.txt", d + "b1.txt", 100).getNumberOfMatches());
             Assert.Equal(0, nfs.findMatch1N(K, d + "none.txt", d + "b1.txt", 100).getNumberOfMatches());
+            NeuralFilter nf = Trained(d, box);
+            BioFilter bf = new BioFilter(box);
+            Assert.True(bf.training(d + "a1.txt", d + "match.txt"));
+            Assert.Equal(2, nf.findMatch1N(K, d + "a2.txt", d + "b1.txt").getNumberOfMatches());
+            Assert.Equal(2, bf.findMatch1N(K, d + "a2.txt", d + "b1.txt").getNumberOfMatches());
+            Assert.Equal(0, nf.findMatch1N(K, d + "none.txt", d + "b1.txt").getNumberOfMatches());
+            Assert.Equal(0, bf.findMatch1N(K, d + "none.txt", d + "b1.txt").getNumberOfMatches());
         }
 
         [Fact]

@@ -390,7 +390,7 @@ internal class NeuralFilterLayer:NeuralFilterLayerLow
             try
             {
                 if (parent.canPrint) appendLine("findMatch1N (I_SignatureGenerator sig, string a1File, string b1File)");
-                imgLib.load(a1File);
+                if (!imgLib.load(a1File)) return new Results_1N80.Results_1N();
                 return me.findMatch(sig);
             }
             catch (Exception e)
@@ -517,7 +517,7 @@ internal class NeuralFilterLayer:NeuralFilterLayerLow
             try
             {
                 if (parent.canPrint) appendLine("findMatch1N (I_SignatureGenerator sig, string a1File, string b1File)");
-                imgLib.load(a1File);
+                if (!imgLib.load(a1File)) return new Results_1N80.Results_1N();
                 
                 if (imgLib.getNumberOfSigutures() > searchLimit)
                 {
@@ -544,7 +544,7 @@ internal class NeuralFilterLayer:NeuralFilterLayerLow
             try
             {
                 if (parent.canPrint) appendLine("findMatch1N (I_SignatureGenerator sig, string a1File, string b1File)");
-                imgLib.load(a1File);
+                if (!imgLib.load(a1File)) return new Results_1N80.Results_1N();
 
                 if (imgLib.getNumberOfSigutures() > searchLimit)
                 {

@@ -150,6 +150,7 @@ namespace Peldador.TransApplet80.TransAppletParameters
             bf70.setThreshold(bioFilter_CutOff);
             bf70.setBioOutputType(bioFilter_OutputFileType);
             bf70.setBioFilterShowFile(bioFilter_ShowFile);
+            bf70.setBioFilterShowScore(bioFilter_ShowScore);
             bf70.setBlurring(bioFilter_Blurring);
             bf70.setSensitivity(bioFilter_Sensitivity);
             bf70.setUseRelativeScore(bioFilter_UseRelativeScore);
@@ -165,7 +166,7 @@ namespace Peldador.TransApplet80.TransAppletParameters
             bioFilter_Blurring = bf70.getBlurring();
             bioFilter_Sensitivity = bf70.getSensitivity();
             bioFilter_UseRelativeScore = bf70.getUseRelativeScore();
-            bioFilter_ShowScore = bf70.getBioFilterShowFile();
+            bioFilter_ShowScore = bf70.getBioFilterShowScore();
             return true;
         }
         public bool setNeuralFilterData(NeuralFilter nf70)

@@ -118,7 +118,7 @@ namespace Peldador.TransApplet80.BioFilter80
             try
             {
                 if (a.canPrint) { appendLine("findMatch1N (I_SignatureGenerator sig, string a1File, string b1File)"); }
-                imgLib.load(a1File);
+                if (!imgLib.load(a1File)) return new Results_1N();
                return me.findMatch_BF(sig);
             }
             catch (Exception e)
