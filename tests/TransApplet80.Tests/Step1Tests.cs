@@ -89,6 +89,8 @@ namespace TransApplet80.Tests
             Assert.Equal(new[] { 0, 60, 0, 60 }, t.getXList());
             // the tiles cannot be written into a folder that does not exist
             Assert.Null(t.getImageListLarge(TestData.NewFolder() + "none" + Path.DirectorySeparatorChar, "w"));
+            Assert.True(t.setN(1)); // one tile: the whole image
+            Assert.Null(t.getImageListLarge(TestData.NewFolder() + "none" + Path.DirectorySeparatorChar, "w"));
         }
 
         [Fact]

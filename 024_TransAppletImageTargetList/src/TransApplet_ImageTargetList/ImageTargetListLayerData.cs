@@ -448,7 +448,7 @@ namespace Peldador.TransApplet80.ImageTargetList80
                 wArray = new int[1];
                 hArray = new int[1];
                 bArraylarge[0] = depositeFolter +fileName + ".jpg";
-                inputBitmap.Save(bArraylarge[0], ImageFormat.Jpeg);
+                try { inputBitmap.Save(bArraylarge[0], ImageFormat.Jpeg); } catch (Exception e) { appendText(e.ToString() + "\n"); return null; }
                 xArray[0] = 0;
                 yArray[0] = 0;
                 wArray[0] = inputBitmap.Width;
@@ -466,7 +466,7 @@ namespace Peldador.TransApplet80.ImageTargetList80
                 wArray = new int[1];
                 hArray = new int[1];
                 bArraylarge[0] = depositeFolter +fileName + ".jpg";
-                inputBitmap.Save(bArraylarge[0], ImageFormat.Jpeg);
+                try { inputBitmap.Save(bArraylarge[0], ImageFormat.Jpeg); } catch (Exception e) { appendText(e.ToString() + "\n"); return null; }
                 xArray[0] = 0;
                 yArray[0] = 0;
                 wArray[0] = inputBitmap.Width;

@@ -67,11 +67,11 @@ namespace Peldador.TransApplet80.KMeans
             if (!b1) return false;
 
             int i = 0;
-            string sFile = sFolder1 + "f" + i + ".txt";
+            string sFile = Path.Combine(sFolder1, "f" + i + ".txt");
             while (File.Exists(sFile))
             {
                 i++;
-                sFile = sFolder1 + "f" + i + ".txt";
+                sFile = Path.Combine(sFolder1, "f" + i + ".txt");
             }//End of while
 
             return setFeatureEngineeringFolder(i, sFolder1);

@@ -77,7 +77,7 @@ namespace Peldador.TransApplet80.KMeans
         {
             for (int i = 0; i < mean.Length; i++)
             {
-                string fileName = "" + folderName + "f" + i + ".txt";
+                string fileName = Path.Combine(folderName, "f" + i + ".txt");
                 using (StreamWriter writer = new StreamWriter(fileName))
                 {
                     writer.WriteLine("1");
