@@ -6,7 +6,7 @@ using Peldador.TransApplet80;
 
 namespace Peldador.TransApplet80.ImageProcessing80
 {
-    // Class ColorMaskFilterSafe
+    // Class ColorMaskFilter
     class ColorMaskFilter
     {
         private static int[] color = { 128, 128, 128 };
@@ -1294,7 +1294,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
                         if (ave < threshold)
                         {
                             //fore color
-                            ptr[0] = ptr[1] = ptr[2] = (Byte)0;
+                            ptr[0] = ptr[1] = ptr[2] = 0;
                         }
                         else
                         {
@@ -1613,7 +1613,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
                         if (ave < threshold2 && ave > threshold1)
                         {
                             //fore color
-                            ptr[0] = ptr[1] = ptr[2] = (Byte)0;
+                            ptr[0] = ptr[1] = ptr[2] = 0;
                         }
                         else
                         {
@@ -1682,7 +1682,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
                         if (ave < threshold2 && ave > threshold1)
                         {
                             //fore color
-                            ptr[0] = ptr[1] = ptr[2] = (Byte)0;
+                            ptr[0] = ptr[1] = ptr[2] = 0;
                         }
                         else
                         {
@@ -1968,9 +1968,9 @@ namespace Peldador.TransApplet80.ImageProcessing80
                         int b1 = 255;
 
 
-                        int r_curve = (int)red;
-                        int g_curve = (int)green;
-                        int b_curve = (int)blue;
+                        int r_curve = red;
+                        int g_curve = green;
+                        int b_curve = blue;
 
                         // Calculating CurveLine
                         if (red <= color[0])
@@ -2025,7 +2025,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
                         {
                             if (red >= fp.r1 && red <= fp.r2)
                             {
-                                r = (int)red;
+                                r = red;
                             }
                             else
                             {
@@ -2048,7 +2048,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
                         {
                             if (green >= fp.g1 && green <= fp.g2)
                             {
-                                g = (int)green;
+                                g = green;
                             }
                             else
                             {
@@ -2070,7 +2070,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
                         {
                             if (blue >= fp.b1 && blue <= fp.b2)
                             {
-                                b1 = (int)blue;
+                                b1 = blue;
                             }
                             else
                             {
@@ -2112,7 +2112,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
                         if (n == 0)
                         {
                             //average
-                            final = (int)(red + green + blue) / 3;
+                            final = (red + green + blue) / 3;
 
                             if (final < threshold1)
                             {
@@ -2194,7 +2194,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
                         {
                             if (red >= fp.r1 && red <= fp.r2)
                             {
-                                r = (int)red;
+                                r = red;
                             }
                             else
                             {
@@ -2217,7 +2217,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
                         {
                             if (green >= fp.g1 && green <= fp.g2)
                             {
-                                g = (int)green;
+                                g = green;
                             }
                             else
                             {
@@ -2239,7 +2239,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
                         {
                             if (blue >= fp.b1 && blue <= fp.b2)
                             {
-                                b1 = (int)blue;
+                                b1 = blue;
                             }
                             else
                             {
@@ -2281,7 +2281,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
                         if (n == 0)
                         {
                             //average
-                            final = (int)(red + green + blue) / 3;
+                            final = (red + green + blue) / 3;
 
                             if (final < threshold1)
                             {
@@ -2447,5 +2447,5 @@ namespace Peldador.TransApplet80.ImageProcessing80
 
 
 
-    } //End of Class ColorMaskFilterSafe
+    } //End of Class ColorMaskFilter
 }

@@ -18,14 +18,14 @@ namespace Peldador.TransApplet80.ImageProcessing80
             byte[] byArray;
             try
             {
-                BitmapData bData =  b.LockBits( new Rectangle(0,0,(int)b.Width,(int)b.Height),
+                BitmapData bData =  b.LockBits( new Rectangle(0,0,b.Width,b.Height),
                                       ImageLockMode.ReadWrite,
                                       System.Drawing.Imaging.PixelFormat.Format24bppRgb);
 
                 /* get image stride */
                 int stride = bData.Stride;
                 /* get the address of the first line */
-                IntPtr Scan0 = (IntPtr)bData.Scan0;
+                IntPtr Scan0 = bData.Scan0;
 
                 int nOffset = stride - b.Width * 3;
 
@@ -49,7 +49,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
                             blue = p[0];
                             green = p[1];
                             red = p[2];
-                            grey = (int)( (int)( red + green + blue)/3 );
+                            grey = (red + green + blue)/3;
                             byArray[col + row * nWidth] = (byte)grey;
                             p += 3;
 
@@ -77,13 +77,13 @@ namespace Peldador.TransApplet80.ImageProcessing80
         {
             try
             {
-                BitmapData bData = b.LockBits( new Rectangle(0, 0, (int)b.Width, (int)b.Height), 
+                BitmapData bData = b.LockBits( new Rectangle(0, 0, b.Width, b.Height), 
                                                ImageLockMode.ReadWrite,
                                                System.Drawing.Imaging.PixelFormat.Format24bppRgb);
                 /* get image stride */
                 int stride = bData.Stride;
                 /* get the address of the first line */
-                IntPtr Scan0 = (IntPtr)bData.Scan0;
+                IntPtr Scan0 = bData.Scan0;
 
                 int nOffset = stride - b.Width * 3; /* 0-3 bytes of padding for 4 byte alignment */
 

@@ -52,8 +52,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
 			}
 			imageProcessing.abmipl.setMessage("Complete Clean Up filter "
 				+imageProcessing.getCleanUpFilter());
-			bool xoutImg=PixelGrabber.setPixels(bm, pix);
-			return xoutImg;
+			return PixelGrabber.setPixels(bm, pix);
 		}
 	}
 }

@@ -31,9 +31,9 @@ namespace Peldador.TransApplet80.ImageProcessing80
         private byte intToByte(int x)
         {
             if (x >= 255)
-                return (Byte)255;
+                return 255;
             if (x < 0)
-                return (Byte)0;
+                return 0;
             return (Byte)x;
         }
 
@@ -892,8 +892,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
             {
                 red = (255 - i);
             }
-            int r = red;
-            if (r <= max && r >= min) return 1;
+            if (red <= max && red >= min) return 1;
             return 0;
         }
 
@@ -1689,8 +1688,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
                 if (i >= 128) red = ((i - 128) * 2);
                 else red = (127 - i) * 2;
             }
-            int r = red;
-            if (r < max && r > min) return 1;
+            if (red < max && red > min) return 1;
             return 0;
         }
 

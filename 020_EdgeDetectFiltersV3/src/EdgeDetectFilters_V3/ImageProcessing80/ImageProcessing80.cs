@@ -92,7 +92,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
                 {
                     Color c = b.GetPixel(i, j);
 
-                    int color = (int)((c.R + c.G + c.B) / 3);
+                    int color = (c.R + c.G + c.B) / 3;
 
                     inImg.SetPixel(i, j, Color.FromArgb(color, color, color));
                 }

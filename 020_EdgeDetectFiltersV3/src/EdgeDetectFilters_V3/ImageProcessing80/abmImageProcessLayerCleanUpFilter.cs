@@ -34,9 +34,9 @@ namespace Peldador.TransApplet80.ImageProcessing80
         }
 
         ///////////////////////////////
-        public byte[] getPixels(int edgeFilterCode)
+        public byte[] getPixels(int cleanUpFilterCode)
         {
-            if (edgeFileter1(edgeFilterCode) == true)
+            if (cleanUpFilter1(cleanUpFilterCode) == true)
             {
                 return mark;
             }
@@ -45,7 +45,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
 
         }
 
-        private bool edgeFileter1(int Code)
+        private bool cleanUpFilter1(int Code)
         {
             if (!status)
             {
@@ -113,7 +113,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
             {
                 for (k = 0; k < m; k++)
                 {
-                    mark[k] = (byte)1;
+                    mark[k] = 1;
                 }
 
                 for (y = 5; y < height - 5; y++)
@@ -280,7 +280,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
                 {
                     if (mark[k] == 0)
                     {
-                        mark[k] = (byte)255;
+                        mark[k] = 255;
                     }
                     else
                     {

@@ -35,14 +35,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
                 return false ;
             }
 
-            int Code;
-            
-
-
-            Code = ip.abmipl.getThresholdCode();
-
-
-            switch (Code)
+            switch (ip.abmipl.getThresholdCode())
             {
                 case 1: ip.abmipl.thresholdFilterStatus = ColorMaskFilter.F01_Dark128(ip.abmipl.getImage()); break;
                 case 2: ip.abmipl.thresholdFilterStatus = ColorMaskFilter.F02_Dark192(ip.abmipl.getImage()); break;
