@@ -302,16 +302,16 @@ namespace Peldador.TransApplet80.ImageProcessing80
 
         private int f9_assist(int i) 
         {
-            int lower=255;
-            int upper=128;
+            int upper=255;
+            int lower=128;
 
             int k;
             k=255-i;
-            if (k >= upper && k <= lower) { return 1; }
+            if (k >= lower && k <= upper) { return 1; }
             return 0;
         }
 
-        private int getLeftEdge(int ix, int iy, int m)
+        private int getTopEdge(int ix, int iy, int m)
         {
             int d;
             int sum;
@@ -326,7 +326,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
 
             return sum;
         }
-        private int getRightEdge(int ix, int iy, int m)
+        private int getBottomEdge(int ix, int iy, int m)
         {
             int d;
             int sum;
@@ -341,7 +341,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
 
             return sum;
         }
-        private int getTopEdge(int ix, int iy, int m)
+        private int getLeftEdge(int ix, int iy, int m)
         {
             int d;
             int sum;
@@ -355,7 +355,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
 
             return sum;
         }
-        private int getBottomEdge(int ix, int iy, int m)
+        private int getRightEdge(int ix, int iy, int m)
         {
             int d;
             int sum;
@@ -385,7 +385,7 @@ namespace Peldador.TransApplet80.ImageProcessing80
 
         private bool fCleanUp(int m, int cut)
         {
-            int left, right, bottom, top, t;
+            int top, bottom, right, left, t;
 
             try
             {
@@ -403,11 +403,11 @@ namespace Peldador.TransApplet80.ImageProcessing80
                 {
                     for (int x = m; x < width - m; x++)
                     {
-                        left = getLeftEdge(x, y, m);
                         top = getTopEdge(x, y, m);
-                        bottom = getBottomEdge(x, y, m);
+                        left = getLeftEdge(x, y, m);
                         right = getRightEdge(x, y, m);
-                        t = left + top + bottom + right;
+                        bottom = getBottomEdge(x, y, m);
+                        t = top + left + right + bottom;
                         if (t <= cut)
                         {
                             setMarker(x, y, m);

@@ -125,12 +125,12 @@ namespace Peldador.TransApplet80.ImageProcessing80
             int count = 0;
 
             // m=1
-            int cm0_n0 = f9_assist(pixels[(ix - 1) + (iy) * width]);
-            int cp0_n0 = f9_assist(pixels[(ix + 1) + (iy) * width]);
-            int cp0_nm = f9_assist(pixels[(ix) + (iy - 1) * width]);
-            int cp0_np = f9_assist(pixels[(ix) + (iy + 1) * width]);
+            int cm1_n0 = f9_assist(pixels[(ix - 1) + (iy) * width]);
+            int cp1_n0 = f9_assist(pixels[(ix + 1) + (iy) * width]);
+            int cp0_nm1 = f9_assist(pixels[(ix) + (iy - 1) * width]);
+            int cp0_np1 = f9_assist(pixels[(ix) + (iy + 1) * width]);
 
-            count = cp0_nm + cm0_n0 + cp0_n0 + cp0_np;
+            count = cp0_nm1 + cm1_n0 + cp1_n0 + cp0_np1;
 
             return count;
         }
@@ -1221,48 +1221,48 @@ namespace Peldador.TransApplet80.ImageProcessing80
             int cm4_nm5 = f9_assist(pixels[(ix - 4) + (iy - 5) * width]);
             int cp4_nm5 = f9_assist(pixels[(ix + 4) + (iy - 5) * width]);
 
-            int cm5_np4 = f9_assist(pixels[(ix - 5) + (iy - 4) * width]);
-            int cp5_np4 = f9_assist(pixels[(ix + 5) + (iy - 4) * width]);
+            int cm5_nm4 = f9_assist(pixels[(ix - 5) + (iy - 4) * width]);
+            int cp5_nm4 = f9_assist(pixels[(ix + 5) + (iy - 4) * width]);
 
-            int cm6_np3 = f9_assist(pixels[(ix - 6) + (iy - 3) * width]);
-            int cp6_np3 = f9_assist(pixels[(ix + 6) + (iy - 3) * width]);
+            int cm6_nm3 = f9_assist(pixels[(ix - 6) + (iy - 3) * width]);
+            int cp6_nm3 = f9_assist(pixels[(ix + 6) + (iy - 3) * width]);
 
-            int cm7_np2 = f9_assist(pixels[(ix - 7) + (iy - 2) * width]);
-            int cp7_np2 = f9_assist(pixels[(ix + 7) + (iy - 2) * width]);
+            int cm7_nm2 = f9_assist(pixels[(ix - 7) + (iy - 2) * width]);
+            int cp7_nm2 = f9_assist(pixels[(ix + 7) + (iy - 2) * width]);
 
-            int cm8_np1 = f9_assist(pixels[(ix - 8) + (iy - 1) * width]);
-            int cp8_np1 = f9_assist(pixels[(ix + 8) + (iy - 1) * width]);
+            int cm8_nm1 = f9_assist(pixels[(ix - 8) + (iy - 1) * width]);
+            int cp8_nm1 = f9_assist(pixels[(ix + 8) + (iy - 1) * width]);
             int cm8_n0 = f9_assist(pixels[(ix - 8) + (iy) * width]);
             int cp8_n0 = f9_assist(pixels[(ix + 8) + (iy) * width]);
-            int cm8_np1p = f9_assist(pixels[(ix - 8) + (iy + 1) * width]);
-            int cp8_np1p = f9_assist(pixels[(ix + 8) + (iy + 1) * width]);
+            int cm8_np1 = f9_assist(pixels[(ix - 8) + (iy + 1) * width]);
+            int cp8_np1 = f9_assist(pixels[(ix + 8) + (iy + 1) * width]);
 
-            int cm7_np2p = f9_assist(pixels[(ix - 7) + (iy + 2) * width]);
-            int cp7_np2p = f9_assist(pixels[(ix + 7) + (iy + 2) * width]);
+            int cm7_np2 = f9_assist(pixels[(ix - 7) + (iy + 2) * width]);
+            int cp7_np2 = f9_assist(pixels[(ix + 7) + (iy + 2) * width]);
 
-            int cm6_np3p = f9_assist(pixels[(ix - 6) + (iy + 3) * width]);
-            int cp6_np3p = f9_assist(pixels[(ix + 6) + (iy + 3) * width]);
+            int cm6_np3 = f9_assist(pixels[(ix - 6) + (iy + 3) * width]);
+            int cp6_np3 = f9_assist(pixels[(ix + 6) + (iy + 3) * width]);
 
-            int cm5_np4p = f9_assist(pixels[(ix - 5) + (iy + 4) * width]);
-            int cp5_np4p = f9_assist(pixels[(ix + 5) + (iy + 4) * width]);
+            int cm5_np4 = f9_assist(pixels[(ix - 5) + (iy + 4) * width]);
+            int cp5_np4 = f9_assist(pixels[(ix + 5) + (iy + 4) * width]);
 
             int cm4_np5 = f9_assist(pixels[(ix - 4) + (iy + 5) * width]);
             int cp4_np5 = f9_assist(pixels[(ix + 4) + (iy + 5) * width]);
 
             int cm3_np6 = f9_assist(pixels[(ix - 3) + (iy + 6) * width]);
-            int cm3_np6p = f9_assist(pixels[(ix + 3) + (iy + 6) * width]);
+            int cp3_np6 = f9_assist(pixels[(ix + 3) + (iy + 6) * width]);
 
             int cm2_np7 = f9_assist(pixels[(ix - 2) + (iy + 7) * width]);
-            int cm2_np7p = f9_assist(pixels[(ix + 2) + (iy + 7) * width]);
+            int cp2_np7 = f9_assist(pixels[(ix + 2) + (iy + 7) * width]);
 
             int cm1_np8 = f9_assist(pixels[(ix - 1) + (iy + 8) * width]);
             int cp0_np8 = f9_assist(pixels[(ix) + (iy + 8) * width]);
             int cp1_np8 = f9_assist(pixels[(ix + 1) + (iy + 8) * width]);
 
-            count = cm1_nm8 + cp0_nm8 + cp1_nm8 + cm2_nm7 + cp2_nm7 + cm3_nm6 + cp3_nm6 + cm4_nm5 + cp4_nm5 + cm5_np4 +
-                cp5_np4 + cm6_np3 + cp6_np3 + cm7_np2 + cp7_np2 + cm8_np1 + cp8_np1 + cm8_n0 + cp8_n0 + cm8_np1p + cp8_np1p +
-                cm7_np2p + cp7_np2p + cm6_np3p + cp6_np3p + cm5_np4p + cp5_np4p + cm4_np5 + cp4_np5 + cm3_np6 + cm3_np6p +
-                cm2_np7 + cm2_np7p + cm1_np8 + cp0_np8 + cp1_np8;
+            count = cm1_nm8 + cp0_nm8 + cp1_nm8 + cm2_nm7 + cp2_nm7 + cm3_nm6 + cp3_nm6 + cm4_nm5 + cp4_nm5 + cm5_nm4 +
+                cp5_nm4 + cm6_nm3 + cp6_nm3 + cm7_nm2 + cp7_nm2 + cm8_nm1 + cp8_nm1 + cm8_n0 + cp8_n0 + cm8_np1 + cp8_np1 +
+                cm7_np2 + cp7_np2 + cm6_np3 + cp6_np3 + cm5_np4 + cp5_np4 + cm4_np5 + cp4_np5 + cm3_np6 + cp3_np6 +
+                cm2_np7 + cp2_np7 + cm1_np8 + cp0_np8 + cp1_np8;
 
             return count;
         }
@@ -1292,51 +1292,51 @@ namespace Peldador.TransApplet80.ImageProcessing80
             int cm5_nm5 = f9_assist(pixels[(ix - 5) + (iy - 5) * width]);
             int cp5_nm5 = f9_assist(pixels[(ix + 5) + (iy - 5) * width]);
 
-            int cm6_np4 = f9_assist(pixels[(ix - 6) + (iy - 4) * width]);
-            int cp6_np4 = f9_assist(pixels[(ix + 6) + (iy - 4) * width]);
+            int cm6_nm4 = f9_assist(pixels[(ix - 6) + (iy - 4) * width]);
+            int cp6_nm4 = f9_assist(pixels[(ix + 6) + (iy - 4) * width]);
 
-            int cm7_np3 = f9_assist(pixels[(ix - 7) + (iy - 3) * width]);
-            int cp7_np3 = f9_assist(pixels[(ix + 7) + (iy - 3) * width]);
+            int cm7_nm3 = f9_assist(pixels[(ix - 7) + (iy - 3) * width]);
+            int cp7_nm3 = f9_assist(pixels[(ix + 7) + (iy - 3) * width]);
 
-            int cm8_np2 = f9_assist(pixels[(ix - 8) + (iy - 2) * width]);
-            int cp8_np2 = f9_assist(pixels[(ix + 8) + (iy - 2) * width]);
+            int cm8_nm2 = f9_assist(pixels[(ix - 8) + (iy - 2) * width]);
+            int cp8_nm2 = f9_assist(pixels[(ix + 8) + (iy - 2) * width]);
 
-            int cm9_np1 = f9_assist(pixels[(ix - 9) + (iy - 1) * width]);
-            int cp9_np1 = f9_assist(pixels[(ix + 9) + (iy - 1) * width]);
+            int cm9_nm1 = f9_assist(pixels[(ix - 9) + (iy - 1) * width]);
+            int cp9_nm1 = f9_assist(pixels[(ix + 9) + (iy - 1) * width]);
             int cm9_n0 = f9_assist(pixels[(ix - 9) + (iy) * width]);
             int cp9_n0 = f9_assist(pixels[(ix + 9) + (iy) * width]);
-            int cm9_np1p = f9_assist(pixels[(ix - 9) + (iy + 1) * width]);
-            int cp9_np1p = f9_assist(pixels[(ix + 9) + (iy + 1) * width]);
+            int cm9_np1 = f9_assist(pixels[(ix - 9) + (iy + 1) * width]);
+            int cp9_np1 = f9_assist(pixels[(ix + 9) + (iy + 1) * width]);
 
-            int cm8_np2p = f9_assist(pixels[(ix - 8) + (iy + 2) * width]);
-            int cp8_np2p = f9_assist(pixels[(ix + 8) + (iy + 2) * width]);
+            int cm8_np2 = f9_assist(pixels[(ix - 8) + (iy + 2) * width]);
+            int cp8_np2 = f9_assist(pixels[(ix + 8) + (iy + 2) * width]);
 
-            int cm7_np3p = f9_assist(pixels[(ix - 7) + (iy + 3) * width]);
-            int cp7_np3p = f9_assist(pixels[(ix + 7) + (iy + 3) * width]);
+            int cm7_np3 = f9_assist(pixels[(ix - 7) + (iy + 3) * width]);
+            int cp7_np3 = f9_assist(pixels[(ix + 7) + (iy + 3) * width]);
 
-            int cm6_np4p = f9_assist(pixels[(ix - 6) + (iy + 4) * width]);
-            int cp6_np4p = f9_assist(pixels[(ix + 6) + (iy + 4) * width]);
+            int cm6_np4 = f9_assist(pixels[(ix - 6) + (iy + 4) * width]);
+            int cp6_np4 = f9_assist(pixels[(ix + 6) + (iy + 4) * width]);
 
             int cm5_np5 = f9_assist(pixels[(ix - 5) + (iy + 5) * width]);
-            int cm5_np5p = f9_assist(pixels[(ix + 5) + (iy + 5) * width]);
+            int cp5_np5 = f9_assist(pixels[(ix + 5) + (iy + 5) * width]);
 
             int cm4_np6 = f9_assist(pixels[(ix - 4) + (iy + 6) * width]);
-            int cm4_np6p = f9_assist(pixels[(ix + 4) + (iy + 6) * width]);
+            int cp4_np6 = f9_assist(pixels[(ix + 4) + (iy + 6) * width]);
 
             int cm3_np7 = f9_assist(pixels[(ix - 3) + (iy + 7) * width]);
-            int cm3_np7p = f9_assist(pixels[(ix + 3) + (iy + 7) * width]);
+            int cp3_np7 = f9_assist(pixels[(ix + 3) + (iy + 7) * width]);
 
             int cm2_np8 = f9_assist(pixels[(ix - 2) + (iy + 8) * width]);
-            int cm2_np8p = f9_assist(pixels[(ix + 2) + (iy + 8) * width]);
+            int cp2_np8 = f9_assist(pixels[(ix + 2) + (iy + 8) * width]);
 
             int cm1_np9 = f9_assist(pixels[(ix - 1) + (iy + 9) * width]);
             int cp0_np9 = f9_assist(pixels[(ix) + (iy + 9) * width]);
             int cp1_np9 = f9_assist(pixels[(ix + 1) + (iy + 9) * width]);
 
             count = cm1_nm9 + cp0_nm9 + cp1_nm9 + cm2_nm8 + cp2_nm8 + cm3_nm7 + cp3_nm7 + cm4_nm6 + cp4_nm6 + cm5_nm5 +
-                cp5_nm5 + cm6_np4 + cp6_np4 + cm7_np3 + cp7_np3 + cm8_np2 + cp8_np2 + cm9_np1 + cp9_np1 + cm9_n0 +
-                cp9_n0 + cm9_np1p + cp9_np1p + cm8_np2p + cp8_np2p + cm7_np3p + cp7_np3p + cm6_np4p + cp6_np4p + cm5_np5 +
-                cm5_np5p + cm4_np6 + cm4_np6p + cm3_np7 + cm3_np7p + cm2_np8 + cm2_np8p + cm1_np9 + cp0_np9 + cp1_np9;
+                cp5_nm5 + cm6_nm4 + cp6_nm4 + cm7_nm3 + cp7_nm3 + cm8_nm2 + cp8_nm2 + cm9_nm1 + cp9_nm1 + cm9_n0 +
+                cp9_n0 + cm9_np1 + cp9_np1 + cm8_np2 + cp8_np2 + cm7_np3 + cp7_np3 + cm6_np4 + cp6_np4 + cm5_np5 +
+                cp5_np5 + cm4_np6 + cp4_np6 + cm3_np7 + cp3_np7 + cm2_np8 + cp2_np8 + cm1_np9 + cp0_np9 + cp1_np9;
 
             return count;
         }
@@ -1927,22 +1927,22 @@ namespace Peldador.TransApplet80.ImageProcessing80
             int cp8_np3 = f9_assist(pixels[(ix + 8) + (iy + 3) * width]);
 
             int cm7_np4 = f9_assist(pixels[(ix - 7) + (iy + 4) * width]);
-            int cm7_np4p = f9_assist(pixels[(ix + 7) + (iy + 4) * width]);
+            int cp7_np4 = f9_assist(pixels[(ix + 7) + (iy + 4) * width]);
 
             int cm6_np5 = f9_assist(pixels[(ix - 6) + (iy + 5) * width]);
-            int cm6_np5p = f9_assist(pixels[(ix + 6) + (iy + 5) * width]);
+            int cp6_np5 = f9_assist(pixels[(ix + 6) + (iy + 5) * width]);
 
             int cm5_np6 = f9_assist(pixels[(ix - 5) + (iy + 6) * width]);
-            int cm5_np6p = f9_assist(pixels[(ix + 5) + (iy + 6) * width]);
+            int cp5_np6 = f9_assist(pixels[(ix + 5) + (iy + 6) * width]);
 
             int cm4_np7 = f9_assist(pixels[(ix - 4) + (iy + 7) * width]);
-            int cm4_np7p = f9_assist(pixels[(ix + 4) + (iy + 7) * width]);
+            int cp4_np7 = f9_assist(pixels[(ix + 4) + (iy + 7) * width]);
 
             int cm3_np8 = f9_assist(pixels[(ix - 3) + (iy + 8) * width]);
-            int cm3_np8p = f9_assist(pixels[(ix + 3) + (iy + 8) * width]);
+            int cp3_np8 = f9_assist(pixels[(ix + 3) + (iy + 8) * width]);
 
             int cm2_np9 = f9_assist(pixels[(ix - 2) + (iy + 9) * width]);
-            int cm2_np9p = f9_assist(pixels[(ix + 2) + (iy + 9) * width]);
+            int cp2_np9 = f9_assist(pixels[(ix + 2) + (iy + 9) * width]);
 
             int cm1_np10 = f9_assist(pixels[(ix - 1) + (iy + 10) * width]);
             int cp0_np10 = f9_assist(pixels[(ix) + (iy + 10) * width]);
@@ -1951,8 +1951,8 @@ namespace Peldador.TransApplet80.ImageProcessing80
             count = cm1_nm10 + cp0_nm10 + cp1_nm10 + cm2_nm9 + cp2_nm9 + cm3_nm8 + cp3_nm8 + cm4_nm7 + cp4_nm7 + cm5_nm6 +
                 cp5_nm6 + cm6_nm5 + cp6_nm5 + cm7_nm4 + cp7_nm4 + cm8_nm3 + cp8_nm3 + cm9_nm2 + cp9_nm2 +
                 cm10_nm1 + cp10_nm1 + cm10_n0 + cp10_n0 + cm10_np1 + cp10_np1 + cm9_np2 + cp9_np2 + cm8_np3 +
-                cp8_np3 + cm7_np4 + cm7_np4p + cm6_np5 + cm6_np5p + cm5_np6 + cm5_np6p + cm4_np7 + cm4_np7p +
-                cm3_np8 + cm3_np8p + cm2_np9 + cm2_np9p + cm1_np10 + cp0_np10 + cp1_np10;
+                cp8_np3 + cm7_np4 + cp7_np4 + cm6_np5 + cp6_np5 + cm5_np6 + cp5_np6 + cm4_np7 + cp4_np7 +
+                cm3_np8 + cp3_np8 + cm2_np9 + cp2_np9 + cm1_np10 + cp0_np10 + cp1_np10;
 
             return count;
         }
@@ -2010,28 +2010,28 @@ namespace Peldador.TransApplet80.ImageProcessing80
             int cp10_np2 = f9_assist(pixels[(ix + 10) + (iy + 2) * width]);
             
             int cm9_np3 = f9_assist(pixels[(ix - 9) + (iy + 3) * width]);
-            int cm9_np3p = f9_assist(pixels[(ix + 9) + (iy + 3) * width]);
+            int cp9_np3 = f9_assist(pixels[(ix + 9) + (iy + 3) * width]);
             
             int cm8_np4 = f9_assist(pixels[(ix - 8) + (iy + 4) * width]);
-            int cm8_np4p = f9_assist(pixels[(ix + 8) + (iy + 4) * width]);
+            int cp8_np4 = f9_assist(pixels[(ix + 8) + (iy + 4) * width]);
             
             int cm7_np5 = f9_assist(pixels[(ix - 7) + (iy + 5) * width]);
-            int cm7_np5p = f9_assist(pixels[(ix + 7) + (iy + 5) * width]);
+            int cp7_np5 = f9_assist(pixels[(ix + 7) + (iy + 5) * width]);
             
             int cm6_np6 = f9_assist(pixels[(ix - 6) + (iy + 6) * width]);
-            int cm6_np6p = f9_assist(pixels[(ix + 6) + (iy + 6) * width]);
+            int cp6_np6 = f9_assist(pixels[(ix + 6) + (iy + 6) * width]);
             
             int cm5_np7 = f9_assist(pixels[(ix - 5) + (iy + 7) * width]);
-            int cm5_np7p = f9_assist(pixels[(ix + 5) + (iy + 7) * width]);
+            int cp5_np7 = f9_assist(pixels[(ix + 5) + (iy + 7) * width]);
             
             int cm4_np8 = f9_assist(pixels[(ix - 4) + (iy + 8) * width]);
-            int cm4_np8p = f9_assist(pixels[(ix + 4) + (iy + 8) * width]);
+            int cp4_np8 = f9_assist(pixels[(ix + 4) + (iy + 8) * width]);
             
             int cm3_np9 = f9_assist(pixels[(ix - 3) + (iy + 9) * width]);
-            int cm3_np9p = f9_assist(pixels[(ix + 3) + (iy + 9) * width]);
+            int cp3_np9 = f9_assist(pixels[(ix + 3) + (iy + 9) * width]);
             
             int cm2_np10 = f9_assist(pixels[(ix - 2) + (iy + 10) * width]);
-            int cm2_np10p = f9_assist(pixels[(ix + 2) + (iy + 10) * width]);
+            int cp2_np10 = f9_assist(pixels[(ix + 2) + (iy + 10) * width]);
             
             int cm1_np11 = f9_assist(pixels[(ix - 1) + (iy + 11) * width]);
             int cp0_np11 = f9_assist(pixels[(ix) + (iy + 11) * width]);
@@ -2040,8 +2040,8 @@ namespace Peldador.TransApplet80.ImageProcessing80
             count = cm1_nm11 + cp0_nm11 + cp1_nm11 + cm2_nm10 + cp2_nm10 + cm3_nm9 + cp3_nm9 + cm4_nm8 + cp4_nm8 +
                 cm5_nm7 + cp5_nm7 + cm6_nm6 + cp6_nm6 + cm7_nm5 + cp7_nm5 + cm8_nm4 + cp8_nm4 + cm9_nm3 + cp9_nm3 +
                 cm10_nm2 + cp10_nm2 + cm11_nm1 + cp11_nm1 + cm11_n0 + cp11_n0 + cm11_np1 + cp11_np1 + cm10_np2 +
-                cp10_np2 + cm9_np3 + cm9_np3p + cm8_np4 + cm8_np4p + cm7_np5 + cm7_np5p + cm6_np6 + cm6_np6p +
-                cm5_np7 + cm5_np7p + cm4_np8 + cm4_np8p + cm3_np9 + cm3_np9p + cm2_np10 + cm2_np10p + cm1_np11 +
+                cp10_np2 + cm9_np3 + cp9_np3 + cm8_np4 + cp8_np4 + cm7_np5 + cp7_np5 + cm6_np6 + cp6_np6 +
+                cm5_np7 + cp5_np7 + cm4_np8 + cp4_np8 + cm3_np9 + cp3_np9 + cm2_np10 + cp2_np10 + cm1_np11 +
                 cp0_np11 + cp1_np11;
 
             return count;
