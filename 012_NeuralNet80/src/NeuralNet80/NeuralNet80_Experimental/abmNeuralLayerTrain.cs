@@ -121,11 +121,6 @@ namespace Peldador.TransApplet80.NeuralNet80
                 return false;
             }
             int[] localArray = a.imagePacket.normalization;
-            int N = a.imagePacket.normalizationW;
-            int H = a.imagePacket.normalizationH;
-            int[] x1 = a.imagePacket.normalizationX;
-            int[] y1 = a.imagePacket.normalizationY;
-            int s1 = a.imagePacket.normalizationS;
             if (localArray == null)
             {            
                 appendText("NeuralNet train: normalization Array fails!\n");
@@ -189,9 +184,9 @@ namespace Peldador.TransApplet80.NeuralNet80
         private bool retrain_4_retrain()
         {
             if (a.canPrint) { appendText("4. train \n"); }
-            int x00 = 0;
-            int x11 = 1;
-            int x22 = 3;
+            int normM0 = 0;
+            int normM1 = 1;
+            int normM3 = 3;
             int[] localArray = a.imagePacket.normalization;
             int N = a.imagePacket.normalizationW;
             int H = a.imagePacket.normalizationH;
@@ -208,26 +203,26 @@ namespace Peldador.TransApplet80.NeuralNet80
                 if ((a.abmnlabmdata.x00 == 0) && (a.abmnlabmdata.x11 == 0)
                 &&  (a.abmnlabmdata.y00 == 0) && (a.abmnlabmdata.y11 == 0))
                 {
-                    normM = x00; //retrain whole image
+                    normM = normM0; //retrain whole image
                 }
                 else
                 {
                     if ((a.abmnlabmdata.x00 == 0) && (a.abmnlabmdata.x11 == a.abmnlabmdata.xw)
                     &&  (a.abmnlabmdata.y00 == 0) && (a.abmnlabmdata.y11 == a.abmnlabmdata.yh))
                     {
-                        normM = x00; //retrain whole image
+                        normM = normM0; //retrain whole image
                     }
                     else
                     {
-                        normM = x11; //retrain segment
+                        normM = normM1; //retrain segment
                     }
                 }
             }
             else
             {
-                normM = x22;
+                normM = normM3;
             }
-            if (normM == x00)
+            if (normM == normM0)
             {
                 a.abmInterface.entryPoint(2, 1, localArray, H, N, 0);
             }
@@ -243,7 +238,6 @@ namespace Peldador.TransApplet80.NeuralNet80
         private bool train_3_getTrainingSegment()
         {
             if (a.canPrint) { appendText("3. train segement \n"); }
-            int[] localArray = a.imagePacket.normalization;
             int N = a.imagePacket.normalizationW;
             int H = a.imagePacket.normalizationH;
 
@@ -257,10 +251,10 @@ namespace Peldador.TransApplet80.NeuralNet80
                 m11 = a.abmAutoSeg.getX2();
                 n11 = a.abmAutoSeg.getY1();
                 m00 = a.abmAutoSeg.getY2();
-                a.abmnlabmdata.x00 = ((int)a.abmnlabmdata.xw * n00) / N;
-                a.abmnlabmdata.x11 = ((int)a.abmnlabmdata.xw * (m11 - n00)) / N;
-                a.abmnlabmdata.y00 = ((int)a.abmnlabmdata.yh * n11) / H;
-                a.abmnlabmdata.y11 = ((int)a.abmnlabmdata.yh * (m00 - n11)) / H;
+                a.abmnlabmdata.x00 = (a.abmnlabmdata.xw * n00) / N;
+                a.abmnlabmdata.x11 = (a.abmnlabmdata.xw * (m11 - n00)) / N;
+                a.abmnlabmdata.y00 = (a.abmnlabmdata.yh * n11) / H;
+                a.abmnlabmdata.y11 = (a.abmnlabmdata.yh * (m00 - n11)) / H;
 
 
             }
@@ -292,7 +286,6 @@ namespace Peldador.TransApplet80.NeuralNet80
         private void autoSegmentation()
         {
             int trainAutoSegScale = 5;
-            int[] localArray = a.imagePacket.normalization;
             int N = a.imagePacket.normalizationW;
             int H = a.imagePacket.normalizationH;
             int[] sx = a.imagePacket.normalizationX;
@@ -311,9 +304,9 @@ namespace Peldador.TransApplet80.NeuralNet80
         {
 			appendText("4. train \n");
 		}
-		int x00=0;
-		int x11=1;
-		int x22=3;
+		int normM0=0;
+		int normM1=1;
+		int normM3=3;
 
 		int[] localArray = a.imagePacket.normalization;
 		int N = a.imagePacket.normalizationW;
@@ -332,24 +325,24 @@ namespace Peldador.TransApplet80.NeuralNet80
             if ((a.abmnlabmdata.x00 == 0) && (a.abmnlabmdata.x11 == 0)
                 && (a.abmnlabmdata.y00 == 0) && (a.abmnlabmdata.y11 == 0))
             {
-				normM = x00; //train whole image
+				normM = normM0; //train whole image
 			}
             else
             {
                 if ((a.abmnlabmdata.x00 == 0) && (a.abmnlabmdata.x11 == a.abmnlabmdata.xw)
                     && (a.abmnlabmdata.y00 == 0) && (a.abmnlabmdata.y11 == a.abmnlabmdata.yh))
                 {
-					normM = x00; //train whole image
+					normM = normM0; //train whole image
 				}
                 else
                 {
-					normM = x11; //train segment
+					normM = normM1; //train segment
 				}
 			}
 		}
         else
         {
-			normM = x22;
+			normM = normM3;
 		}
 
 		int trainingW = a.imagePacket.imageOriginal.Width;
@@ -362,7 +355,7 @@ namespace Peldador.TransApplet80.NeuralNet80
         }
 		if (!needResize)
         {
-			if (normM == x00)
+			if (normM == normM0)
             {
 				a.abmInterface.entryPoint(1,1, localArray, H,N, 0);
 			}
@@ -409,7 +402,7 @@ namespace Peldador.TransApplet80.NeuralNet80
 				if (localDivider[i] > 1) { localArray2[i] = localArray2[i] / localDivider[i]; }
 			}
 			if (a.canPrint) { print2D(localArray2, new_w1, new_h1); }
-            if (normM == x00)
+            if (normM == normM0)
             {
                 a.abmInterface.entryPoint(1, 1, localArray2, new_h1, new_w1, 0);
             }
@@ -432,9 +425,9 @@ namespace Peldador.TransApplet80.NeuralNet80
         private bool train_4_train()
         {
             if (a.canPrint) { appendText("4. train \n"); }
-            int x00 = 0;
-            int x11 = 1;
-            int x22 = 3;
+            int normM0 = 0;
+            int normM1 = 1;
+            int normM3 = 3;
             int[] localArray = a.imagePacket.normalization;
             int N = a.imagePacket.normalizationW;
             int H = a.imagePacket.normalizationH;
@@ -449,26 +442,26 @@ namespace Peldador.TransApplet80.NeuralNet80
                 if ((a.abmnlabmdata.x00 == 0) && (a.abmnlabmdata.x11 == 0)
                 && (a.abmnlabmdata.y00 == 0) && (a.abmnlabmdata.y11 == 0))
                 {
-                    normM = x00; //train whole image
+                    normM = normM0; //train whole image
                 }
                 else
                 {
                     if ((a.abmnlabmdata.x00 == 0) && (a.abmnlabmdata.x11 == a.abmnlabmdata.xw)
                         && (a.abmnlabmdata.y00 == 0) && (a.abmnlabmdata.y11 == a.abmnlabmdata.yh))
                     {
-                        normM = x00; //train whole image
+                        normM = normM0; //train whole image
                     }
                     else
                     {
-                        normM = x11; //train segment
+                        normM = normM1; //train segment
                     }
                 }
             }
             else
             {
-                normM = x22;
+                normM = normM3;
             }
-            if (normM == x00)
+            if (normM == normM0)
             {
                 a.abmInterface.entryPoint(1, 1, localArray, H, N, 0);
             }

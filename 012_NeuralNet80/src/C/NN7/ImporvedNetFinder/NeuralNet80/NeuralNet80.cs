@@ -67,8 +67,7 @@ namespace Peldador.TransApplet80.NeuralNet80
             msg = new MessageWindow(display);           
             nnLayer = new NeuralNetLayer(this, imagePacket1, reductionFilter1, signatureFilter1, 
 						bf701, nf701);
-			bool b = nnLayer.initNN(); 
-			if (!b) 
+			if (!nnLayer.initNN()) 
 			{
 				msg.appendText("NeuralNet Filter Creation Fails!\n");
 			}

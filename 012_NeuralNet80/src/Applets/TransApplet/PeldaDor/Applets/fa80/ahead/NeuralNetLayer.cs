@@ -189,8 +189,7 @@ namespace Peldador.TransApplet80.NeuralNet80
 		public Results_1N findMatch11(Bitmap img1)
 		{
 			if (canPrint) f.appendText("Results_1N findMatch11 ( Bitmap img1, Bitmap img2)");
-			Results_1N r = abmnls.search11(img1);
-			return r;
+			return abmnls.search11(img1);
 		}
 
 		/// <summary>
@@ -201,8 +200,7 @@ namespace Peldador.TransApplet80.NeuralNet80
 		public Results_1N findMatch11(Bitmap img1, int fCode)
 		{
 			if (canPrint) f.setLine("Results_1N findMatch11 ( Bitmap img1, Bitmap img2)");
-			Results_1N r = abmnls.search11(img1, fCode);
-			return r;
+			return abmnls.search11(img1, fCode);
 		}
 
 		/// <summary>
@@ -241,8 +239,7 @@ namespace Peldador.TransApplet80.NeuralNet80
 		public Results_1N findMatch1N(string[] fileList)
 		{
 			if (canPrint) appendText("Results_1N findMatch1N ( *** string [] fileList)+\n");
-			Results_1N r = abmnls.findMatch1N(fileList,0);
-			return r;
+			return abmnls.findMatch1N(fileList,0);
 		}
 		/// <summary>
 		/// This is a search method of finding multiple matches in an image set.
@@ -252,8 +249,7 @@ namespace Peldador.TransApplet80.NeuralNet80
 		public Results_1N findMatch1N(string[] fileList, int fCode)
 		{
 			if (canPrint) appendText("Results_1N findMatch1N ( *** string [] fileList)+\n");
-			Results_1N r = abmnls.findMatch1N(fileList,fCode);
-			return r;
+			return abmnls.findMatch1N(fileList,fCode);
 		}
 		/// <summary>
 		/// This is area-of-interest method build for search using parts of a search image.
@@ -263,8 +259,7 @@ namespace Peldador.TransApplet80.NeuralNet80
 		public Results_1N getROI_1N(string[] fileList, int fCode)
 		{
 			if (canPrint) appendText("Results_1N findMatch1N ( *** string [] fileList)+\n");
-			Results_1N r = abmroi.getROI_1N(fileList,fCode);
-			return r;
+			return abmroi.getROI_1N(fileList,fCode);
 		}
 		/// <summary>
 		/// This is a NN search where one image is search against a set of images specified by the look-up-table.
@@ -323,8 +318,7 @@ namespace Peldador.TransApplet80.NeuralNet80
 		public Results_1N getAOI11(Bitmap img1)
 		{
 			if (canPrint) f.setLine("Results_1N getAOI11(Bitmap img1)");
-			Results_1N r = abmroi.getROI(img1);
-			return r;
+			return abmroi.getROI(img1);
 		}
 		/// <summary>
 		/// This is an Area of Interest method.
@@ -334,8 +328,7 @@ namespace Peldador.TransApplet80.NeuralNet80
 		public Results_1N getAOI11(Bitmap img1,int fCode)
 		{
 			if (canPrint) f.setLine("getAOI11(Bitmap img1, int fCode)");
-			Results_1N r = abmroi.getROI(img1, fCode);
-			return r;
+			return abmroi.getROI(img1, fCode);
 		}
 		/// <summary>
 		/// This is an Area of Interest method.
@@ -474,15 +467,13 @@ namespace Peldador.TransApplet80.NeuralNet80
 		private string getHtmlString1(string s)
 		{
 			if (s.Equals("")) return "<hr>";
-			string sout = "<P><A HREF= \"" +s+"\">" +s+"</A></P>";
-			return sout;
+			return "<P><A HREF= \"" +s+"\">" +s+"</A></P>";
 		}
 		private string getHtmlString2(string s)
 		{
 			if (s.Equals("")) return "<hr>";
-			string sout = "<P><A HREF= \"" +s+"\">" +s+"</A></P>"+
+			return "<P><A HREF= \"" +s+"\">" +s+"</A></P>"+
 				"<img  src=\"" +s+"\"  ><P></P>";
-			return sout;
 		}
 		internal void appendText1(string s)
 		{
@@ -567,11 +558,9 @@ namespace Peldador.TransApplet80.NeuralNet80
 		{
 			if (a.canPrint) a.appendText("1.2. init\n");
 
-			bool b = true;
 			out63.clear();
 
-			b = getImage(img);
-			if (b) return true;
+			if (getImage(img)) return true;
 			a.appendText("1:1 search image problem!\n");
 			return false;
 		}
@@ -635,8 +624,7 @@ namespace Peldador.TransApplet80.NeuralNet80
 			string tName = a.f.getFileName(localPath);
 			string tPath = a.f.getDirectory(localPath);
 			string tID = a.f.getIDFromFileName(tName);
-			bool b = step5_reportROI_Multiple(tID, tPath, tName);
-			if (!b)
+			if (!step5_reportROI_Multiple(tID, tPath, tName))
 			{
 				a.appendText("Step5: Conversion fails!\n");
 				return false;
