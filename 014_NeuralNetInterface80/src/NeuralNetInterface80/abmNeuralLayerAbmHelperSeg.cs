@@ -46,19 +46,19 @@ namespace Peldador.TransApplet80.NeuralNetInterface80
 
         public void setSymmetryT() {
             abm.setSymDimension(0, abm.getNeuronW() * abm.getNeuronH() - 1, abm.getNeuronW(), abm.getNeuronH());
-            abm.setSymmetry(3);
+            abm.setSymmetry(TrainHigh.SymxyTranslation2D);
         }
         public void setSymmetryS() {
             abm.setSymDimension(0, abm.getNeuronW() * abm.getNeuronH() - 1, abm.getNeuronW(), abm.getNeuronH());
-            abm.setSymmetry(4);
+            abm.setSymmetry(TrainHigh.SymxyScaling2D);
         }
         public void setSymmetryR() {
             abm.setSymDimension(0, abm.getNeuronW() * abm.getNeuronH() - 1, abm.getNeuronW(), abm.getNeuronH());
-            abm.setSymmetry(5);
+            abm.setSymmetry(TrainHigh.SymzRotate2D);
         }
         public void setSymmetrySR() {
             abm.setSymDimension(0, abm.getNeuronW() * abm.getNeuronH() - 1, abm.getNeuronW(), abm.getNeuronH());
-            abm.setSymmetry(6);
+            abm.setSymmetry(TrainHigh.SymzRotatexyScaling2D);
         }
 
         public void deleteSymmetry() {

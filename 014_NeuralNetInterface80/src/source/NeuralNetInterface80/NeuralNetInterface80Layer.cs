@@ -10,10 +10,10 @@ namespace Peldador.TransApplet80.NeuralNetInterface80
 {
 	public class NeuralNetInterface80Layer:NeuralNetInterface80LayerLow
 	{
-		private peldador8429  sl_gd;
-		private peldador5378 sl;
-		private peldador8429Seg sl_gdSeg;
-		private peldador5378Seg slSeg;
+		private GridRegion  sl_gd;
+		private PatternBoundingBox sl;
+		private GridRegionSeg sl_gdSeg;
+		private PatternBoundingBoxSeg slSeg;
 		internal Results_1N nnr;
 		private bool canPrint = false; // true when printing debug information;
 		private int firstj; // the first remaining positive neuron from this image
@@ -35,7 +35,7 @@ namespace Peldador.TransApplet80.NeuralNetInterface80
 		private void  init_abmSeg()
 		{
 			a.abm.setSymDimension(0, a.abm.getNeuronW() * a.abm.getNeuronH() - 1, a.abm.getNeuronW(), a.abm.getNeuronH());
-			a.abm.setSymmetry(3);
+			a.abm.setSymmetry(TrainHigh.SymxyTranslation2D);
 			a.abm.setImageType(a.nn80.getImageType());
 			a.abm.setBlurring(5);
 			a.abm.setSensitivity(50);
@@ -61,12 +61,12 @@ namespace Peldador.TransApplet80.NeuralNetInterface80
 				// creat a symmetry input object
 				// since the old size neccessory, I am creating a new
 				// one based on the current value.
-				sl_gdSeg = new peldador8429Seg(a.nn80.display);
+				sl_gdSeg = new GridRegionSeg(a.nn80.display);
 				sl_gdSeg.bm_SymStart = 0;
 				sl_gdSeg.bm_SymEnd = a.abm.getNeuronW() * a.abm.getNeuronH() - 1;
 				sl_gdSeg.bm_SymxDim = a.abm.getNeuronW();
 				sl_gdSeg.bm_SymyDim = a.abm.getNeuronH();
-				slSeg = new peldador5378Seg(sl_gdSeg);
+				slSeg = new PatternBoundingBoxSeg(sl_gdSeg);
 				if(canPrint)appendText("datagen code = " + whichfile + "\n");
 				// training with label id
 				if(whichfile == 1){
@@ -499,12 +499,12 @@ namespace Peldador.TransApplet80.NeuralNetInterface80
 				// creat a symmetry input object
 				// since the old size neccessory, I am creating a new
 				// one based on the current value.
-				sl_gdSeg = new peldador8429Seg(a.nn80.display);
+				sl_gdSeg = new GridRegionSeg(a.nn80.display);
 				sl_gdSeg.bm_SymStart = 0;
 				sl_gdSeg.bm_SymEnd = a.abm.getNeuronW() * a.abm.getNeuronH() - 1;
 				sl_gdSeg.bm_SymxDim = a.abm.getNeuronW();
 				sl_gdSeg.bm_SymyDim = a.abm.getNeuronH();
-				slSeg = new peldador5378Seg(sl_gdSeg);
+				slSeg = new PatternBoundingBoxSeg(sl_gdSeg);
 				return getROI(6, 0, Imgarray, new_h, new_w, fCode, matchingDir, matchingFileName, matchingID);
 			}catch(Exception e){
 				appendText(e.ToString() + "\n");

@@ -1,13 +1,13 @@
 namespace Peldador.TransApplet80.NeuralNetInterface80
 {
-    /* peldador5378 finds the bounding box of the set cells ('1' and above) of a pattern in a
-       grid region (peldador8429), in neurons from the region's corner; with no cell set the box
+    /* PatternBoundingBox finds the bounding box of the set cells ('1' and above) of a pattern in a
+       grid region (GridRegion), in neurons from the region's corner; with no cell set the box
        is the whole region. */
-    class peldador5378
+    class PatternBoundingBox
     {
-        internal peldador8429 gd;
+        internal GridRegion gd;
 
-        public peldador5378(peldador8429 gd1)
+        public PatternBoundingBox(GridRegion gd1)
         {
             gd = gd1;
         }

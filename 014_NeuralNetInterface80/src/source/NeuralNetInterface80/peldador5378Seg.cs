@@ -1,10 +1,10 @@
 namespace Peldador.TransApplet80.NeuralNetInterface80
 {
-    /* peldador5378Seg is the bounding box finder (peldador5378) over the segment locator's
-       region (peldador8429Seg). */
-    class peldador5378Seg : peldador5378
+    /* PatternBoundingBoxSeg is the bounding box finder (PatternBoundingBox) over the segment locator's
+       region (GridRegionSeg). */
+    class PatternBoundingBoxSeg : PatternBoundingBox
     {
-        public peldador5378Seg(peldador8429Seg gd1) : base(gd1)
+        public PatternBoundingBoxSeg(GridRegionSeg gd1) : base(gd1)
         {
         }
     }
