@@ -95,7 +95,7 @@ namespace Peldador.TransApplet80.NeuralNetTwo80
                 if (!(bf80_2.isTrained()))
                     return false;
 
-                ret = nn80_2.setBioFilter2((BioFilter)bf80_2);
+                ret = nn80_2.setBioFilter2(bf80_2);
                 if (!ret)
                     return false;
             }
@@ -107,7 +107,7 @@ namespace Peldador.TransApplet80.NeuralNetTwo80
                 if (!(nf80_2.isTrained()))
                     return false;
 
-                ret = nn80_2.setNeuralFilter2((NeuralFilter)nf80_2);
+                ret = nn80_2.setNeuralFilter2(nf80_2);
                 if (!ret)
                     return false;
             }
@@ -143,7 +143,7 @@ namespace Peldador.TransApplet80.NeuralNetTwo80
                 if (!(bf80_2.isTrained()))
                     return null;
 
-                ret = nn80_2.setBioFilter2((BioFilter)bf80_2);
+                ret = nn80_2.setBioFilter2(bf80_2);
                 if (!ret)
                     return null;
             }
@@ -155,7 +155,7 @@ namespace Peldador.TransApplet80.NeuralNetTwo80
                 if (!(nf80_2.isTrained()))
                     return null;
 
-                ret = nn80_2.setNeuralFilter2((NeuralFilter)nf80_2);
+                ret = nn80_2.setNeuralFilter2(nf80_2);
                 if (!ret)
                     return null;
             }
@@ -199,7 +199,7 @@ namespace Peldador.TransApplet80.NeuralNetTwo80
                 if (!(bf80_2.isTrained()))
                     return null;
 
-                ret = nn80_2.setBioFilter2((BioFilter)bf80_2);
+                ret = nn80_2.setBioFilter2(bf80_2);
                 if (!ret)
                     return null;
             }
@@ -211,7 +211,7 @@ namespace Peldador.TransApplet80.NeuralNetTwo80
                 if (!(nf80_2.isTrained()))
                     return null;
 
-                ret = nn80_2.setNeuralFilter2((NeuralFilter)nf80_2);
+                ret = nn80_2.setNeuralFilter2(nf80_2);
                 if (!ret)
                     return null;
             }
@@ -256,7 +256,7 @@ namespace Peldador.TransApplet80.NeuralNetTwo80
                 if (!(bf80_2.isTrained()))
                     return null;
 
-                ret = nn80_2.setBioFilter2((BioFilter)bf80_2);
+                ret = nn80_2.setBioFilter2(bf80_2);
                 if (!ret)
                     return null;
             }
@@ -274,7 +274,7 @@ namespace Peldador.TransApplet80.NeuralNetTwo80
                     return null;
                 }
 
-                ret = nn80_2.setNeuralFilter2((NeuralFilter)nf80_2);
+                ret = nn80_2.setNeuralFilter2(nf80_2);
                 if (!ret)
                     return null;
             }
@@ -319,7 +319,7 @@ namespace Peldador.TransApplet80.NeuralNetTwo80
                 if (!(bf80_2.isTrained()))
                     return null;
 
-                ret = nn80_2.setBioFilter2((BioFilter)bf80_2);
+                ret = nn80_2.setBioFilter2(bf80_2);
                 if (!ret)
                     return null;
             }
@@ -337,7 +337,7 @@ namespace Peldador.TransApplet80.NeuralNetTwo80
                     return null;
                 }
 
-                ret = nn80_2.setNeuralFilter2((NeuralFilter)nf80_2);
+                ret = nn80_2.setNeuralFilter2(nf80_2);
                 if (!ret)
                     return null;
             }
