@@ -409,8 +409,7 @@ namespace Peldador.TransApplet80.GUI
             }
 
             // the list holds tempList: its relative paths are made absolute in place
-            bool passCheck = checkPath(tempList, softwareDir);
-            if (!passCheck)
+            if (!checkPath(tempList, softwareDir))
             {
                 return false;
             }
@@ -430,7 +429,7 @@ namespace Peldador.TransApplet80.GUI
                 int _Count = outputImagePath.Length;
                 for (int i = 0; i < _Count; i++)
                 {
-                    string sTemp = (string)outputImagePath[i];
+                    string sTemp = outputImagePath[i];
                     if (sTemp.Substring(0, 2).Equals(".."))
                     {
                         sTemp = softwareDir + sTemp.Substring(2);
