@@ -100,7 +100,7 @@ namespace Peldador.TransApplet80.ImageSegmentSignatureFilterDL
                 sW = "0";
                 sH = "0";
 
-                bool b = setImage((Bitmap)bmp);
+                bool b = setImage(bmp);
                 bmp.Dispose();
                 return b;
             }
