@@ -81,8 +81,7 @@ namespace Peldador.TransApplet80.TrackingAuto80
 		// count the objects in the image
 		private bool counting(Bitmap localImage, string localDir, string localFileName)
 		{
-			bool c = ct70.setInput(localImage);
-			if (!c) { return false; }
+			if (!ct70.setInput(localImage)) { return false; }
 
 			countingResults5(ct70, localDir,localFileName);
 
@@ -128,7 +127,7 @@ namespace Peldador.TransApplet80.TrackingAuto80
 		}
 
 		// search the image list
-		public bool searchBioFilter(string[] localList)
+		public bool searchList(string[] localList)
 		{
 			if (canPrint) { appendText("abmTest: searchDir, ReductionFilter \n"); }
 
@@ -213,8 +212,7 @@ namespace Peldador.TransApplet80.TrackingAuto80
 		public bool run()
 		{
 			clear();
-			bool result = searchBioFilter(filelist);
-			if (!result) { return false; }
+			if (!searchList(filelist)) { return false; }
 
 			return true;
 		}
