@@ -210,7 +210,7 @@ namespace Peldador.TransApplet80.Batch80
 
         public int getExecutionCode()
         {
-            return ((TransAppletParametersData)this.abmblayer.tranAppletPara).executionCode;
+            return this.abmblayer.tranAppletPara.executionCode;
         }
 
         public bool setFilePath(string s)

@@ -70,8 +70,7 @@ namespace Peldador.TransApplet80.Batch80
                 this.appendText("Reduction Filter OK!\n");
                 return true;
             }
-            bool flag = ((((this.abmb.abmta.reductionValue[5] >= 0) && ((this.abmb.abmta.reductionValue[5] + this.abmb.abmta.reductionValue[7]) <= 100)) && (this.abmb.abmta.reductionValue[6] >= 0)) && ((this.abmb.abmta.reductionValue[6] + this.abmb.abmta.reductionValue[8]) <= 100));
-            if (!flag)
+            if (!((((this.abmb.abmta.reductionValue[5] >= 0) && ((this.abmb.abmta.reductionValue[5] + this.abmb.abmta.reductionValue[7]) <= 100)) && (this.abmb.abmta.reductionValue[6] >= 0)) && ((this.abmb.abmta.reductionValue[6] + this.abmb.abmta.reductionValue[8]) <= 100)))
             {
                 this.appendText("Reduction Filter: lookAt area is outside [0,0; 99,99]!\n");
                 return false;
@@ -168,48 +167,39 @@ namespace Peldador.TransApplet80.Batch80
 
         internal bool checkData()
         {
-            bool flag = this.checkHeader();
-            if (!flag)
+            if (!this.checkHeader())
             {
                 return false;
             }
-            flag = this.checkDataImagePreProcessing();
-            if (!flag)
+            if (!this.checkDataImagePreProcessing())
             {
                 return false;
             }
-            flag = this.checkDataImageProcessing();
-            if (!flag)
+            if (!this.checkDataImageProcessing())
             {
                 return false;
             }
-            flag = this.checkReduction();
-            if (!flag)
+            if (!this.checkReduction())
             {
                 return false;
             }
-            flag = this.checkSignature();
-            if (!flag)
+            if (!this.checkSignature())
             {
                 return false;
             }
-            flag = this.checkUnsupervised();
-            if (!flag)
+            if (!this.checkUnsupervised())
             {
                 return false;
             }
-            flag = this.checkBioFilter();
-            if (!flag)
+            if (!this.checkBioFilter())
             {
                 return false;
             }
-            flag = this.checkNeuralNetFilter();
-            if (!flag)
+            if (!this.checkNeuralNetFilter())
             {
                 return false;
             }
-            flag = this.checkSmallsegment();
-            return flag;
+            return this.checkSmallsegment();
         }
 
         private void appendText(string s)
