@@ -58,7 +58,7 @@ namespace Peldador.PolyApplet80
 			int dotPos = fn.LastIndexOf('.');
 			string id;
 			if (dotPos > 0)
-				id = fn.Substring(0, (dotPos) - (0));
+				id = fn.Substring(0, dotPos);
 			else 
 				id = fn;
 			return id;

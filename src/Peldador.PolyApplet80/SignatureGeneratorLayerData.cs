@@ -60,7 +60,7 @@ namespace Peldador.PolyApplet80
 		
 		internal void initObject()
 		{
-			attibuttes = new Attributor(a.msg.display3, (Peldador.TransApplet80.ImagePacket80.ImagePacket80) a.imgpk);
+			attibuttes = new Attributor(a.msg.display3, a.imgpk);
 			abmbilbf = new SignatureArray(a);
 		}
 		
