@@ -32,8 +32,7 @@ class ImageLibraryLayer:ImageLibraryLow {
 	}
 
 	public bool loadAdditionalLibrary(string s) {
-		bool r=loadLibrary(s,1);
-		return r;
+		return loadLibrary(s,1);
 	}
 
 
@@ -42,8 +41,7 @@ class ImageLibraryLayer:ImageLibraryLow {
 		if (!r1) {
 			return false;
 		}
-		r1 = loadLibrary(s2,1);
-		return r1;
+		return loadLibrary(s2,1);
 	}
 
 	public bool backup() {
@@ -102,14 +100,10 @@ class ImageLibraryLayer:ImageLibraryLow {
 			return false;
 		}
 
-		r=imgLibLoad.y.InsertAfter(sig);
-
-		return r;
+		return imgLibLoad.y.InsertAfter(sig);
 	}
 
 	public bool addFirstSignature(ImageSignature80 sig){
-		bool r=false;
-		
 		if (sig.getStatus() <= 0) {
 			appendText("Only signature with valid status can be added!\n");
 			return false;
@@ -124,9 +118,7 @@ class ImageLibraryLayer:ImageLibraryLow {
 		M_RowSize = M;
 		imgLibLoad.x = new ImageSignature80(M);
 		imgLibLoad.y = new ImageSignatureList(M);
-		r=imgLibLoad.y.InsertAfter(sig);
-
-		return r;
+		return imgLibLoad.y.InsertAfter(sig);
 	}
 
 	public bool deleteSignature(ImageSignature80 sig) {
@@ -144,8 +136,7 @@ class ImageLibraryLayer:ImageLibraryLow {
 			return false;
 		}
 
-		bool r = imgLibLoad.y.delete(ID);
-		return r;
+		return imgLibLoad.y.delete(ID);
 	}
 
 	public bool replaceSignature(ImageSignature80 sig){

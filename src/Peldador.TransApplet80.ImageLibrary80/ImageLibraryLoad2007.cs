@@ -9,7 +9,7 @@ using Peldador.TransApplet80.StringToSignature80;
 
 // Reads a signature library file (a1.txt …) into the list y: line 1 the number of records N,
 // line 2 the number of columns M+7, then one ImageSignature80.toString() line a record
-// (ten keys follow for signature type 1), each parsed by 017's StringToSignature.
+// (ten keys follow for signature type 1), each parsed by StringToSignature.
 class ImageLibraryLoad2007 {
 	MessageWindow msg;
 	int signatureType;
