@@ -21,9 +21,9 @@ namespace Peldador.TransApplet80.ImageSignaturList80
       void AdvanceN(int N);
       void backN(int N);
       ImageSignature80.ImageSignature80 CurrentItem();
-      bool InsertAfter( ImageSignature80.ImageSignature80 someChar);
+      bool InsertAfter( ImageSignature80.ImageSignature80 sig);
 
-      bool delete(ImageSignature80.ImageSignature80 someChar);
+      bool delete(ImageSignature80.ImageSignature80 sig);
 
       long getN();
       long getNUsed();
@@ -138,14 +138,12 @@ namespace Peldador.TransApplet80.ImageSignaturList80
 
       public int frame_num()
       {
-         int frameN= (int)(currPos/limit);
-         return frameN;
+         return (int)(currPos/limit);
       }
 
       public int offset_num()
       {
-         int offset= (int)(currPos % limit);
-         return offset;
+         return (int)(currPos % limit);
       }
 
       public int page_num()
@@ -174,15 +172,14 @@ namespace Peldador.TransApplet80.ImageSignaturList80
             int frame, offset;
             frame=(int)(currPos /limit);
             offset= (int)(currPos % limit);
-            ImageSignature80.ImageSignature80 ref_img= data[frame][offset];
-            return ref_img;
+            return data[frame][offset];
          }
          catch(Exception e)
          {
             return new ImageSignature80.ImageSignature80(M);
          }
       }
-      public bool InsertAfter( ImageSignature80.ImageSignature80 someChar)
+      public bool InsertAfter( ImageSignature80.ImageSignature80 sig)
       {
          lastPos++;
          currPos=lastPos;
@@ -209,7 +206,7 @@ namespace Peldador.TransApplet80.ImageSignaturList80
             }
              pages++;
          }
-         data[frame][offset].setSignature(someChar);
+         data[frame][offset].setSignature(sig);
          }
          catch(Exception e)
          {
@@ -276,9 +273,9 @@ namespace Peldador.TransApplet80.ImageSignaturList80
          return find;
       }
       
-      public bool delete(ImageSignature80.ImageSignature80 someChar)
+      public bool delete(ImageSignature80.ImageSignature80 sig)
       {
-         return delete(someChar.getID());
+         return delete(sig.getID());
       }
       
       public long getN()
