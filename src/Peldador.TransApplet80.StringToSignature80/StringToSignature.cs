@@ -56,7 +56,7 @@ namespace Peldador.TransApplet80.StringToSignature80
 
 		message = "";
 		string attr;
-		int start, end, j, index;
+		int start, end, j, value;
 		bool status;
 		
 
@@ -70,11 +70,11 @@ namespace Peldador.TransApplet80.StringToSignature80
 			    end = s.IndexOf ("\t");
 			    attr = s.Substring ( start, (end)-(start));
 			    s = s.Substring (end+1);
-			    index = System.Int32.Parse(attr.Trim());
-				status = x.setSignature_Element_Index ( index, j );
+			    value = System.Int32.Parse(attr.Trim());
+				status = x.setSignature_Element_Index ( value, j );
 				if ( status == false )
 				{
-					appendText ("Inserting fail (index attraibutes) : "+j+" "+index);
+					appendText ("Inserting fail (index attraibutes) : "+j+" "+value);
 				
 					return null;
 				}
@@ -177,7 +177,7 @@ namespace Peldador.TransApplet80.StringToSignature80
 
 		message = "";
 		string attr;
-		int start, end, j, index;
+		int start, end, j, value;
 		bool status;
 		
 
@@ -191,11 +191,11 @@ namespace Peldador.TransApplet80.StringToSignature80
 			    end = s.IndexOf ("\t");
 			    attr = s.Substring ( start, (end)-(start));
 			    s = s.Substring (end+1);
-			    index = System.Int32.Parse(attr);
-				status = x.setSignature_Element_Index ( index, j );
+			    value = System.Int32.Parse(attr);
+				status = x.setSignature_Element_Index ( value, j );
 				if ( status == false )
 				{
-					appendText ("Inserting fail (index attraibutes) : "+j+" "+index);
+					appendText ("Inserting fail (index attraibutes) : "+j+" "+value);
 				
 					return null;
 				}
