@@ -48,8 +48,7 @@ namespace Peldador.TransApplet80.SignatureFile
 
         public void printArray()
         {
-            long n = y.getN();
-            appendText(n + "\n");
+            appendText(y.getN() + "\n");
             int M;
             int i = 0;
             y.Reset();

@@ -79,12 +79,10 @@ namespace Peldador.TransApplet80.SignatureFile
 					return false;
 				}
 
-				String s2 = s.Trim();
-				N = int.Parse(s2);
+				N = int.Parse(s.Trim());
 
 				s = input.ReadLine();
-				s2 = s.Trim();
-				M = int.Parse(s2) - 7;
+				M = int.Parse(s.Trim()) - 7;
 				x = new ImageSignature80.ImageSignature80(M);
 				y = new ImageSignatureList(M);
 				x.setStatus(1);
@@ -123,8 +121,7 @@ namespace Peldador.TransApplet80.SignatureFile
 						s1 = s.Substring(j, i - j);
 						s = s.Substring(i + 1);
 
-						int k1 = int.Parse(s1.Trim());
-						x.setSignature_Element_Index(k1, k);
+						x.setSignature_Element_Index(int.Parse(s1.Trim()), k);
 					}
 					i = s.IndexOf("\t");
 					x.setImagePath(s.Substring(j, i - j));
