@@ -285,8 +285,7 @@ namespace Peldador.TransApplet80.Results_1N80
 				for(int i=0;i<results.getNumberOfMatches();i++)
 				{
 					sb.Append("<P>");
-					string name=results.getImageName(i);
-					s=name;
+					s=results.getImageName(i);
 					sb.Append("<br>");
 					sb.Append(getHtmlStringFromLabelAndLink2(results.getLinkLabel1(),results.getLinkPath1(),s));
 					s=results.getScore(i);
