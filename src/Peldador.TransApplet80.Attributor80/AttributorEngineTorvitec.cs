@@ -277,8 +277,7 @@ namespace Peldador.TransApplet80.Attributor80
         public int getRegionAvg(int inputCode, int i_percent, int j_percent, int w_percent, int h_percent)
         {
 
-            int sum = this.hSinFea.getHaarFeature(i_percent, j_percent, w_percent, h_percent);
-            return sum / (w_percent * h_percent);
+            return this.hSinFea.getHaarFeature(i_percent, j_percent, w_percent, h_percent) / (w_percent * h_percent);
         }
     }
 }

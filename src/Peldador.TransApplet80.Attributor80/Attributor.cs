@@ -6,7 +6,7 @@ using Peldador.TransApplet80.Helper80;
 namespace Peldador.TransApplet80.Attributor80
 {
     /**
-     *  Attributor: the attributes of the neural grid in an ImagePacket80 for 021's signature arrays;
+     *  Attributor: the attributes of the neural grid in an ImagePacket80 for NNSignatureGenerator80's signature arrays;
      *  initialization() reads the packet again after each new grid. Attribute codes:
      *  0..99 AttributorEngineTorvitec's region averages of the grid's ink levels (a full cell 100, background 0);
      *  100..199 bin (code-100) of ColorGrid8by8 over the packet's image, in percent of its pixels;
@@ -34,7 +34,7 @@ namespace Peldador.TransApplet80.Attributor80
             try
             {
                 int[] grid = packet.normalization;
-                // 021's getSignature(array, NElement, sum) sets W = H = NElement, the number of cells: they lie as a square grid
+                // NNSignatureGenerator80's getSignature(array, NElement, sum) sets W = H = NElement, the number of cells: they lie as a square grid
                 w = h = (int)Math.Sqrt(Math.Min(packet.normalizationW, grid.Length));
                 int[] level = new int[w * h];
                 rows = new int[h];
