@@ -97,12 +97,10 @@ public class ImageLibraryBackUp2007 {
 	internal bool backupLibrary12_2007(ImageSignatureList y) {
 		setText("----- Backup lib -----\n");
 		int pageNum = y.page_num();
-		string pageConsol="";
         int pg = 0;
 		try {
 			for (pg = 0; pg < pageNum; pg++) {
-				pageConsol=y.toPageString(pg);
-				this.output.printAll(pageConsol);
+				this.output.printAll(y.toPageString(pg));
 			}
 		} catch (Exception e) {
 			appendText("Library Backup Fail at page " + pg + "!\n");
