@@ -255,8 +255,7 @@ namespace Peldador.TransApplet80.ImageSignaturList80
          Reset();
          while(!EndOfList())
          {
-            ImageSignature80.ImageSignature80  ref_img= CurrentItem();
-            if(ref_img.getID().Equals(deleteID))
+            if(CurrentItem().getID().Equals(deleteID))
             { int frame=(int)(currPos /limit);
               int offset= (int)(currPos % limit);
                if(data[frame][offset].getSignatureAttributes(0)!= -10000)
