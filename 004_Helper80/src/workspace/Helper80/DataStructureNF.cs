@@ -862,8 +862,7 @@ public class DataStructureNFGapCell
 
     public bool buildY()
     {
-        bool  flag = max.buildY() && min.buildY();
-        return flag;
+        return max.buildY() && min.buildY();
     }
 
     public int getYMax(int xin)

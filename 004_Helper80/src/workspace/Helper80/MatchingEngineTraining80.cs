@@ -41,7 +41,7 @@ namespace Peldador.TransApplet80.MatchingEngineTraining80
         // NeuralFilter 0..5: the neurons of the templates trained next (NEURONS)
         public int getNeuralFilter() { return neuralFilter; }
         public void setNeuralFilter(int x) { neuralFilter = x; }
-        // Mode 1 (TRAINED) tells the NeuralNet (012) to use this filter; the engine does not read it
+        // Mode 1 (TRAINED) tells the NeuralNet to use this filter; the engine does not read it
         public int getNeuralFilterMode() { return mode; }
         public void setNeuralFilterMode(int x) { mode = x; }
         // Size 0 (very small) .. 4 (very large): how far the lines are smoothed out when built (DataStructureNF)
