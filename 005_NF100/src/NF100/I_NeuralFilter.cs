@@ -5,7 +5,7 @@ namespace Peldador.TransApplet80.NeuralFilter80
     using Peldador.TransApplet80.Results_1N80;
     using ImageSignature80 = Peldador.TransApplet80.ImageSignature80.ImageSignature80;
 
-    // The public jobs of the NeuralFilter (005), as 013's I_NeuralFilter and 009's I_BioFilter name them:
+    // The public jobs of the NeuralFilter, as NeuralFilterSorted's I_NeuralFilter and the BioFilter's I_BioFilter name them:
     // training on a library and a match file, then 1:1, 1:N, N:N and N:M matching.
     public interface I_NeuralFilter
     {

@@ -950,10 +950,7 @@ public class NeuralFilter : I_NeuralFilter {
 
 
         if (canPrint) setText("retraining ( " + a1_txt + " , " + match_txt + ")\n");
-        bool tnf = nfLayer.retraining(a1_txt, match_txt);
-
-
-        return tnf;
+        return nfLayer.retraining(a1_txt, match_txt);
 
     }
 
@@ -964,9 +961,7 @@ public class NeuralFilter : I_NeuralFilter {
     {
 
         if (canPrint) setText("reverseTraining ( string a1_txt, string match_txt)");
-        bool tnf = nfLayer.reverseTraining(a1_txt, match_txt);
-
-        return tnf;
+        return nfLayer.reverseTraining(a1_txt, match_txt);
 
     }
 
@@ -986,8 +981,7 @@ public class NeuralFilter : I_NeuralFilter {
         bool t1 = nfLayer.bfTraining.DeleteTrainAndSave();
         if (t1 == false) return false;
 
-        t1 = nfLayer.nfTraining.DeleteTrainAndSave();
-        return t1;
+        return nfLayer.nfTraining.DeleteTrainAndSave();
     }
 
     /**************************
