@@ -14,7 +14,7 @@ using Peldador.TransApplet80.ImageSignatureFilter80;
 using Peldador.TransApplet80.BioFilter80;
 
 /// <summary>
-/// NeuralFilter80.cs: 
+/// NeuralFilter.cs: 
 /// This file contains the following classes: 
 ///   NeuralFilterLayerData
 ///   NeuralFilterLayerLow
