@@ -198,14 +198,14 @@ namespace Peldador.TransApplet80.BioFilter80
         public Results_1N findMatch11(Bitmap left, Bitmap right)
         {
             if (canPrint) { setText("findMatch11 (Bitmap left, Bitmap right)"); }
-            if ((object)signatureFilter == null) { return null; }
+            if (signatureFilter == null) { return null; }
             return nfLayer.findMatch11(left, right);
         }
 
         public Results_1N findMatch11(string path1, string path2)
         {
             if (canPrint) { setText("findMatch11 (string path1, string path2)"); }
-            if ((object)signatureFilter == null) { return null; }
+            if (signatureFilter == null) { return null; }
             return nfLayer.findMatch11(path1, path2);
         }
 
@@ -277,7 +277,7 @@ namespace Peldador.TransApplet80.BioFilter80
         public void setSignatureType(int x)
         {
             nfLayer.setSignatureType(x);
-            if ((object)signatureFilter != null) { signatureFilter.setSignatureType(x); }
+            if (signatureFilter != null) { signatureFilter.setSignatureType(x); }
         }
 
         public bool saveNFTraining (string filename, int iCode)
