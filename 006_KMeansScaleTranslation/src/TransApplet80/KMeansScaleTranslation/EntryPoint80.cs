@@ -1,7 +1,7 @@
 namespace Peldador.TransApplet80.EntryPoint80
 {
     /**
-     *  EntryPoint80: the "script" the KMeans parts (006, 010, 025) hold and hand to ImageToNormalRepresentation:
+     *  EntryPoint80: the "script" KMeansScaleTranslationEntryPoint, ImageSegmentSignatureFilterDL and ImageToRepresentationFile hold and hand to ImageToNormalRepresentation:
      *  the pre-processing, image processing and reduction filters, with their settings, that turn an image
      *  into its neural grid.
     */

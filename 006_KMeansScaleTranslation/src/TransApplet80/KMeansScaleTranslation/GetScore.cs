@@ -71,8 +71,7 @@ namespace Peldador.TransApplet80.KMeans
                 LargerPassenger1[i - LargerPassengerStart] = theAttributes[i];
             }
 
-            float score0 = score(imageArraySum, LargerPassenger1);
-            scores[0] = score0;
+            scores[0] = score(imageArraySum, LargerPassenger1);
             ////////////
 
 
@@ -84,8 +83,7 @@ namespace Peldador.TransApplet80.KMeans
                 SmallPassenger1[i - SmallPassengerStart] = theAttributes[i];
             }
 
-            float score1 = score(imageArraySum, SmallPassenger1);
-            scores[1] = score1;
+            scores[1] = score(imageArraySum, SmallPassenger1);
             ////////////////////////
 
 
@@ -99,8 +97,7 @@ namespace Peldador.TransApplet80.KMeans
                 Cargo[i - CargoContainerStart] = theAttributes[i];
             }
 
-            float score2 = score(imageArraySum, Cargo);
-            scores[2] = score2;
+            scores[2] = score(imageArraySum, Cargo);
             //////////////////
 
 
@@ -114,8 +111,7 @@ namespace Peldador.TransApplet80.KMeans
                 cargo1[i - CargoCranesStart] = theAttributes[i];
             }
 
-            float score3 = score(imageArraySum, cargo1);
-            scores[3] = score3;
+            scores[3] = score(imageArraySum, cargo1);
             //////////////////////
 
 
@@ -135,8 +131,7 @@ namespace Peldador.TransApplet80.KMeans
                 cargo2[i - CangoTankerStart] = theAttributes[i];
             }
 
-            float score4 = score(imageArraySum, cargo2);
-            scores[4] = score4;
+            scores[4] = score(imageArraySum, cargo2);
             //////////////////////
 
 
@@ -153,8 +148,7 @@ namespace Peldador.TransApplet80.KMeans
                 high1[i - HIGHSpeedStart] = theAttributes[i];
             }
 
-            float score5 = score(imageArraySum, high1);
-            scores[5] = score5;
+            scores[5] = score(imageArraySum, high1);
             //////////////////////
 
 
@@ -176,8 +170,7 @@ namespace Peldador.TransApplet80.KMeans
                 car[i - CargoAutoStart] = theAttributes[i];
             }
 
-            float score6 = score(imageArraySum, car);
-            scores[6] = score6;
+            scores[6] = score(imageArraySum, car);
 
 
             message = helper.toString(scores);
@@ -194,9 +187,8 @@ namespace Peldador.TransApplet80.KMeans
                 helper.countWithThreshold(theAttributes, 0) * 10000 * 1.0f / (imageArraySum *
                 (theAttributes.Length)) + "\t\n";
 
-            float s = helper.countWithThreshold(theAttributes, 0) * 10000 * 1.0f / (imageArraySum *
+            return helper.countWithThreshold(theAttributes, 0) * 10000 * 1.0f / (imageArraySum *
                 (theAttributes.Length));
-            return s;
 
 
 

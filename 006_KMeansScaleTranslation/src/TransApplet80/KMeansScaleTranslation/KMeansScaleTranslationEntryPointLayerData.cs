@@ -23,7 +23,7 @@ namespace Peldador.TransApplet80.KMeans
         {
             kMeansScaleTranslationEntryPoint = kMeansScaleTranslationEntryPoint1;
             imageToNormalRepresentation = new ImageToNormalRepresentation.ImageToNormalRepresentation
-                ((Peldador.TransApplet80.EntryPoint80.EntryPoint80) kMeansScaleTranslationEntryPoint.script);
+                (kMeansScaleTranslationEntryPoint.script);
         }//End of constructor
 
 
@@ -181,8 +181,7 @@ namespace Peldador.TransApplet80.KMeans
 
             bInput = bmp;
             
-            bool b = getBinaryArray();
-            return b;
+            return getBinaryArray();
         }
 
 
