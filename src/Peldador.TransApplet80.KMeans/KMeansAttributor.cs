@@ -4,7 +4,7 @@ using System.IO;
 namespace Peldador.TransApplet80.KMeans
 {
     /**
-     *  KMeansAttributor: the K-means features f0..f{N-1}.txt of a folder (028's saveFilesToFolder format:
+     *  KMeansAttributor: the K-means features f0..f{N-1}.txt of a folder (KMeansOutput.saveFilesToFolder's format:
      *  "1", W, H, then the mean's W x H values) and how strongly a grid matches each of them.
     */
     public class KMeansAttributor
