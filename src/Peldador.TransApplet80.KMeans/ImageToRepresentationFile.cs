@@ -468,8 +468,7 @@ namespace Peldador.TransApplet80.KMeans
         {
                 try
                 {
-                        string[] fileList=  Directory.GetFiles(folderName);
-                        return folderToFile(fileList, outputFile);
+                        return folderToFile(Directory.GetFiles(folderName), outputFile);
                 }
                 catch (Exception e)
                 {
@@ -482,8 +481,7 @@ namespace Peldador.TransApplet80.KMeans
         {
                 try
                 {
-                        string[] fileList=  Directory.GetFiles(folderName);
-                        return folderToFileBinary(fileList, outputFile);
+                        return folderToFileBinary(Directory.GetFiles(folderName), outputFile);
                 }
                 catch (Exception e)
                 {
