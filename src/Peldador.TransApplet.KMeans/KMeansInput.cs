@@ -113,8 +113,7 @@ namespace Peldador.TransApplet.KMeans
                 
 					for(j=0;j<TotalCount;j++)
 					{
-						string thestr = sr.ReadLine();
-						string[] s = thestr.Split('\t'); //TAB
+						string[] s = sr.ReadLine().Split('\t'); //TAB
                     
 						for(k=0;k<NUM_COL;k++)
 						{
