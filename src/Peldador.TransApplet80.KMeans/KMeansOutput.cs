@@ -167,8 +167,7 @@ namespace Peldador.TransApplet80.KMeans
                     for (ii = 0; ii < b1.Width; ii++)
                     {
                         int val = pixelValues[ii + jj * b1.Width];
-                        Color c1 = Color.FromArgb(255 - val, 255 - val, 255 - val);
-                        b1.SetPixel(ii, jj, c1);
+                        b1.SetPixel(ii, jj, Color.FromArgb(255 - val, 255 - val, 255 - val));
                     }
                 }
                 return b1;
