@@ -51,11 +51,11 @@ namespace Peldador.TransApplet80.KMeans
 				for (index = 0; index < (newNumElement)*(newNumElementY); index++)
 				{
 
-					int oldx = index%newNumElement;
-					int oldy = index/newNumElement;
+					int x = index%newNumElement;
+					int y = index/newNumElement;
 
-					float xx1 = (float)(oldx);
-					float xx2 = (float)(oldx + 1);
+					float xx1 = (float)(x);
+					float xx2 = (float)(x + 1);
 
 					float xx1New  = xx1*((float)(oldNumElement))/(float)newNumElement; 
 					float xx2New = xx2*((float)(oldNumElement))/(float)newNumElement;
@@ -78,7 +78,7 @@ namespace Peldador.TransApplet80.KMeans
 					else
 					{
 						px1 = (float)(xx2NewIndex - xx1New);
-						px2 = xx2New - (int)xx2NewIndex; 
+						px2 = xx2New - xx2NewIndex; 
 					}
 
 				
@@ -86,8 +86,8 @@ namespace Peldador.TransApplet80.KMeans
 					if (xx2NewIndex == oldNumElement) xx2NewIndex = xx1NewIndex;
 
 
-					float yy1 = (float)(oldy);
-					float yy2 = (float)(oldy + 1);
+					float yy1 = (float)(y);
+					float yy2 = (float)(y + 1);
 
 					float yy1New  = yy1*((float)(oldNumElementY))/(float)newNumElementY; 
 					float yy2New = yy2*((float)(oldNumElementY))/(float)newNumElementY;
@@ -110,7 +110,7 @@ namespace Peldador.TransApplet80.KMeans
 					else
 					{
 						py1 = (float)(yy2NewIndex - yy1New);
-						py2 = yy2New - (int)yy2NewIndex; 
+						py2 = yy2New - yy2NewIndex; 
 					}
 
 				
@@ -224,8 +224,7 @@ namespace Peldador.TransApplet80.KMeans
 
 			bool success;
 
-			int l = r.Width;
-			success = convert2D(l, newLengthX, r.Height, newLengthY, oldArray2D);
+			success = convert2D(r.Width, newLengthX, r.Height, newLengthY, oldArray2D);
 
 			if (!success) return null;
 
