@@ -2,17 +2,17 @@ using Peldador.TransApplet80.PolyAppletBus80;
 
 namespace Peldador.PolyApplet80
 {
-    /* GlobalData is the state that the net's training (034) and matching (031-033) share:
+    /* GlobalData is the state that the net's training and matching share:
        the trained store, the grid, the settings, the pixel gates and the last match's box.
        Store: bm_order one pixel count a pattern, ended by 65000; bm_index neuron and weight
-       pairs; bm_aux x, y, w, h, angle a pattern. Defaults are the ones 014 sets on a new net. */
+       pairs; bm_aux x, y, w, h, angle a pattern. Defaults are the ones NeuralNetInterface80 sets on a new net. */
     public class GlobalData
     {
         internal IntList bm_order = new IntList(), bm_index = new IntList(), bm_aux = new IntList();
         internal int neuralW = 100, neuralH = 100, N = 10000;
         // the xDim by yDim region, from neuron bm_SymStart, that the symmetries move a pattern in
         internal int bm_SymStart = 0, bm_SymxDim = 100, bm_SymyDim = 100;
-        internal int SetOfSymmetryIndex = 3, translationType = 0, scalingType = 0, rotationType = 0;
+        internal int SetOfSymmetryIndex = TrainHigh.SymxyTranslation2D, translationType = 0, scalingType = 0, rotationType = 0;
         // blurringType 1: each pixel of a pattern that blurring lets an input miss costs one neuron
         internal int blurring = 5, blurring2 = 0, blurringType = 1, blurring2Type = 0;
         internal int sensitivity = 50, internalweightCut = 100, segmentSize = 0, imagetype = 1;

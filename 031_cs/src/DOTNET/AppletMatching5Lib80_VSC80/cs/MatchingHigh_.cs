@@ -15,7 +15,7 @@ namespace Peldador.PolyApplet80
 			h80 = h80a;
 			this.gd = gd;
 			pme = new PolyAppletMatchingEngine80(h80a,gd);	
-			pme2Layer = new PolyAppletMatchingEngineTwoLayer80((Helper80)h80a,(GlobalData)gd);   
+			pme2Layer = new PolyAppletMatchingEngineTwoLayer80(h80a,gd);   
 		}
 		public long match11(char[] position, int ones)
 		{

@@ -146,21 +146,17 @@ namespace Peldador.PolyApplet80
 
 		internal Results_1N getROI(char[] matchArray ,String matchingDir, String matchingFileName, String matchingID)
 		{
-			Results_1N rs;
 			int i;
 			int onesCount=0;
 			for(i=0;i<a.gd.N;i++) if(matchArray[i]>'0') onesCount++;
-			rs = getROI_low(SecurityRetrieval,matchArray,onesCount,matchingDir,matchingFileName,matchingID); 
-			return rs;
+			return getROI_low(SecurityRetrieval,matchArray,onesCount,matchingDir,matchingFileName,matchingID); 
 		}//end of getROI
 		internal Results_1N getROI(char[] matchArray ,String matchingDir, String matchingFileName, String matchingID, int fCode)
 		{
-			Results_1N rs;
 			int i;
 			int onesCount=0;
 			for(i=0;i<a.gd.N;i++) if(matchArray[i]>'0') onesCount++;
-			rs = getROI_low(SecurityRetrieval,matchArray,onesCount,matchingDir,matchingFileName,matchingID,fCode); 
-			return rs;
+			return getROI_low(SecurityRetrieval,matchArray,onesCount,matchingDir,matchingFileName,matchingID,fCode); 
 		}//end of getROI_FCode
 		private Results_1N getROI_low(int x,char[] position, int sum, String matchingDir, String matchingFileName, String matchingID)
 		{
