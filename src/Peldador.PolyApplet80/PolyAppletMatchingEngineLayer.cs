@@ -5,7 +5,7 @@ using Peldador.TransApplet80.Results_1N80;
 namespace Peldador.PolyApplet80
 {
     /* PolyAppletMatchingEngineLayer is the one-layer matching engine: it runs the two-layer
-       engine's search (033) with the second layer off, so a score is the first layer's alone. */
+       engine's search with the second layer off, so a score is the first layer's alone. */
     class PolyAppletMatchingEngineLayer : PolyAppletMatchingEngineLayerLow
     {
         private PolyAppletMatchingEngineTwoLayer80 search;
