@@ -84,7 +84,7 @@ namespace Peldador.PolyApplet80 {
         void looInit_Array() {
             ABi = 0;
             while (ABi < temp_low) {
-                A[ABi] = B[ABi] = (char)('0');
+                A[ABi] = B[ABi] = '0';
                 ABi++;
             }
             ABi = 0;
@@ -654,7 +654,7 @@ namespace Peldador.PolyApplet80 {
         public long match11(int ones, char[] possibility) {
 
             init(ones);
-            while (a.gd.bm_order.CurrentItem() != (int)65000) {
+            while (a.gd.bm_order.CurrentItem() != 65000) {
 
                 loopInit_getCurrentItem();
 
@@ -706,7 +706,7 @@ namespace Peldador.PolyApplet80 {
 
             postAdvisor(ones);
             if (this.useNNUSFilter) {
-                return signatureSum * (long)1000;
+                return signatureSum * 1000;
             }
             return sum;
 
@@ -721,7 +721,7 @@ namespace Peldador.PolyApplet80 {
 
             init(ones);
 
-            while (a.gd.bm_order.CurrentItem() != (int)65000) {
+            while (a.gd.bm_order.CurrentItem() != 65000) {
 
                 loopInit_getCurrentItem();
 

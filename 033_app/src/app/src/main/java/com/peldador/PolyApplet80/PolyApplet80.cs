@@ -7,9 +7,9 @@ using Peldador.TransApplet80.NeuralFilter80;
 
 namespace Peldador.PolyApplet80
 {
-    /* PolyApplet80 is the neural net that NeuralNetInterface80 (014) drives: a 100 by 100 grid of
-       neurons that learns char[] patterns ('0' off, '1'-'9' on) through polyAppletTrain80 (034)
-       and matches them through PolyAppletMatching80 (031), both over one GlobalData. */
+    /* PolyApplet80 is the neural net that NeuralNetInterface80 drives: a 100 by 100 grid of
+       neurons that learns char[] patterns ('0' off, '1'-'9' on) through polyAppletTrain80
+       and matches them through PolyAppletMatching80, both over one GlobalData. */
     public class PolyApplet80
     {
         private Helper80 h80;
