@@ -8,7 +8,7 @@ namespace Peldador.TransApplet80.MatchingEngineUS80
 {
     using ImageSignature80 = Peldador.TransApplet80.ImageSignature80.ImageSignature80;
 
-    // The matching engine of UnsupervisedFilter (018): scores signatures with no training, 1:1, 1:N against the
+    // The matching engine of UnsupervisedFilter: scores signatures with no training, 1:1, 1:N against the
     // library the filter loads, and N:M between two library files. Each call goes to MatchingEngineUS80Layer;
     // an exception is printed and gives an empty result or false.
     // Scoring rule: attribute i agrees when |a-b| <= ((|a|+|b|)/2 * FaultToleranceScale/100 + Blurring) * (100-Sensitivity)/100;
@@ -28,7 +28,7 @@ namespace Peldador.TransApplet80.MatchingEngineUS80
         public void setLibrary(ImageLibrary lib) { meLayer.imgLib = lib; }
         public void setSignatureType(int x) { meLayer.signatureType = x; }
 
-        // the fault-tolerance scale, spelled as 018 calls it
+        // the fault-tolerance scale, spelled as UnsupervisedFilter calls it
         public void setUnserpervisedScale(int x) { meLayer.faultToleranceScale = x; }
         public int getUnserpervisedScale() { return meLayer.faultToleranceScale; }
         public void setThreshold(int x) { meLayer.threshold = x; }

@@ -12,7 +12,7 @@ namespace Peldador.TransApplet80.MatchingEngineUS80
 {
     using ImageSignature80 = Peldador.TransApplet80.ImageSignature80.ImageSignature80;
 
-    // The settings and the library of MatchingEngineUS80; the defaults are 040's TranaAppletParameters ones.
+    // The settings and the library of MatchingEngineUS80; the defaults are TranaAppletParameters' ones.
     class MatchingEngineUS80LayerData
     {
         internal RichTextBox display;
@@ -47,7 +47,7 @@ namespace Peldador.TransApplet80.MatchingEngineUS80
             msg = msg1;
         }
 
-        // one row, whatever the score: the second-layer filters (032, 033) take it as a weight
+        // one row, whatever the score: the second-layer filters (SignatureWeight, SignatureWeightTwoLayer) take it as a weight
         internal Results_1N findMatch11(ImageSignature80 sig1, ImageSignature80 sig2)
         {
             Results_1N rs = new Results_1N(display);

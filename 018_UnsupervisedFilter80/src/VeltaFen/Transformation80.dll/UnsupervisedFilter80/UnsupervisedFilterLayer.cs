@@ -148,8 +148,7 @@ namespace Peldador.TransApplet80.UnsupervisedFilter80
             //Match 1:1, given 2 signatures of images in memory
             try
             {
-                Results_1N rs = me.findMatch11_US(sig1, sig2);
-                return rs;
+                return me.findMatch11_US(sig1, sig2);
             }
             catch (Exception e)
             {
@@ -237,8 +236,7 @@ namespace Peldador.TransApplet80.UnsupervisedFilter80
 
                 if (!imgLib.load(a1File)) return new Results_1N();
 
-                Results_1N rs = me.findMatch_US(sig);
-                return rs;
+                return me.findMatch_US(sig);
 
             }
             catch (Exception e)
