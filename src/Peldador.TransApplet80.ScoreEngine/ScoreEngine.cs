@@ -36,8 +36,7 @@ namespace Peldador.TransApplet80.ScoreEngine
 			}
 			try
 			{
-				bool loaded = lib.load(lib1_txt);
-				if (loaded)
+				if (lib.load(lib1_txt))
 				{
 					msg.appendText("Library loaded!\n");
 				}
