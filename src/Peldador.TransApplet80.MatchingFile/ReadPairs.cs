@@ -59,7 +59,6 @@ namespace Peldador.TransApplet80.MatchingFile
 		public bool readHeader()
 		{
 			string s = "" ;
-			string sTmp = "" ;
 			try
 			{
 				s = input.ReadLine() ;
@@ -75,8 +74,7 @@ namespace Peldador.TransApplet80.MatchingFile
 					return false ;
 				}
 			
-				sTmp = s.Trim() ;
-				N = Int32.Parse( sTmp ) ;
+				N = Int32.Parse( s.Trim() ) ;
 	
 				x = new DataStructureNFMatchPair( M ) ;
 				y = new DataStructureNFMatchPairArray( N, M ) ;
@@ -123,8 +121,7 @@ namespace Peldador.TransApplet80.MatchingFile
 					k++ ;
 				}
 				// last one
-				tmp = s ;
-				tmp = checkString( tmp ) ;
+				tmp = checkString( s ) ;
 				att = tmp + ".jpg" ;
 				x.setElement( att, k ) ;
 				
