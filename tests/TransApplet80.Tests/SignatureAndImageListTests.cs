@@ -12,7 +12,7 @@ using ImageSignature80 = Peldador.TransApplet80.ImageSignature80.ImageSignature8
 
 namespace TransApplet80.Tests
 {
-    public class Step2Tests
+    public class SignatureAndImageListTests
     {
         static ImageSignature80 Signature(int type, params int[] attributes)
         {

@@ -17,7 +17,7 @@ using static TransApplet80.Tests.TestData;
 
 namespace TransApplet80.Tests
 {
-    public class Step8Tests
+    public class NeuralFilterTests
     {
         // k and p are the trained pair, u is far off, v near k, w near p but for its third attribute
         static readonly ImageSignature80 K = Sig("k", 10, 20, 30), P = Sig("p", 12, 21, 33), U = Sig("u", 60, 80, 5),

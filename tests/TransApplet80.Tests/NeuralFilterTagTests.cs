@@ -6,15 +6,15 @@ using Xunit;
 
 namespace TransApplet80.Tests
 {
-    public class Issue24Tests
+    public class NeuralFilterTagTests
     {
         [Fact]
         public void FindTagNMGivesFalseWhenTheTagRunFails()
         {
-            string d = Step8Tests.Files();
+            string d = NeuralFilterTests.Files();
             RichTextBox box = new RichTextBox();
             Assert.False(new NeuralFilter(new BioFilter(box), box).findTagNM(d + "a1.txt", d + "b1.txt"));
-            NeuralFilter nf = Step8Tests.Trained(d, box);
+            NeuralFilter nf = NeuralFilterTests.Trained(d, box);
             Assert.False(nf.findTagNM(d + "missing.txt", d + "b1.txt"));
             Assert.False(File.Exists(d + "b1.txt"));
             Assert.True(nf.findMatchNN(d + "a2.txt", d + "c1.txt")); // the library a2.txt is loaded

@@ -8,7 +8,7 @@ using Xunit;
 namespace TransApplet80.Tests
 {
     // The start's Batch menu, clicked as a user clicks it
-    public class Issue17Tests
+    public class StartMenuTests
     {
         static string Click(MainForm f, string item)
         {

@@ -8,7 +8,7 @@ using ScoreEngine = Peldador.TransApplet80.ScoreEngine.ScoreEngine;
 
 namespace TransApplet80.Tests
 {
-    public class Step4Tests
+    public class ImageLibraryTests
     {
         // a type 1 signature with ten keys
         static ImageSignature80 Sig(string id, params int[] attributes)

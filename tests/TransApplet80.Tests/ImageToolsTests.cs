@@ -11,7 +11,7 @@ using Xunit;
 
 namespace TransApplet80.Tests
 {
-    public class Step1Tests
+    public class ImageToolsTests
     {
         [Fact]
         public void ImageProcessingEdgeThresholdCleanUpMarksOnlyTheSquareBorder()

@@ -13,7 +13,7 @@ using ImageToNormalRepresentation = Peldador.TransApplet80.ImageToNormalRepresen
 
 namespace TransApplet80.Tests
 {
-    public class Step12Tests
+    public class KMeansTests
     {
         static EntryPoint80 Script() { return new EntryPoint80(new ImagePreProcessing80(null), new ImageProcessing80(), new ReductionFilter80(null)); }
 
@@ -27,7 +27,7 @@ namespace TransApplet80.Tests
 
         static readonly Rectangle left = new Rectangle(0, 0, 50, 100), top = new Rectangle(0, 0, 100, 25);
 
-        // feature files written by 028 from the means
+        // feature files written by KMeansOutput from the means
         static string Features(params int[][] means)
         {
             string folder = TestData.NewFolder();
@@ -83,7 +83,7 @@ namespace TransApplet80.Tests
         [Fact]
         public void ScaleTranslationGivesATypeAndAWindow()
         {
-            // features 73..135 (cargo containers) are the image's ink (028's f0), the others lie where it has none (f1)
+            // features 73..135 (cargo containers) are the image's ink (KMeansOutput's f0), the others lie where it has none (f1)
             string folder = Features(Grid(left, 1), Grid(new Rectangle(90, 0, 10, 100), 1));
             for (int i = 454; i >= 0; i--) if (i != 1) File.Copy(folder + (i >= 73 && i <= 135 ? "f0" : "f1") + ".txt", folder + "f" + i + ".txt", true);
             KMeansScaleTranslationEntryPoint e = new KMeansScaleTranslationEntryPoint(Script());

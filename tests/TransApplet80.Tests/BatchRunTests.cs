@@ -7,7 +7,7 @@ using Xunit;
 
 namespace TransApplet80.Tests
 {
-    public class Issue18Tests
+    public class BatchRunTests
     {
         RichTextBox box = new RichTextBox();
         string d = TestData.NewFolder();
@@ -15,9 +15,9 @@ namespace TransApplet80.Tests
         string text;
 
         // Batch80 as the start makes it, holding the example batch text
-        public Issue18Tests()
+        public BatchRunTests()
         {
-            b = Step11Tests.NewBatch(box, d);
+            b = BatchTests.NewBatch(box, d);
             Assert.True(b.loadExample());
             text = box.Text;
         }

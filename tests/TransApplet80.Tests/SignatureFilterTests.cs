@@ -12,14 +12,14 @@ using ImageSignature80 = Peldador.TransApplet80.ImageSignature80.ImageSignature8
 
 namespace TransApplet80.Tests
 {
-    public class Step5Tests
+    public class SignatureFilterTests
     {
         ImagePreProcessing80 ipp = new ImagePreProcessing80(null);
         ReductionFilter80 rd = new ReductionFilter80(null);
         ImagePacket80 packet = new ImagePacket80();
         ImageSignatureFilter sf;
 
-        public Step5Tests()
+        public SignatureFilterTests()
         {
             sf = new ImageSignatureFilter(null, ipp, new ImageProcessing80(), rd, packet);
             sf.setSignatureFilter(16);

@@ -3,9 +3,9 @@ using Xunit;
 
 namespace TransApplet80.Tests
 {
-    public class Issue23Tests
+    public class SecondLayerSignatureTests
     {
-        // a second-layer vector: 199 cells of '0'..'9' at the start of an array of 65000, as 033 hands them on
+        // a second-layer vector: 199 cells of '0'..'9' at the start of an array of 65000, as the two-layer engine hands them on
         static string Signature(char level)
         {
             int[] v = new int[65000];

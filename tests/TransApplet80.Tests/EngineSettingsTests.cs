@@ -21,7 +21,7 @@ using static TransApplet80.Tests.TestData;
 
 namespace TransApplet80.Tests
 {
-    public class Issue19Tests
+    public class EngineSettingsTests
     {
         static string Rows(Results_1N r)
         {
@@ -47,7 +47,7 @@ namespace TransApplet80.Tests
             ImageSignatureFilter sf = new ImageSignatureFilter(null, ipp, ip, new ReductionFilter80(null), packet);
             ipp.setFixedPixelSizeW(200);
             ipp.setFixedPixelSizeH(200);
-            ip.setEdgeFilter(2); // as the presets of 040
+            ip.setEdgeFilter(2); // as the presets of TranaAppletParameters
             ip.setThresholdFilter(1);
             Assert.Equal(1, sf.getSignature(Shapes(100, 100)).getStatus());
             Assert.Equal(0, packet.normalization.Count(v => v > 48));

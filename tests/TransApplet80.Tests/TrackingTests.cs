@@ -10,7 +10,7 @@ using Xunit;
 
 namespace TransApplet80.Tests
 {
-    public class Step13Tests
+    public class TrackingTests
     {
         static ImageProcessing80 Light128()
         {

@@ -15,7 +15,7 @@ using static TransApplet80.Tests.TestData;
 
 namespace TransApplet80.Tests
 {
-    public class Step6Tests
+    public class UnsupervisedFilterTests
     {
         static ImageSignature80 FromImage(ImageSignatureFilter f, string id, params Rectangle[] rects)
         {

@@ -23,7 +23,7 @@ using ReductionFilter80 = Peldador.TransApplet80.ReductionFilter80.ReductionFilt
 
 namespace TransApplet80.Tests
 {
-    public class Step11Tests
+    public class BatchTests
     {
         // Batch80 over fresh engines, made as ImageFinder80 makes them, on data folder d
         internal static Batch80 NewBatch(RichTextBox box, string d)

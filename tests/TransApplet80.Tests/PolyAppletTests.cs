@@ -8,7 +8,7 @@ using PolyApplet80 = Peldador.PolyApplet80.PolyApplet80;
 
 namespace TransApplet80.Tests
 {
-    public class Step9Tests
+    public class PolyAppletTests
     {
         // a 100 by 100 neural grid with the rectangles on
         static char[] Grid(params Rectangle[] rects)
@@ -20,7 +20,7 @@ namespace TransApplet80.Tests
             return g;
         }
 
-        // a net set up as 014's NeuralNetInterface80Layer sets it
+        // a net set up as NeuralNetInterface80Layer sets it
         static PolyApplet80 Net()
         {
             PolyApplet80 net = new PolyApplet80(new Helper80(new RichTextBox()));

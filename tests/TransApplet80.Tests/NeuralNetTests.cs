@@ -18,7 +18,7 @@ using ReductionFilter80 = Peldador.TransApplet80.ReductionFilter80.ReductionFilt
 
 namespace TransApplet80.Tests
 {
-    public class Step10Tests
+    public class NeuralNetTests
     {
         RichTextBox box = new RichTextBox();
         ImageSignatureFilter sf;
@@ -28,7 +28,7 @@ namespace TransApplet80.Tests
         string dir = TestData.NewFolder();
 
         // the engines on one image packet, as the start makes them
-        public Step10Tests()
+        public NeuralNetTests()
         {
             ImagePacket80 packet = new ImagePacket80();
             ReductionFilter80 rd = new ReductionFilter80(null);
@@ -137,7 +137,7 @@ namespace TransApplet80.Tests
             Assert.True(nn.train(list[0]));
             Assert.Equal(new[] { "lkey.jpg", "lmoved.jpg", "blob.jpg" }, nn.findMatch1N(list).getImageName());
             NeuralNetTwo80 two = new NeuralNetTwo80(new NNSignatureGenerator80(null), new UnsupervisedFilter(sf, null), bf, nf, nn);
-            Assert.Equal(new[] { "lkey.jpg", "lmoved.jpg" }, two.findMatch1N(list, 2).getImageName()); // issue 23
+            Assert.Equal(new[] { "lkey.jpg", "lmoved.jpg" }, two.findMatch1N(list, 2).getImageName());
         }
 
         [Fact]

@@ -6,7 +6,7 @@ using ReductionFilter80 = Peldador.TransApplet80.ReductionFilter80.ReductionFilt
 
 namespace TransApplet80.Tests
 {
-    public class Issue20Tests
+    public class ReductionInkLevelTests
     {
         [Fact]
         public void AGridCellHoldsItsInkLevel()

@@ -15,7 +15,7 @@ using static TransApplet80.Tests.TestData;
 
 namespace TransApplet80.Tests
 {
-    public class Step7Tests
+    public class BioFilterTests
     {
         static readonly ImageSignature80 K = Sig("k", 10, 20, 30), P = Sig("p", 12, 21, 33), U = Sig("u", 60, 80, 5);
 

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace TransApplet80.Tests
 {
-    public class Step3Tests
+    public class AccessListTests
     {
         static readonly string db = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "DateTestDatabase.mdb");
 
